@@ -1,0 +1,24 @@
+using System.Buffers.Binary;
+using Ensure.That;
+
+namespace Configurator.Communication.Brirenex;
+
+/// <summary>
+/// Flags can be combined. A response has Req clear, and bits 3 to 7 are unassigned.
+/// </summary>
+[Flags]
+public enum BrirenexBits : byte
+{
+    None = 0,
+
+    /// <summary>Request frame (clear = response).</summary>
+    Req = 1 << 0,
+
+    /// <summary>Requester receives an ACK for this frame.</summary>
+    Ack = 1 << 1,
+
+    /// <summary>Continuation fragment: payload-only, no BRIRENEX header on the wire.</summary>
+    Multipart = 1 << 2,
+
+    // 3..7 — free for future use
+}

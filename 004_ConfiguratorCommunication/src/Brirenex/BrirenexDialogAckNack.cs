@@ -1,0 +1,13 @@
+using Jalterex.Brirenex.ProtoMessages;
+
+namespace Configurator.Communication.Brirenex;
+
+/// <summary>
+/// Accepts only error responses; any other response case fails the dialog.
+/// </summary>
+public abstract class BrirenexDialogAckNack : BrirenexDialogWithResponseChecking
+{
+    protected BrirenexDialogAckNack()
+        : base([RootResponse.ResponseOneofCase.CommunicationError, RootResponse.ResponseOneofCase.RequestError])
+    { }
+}

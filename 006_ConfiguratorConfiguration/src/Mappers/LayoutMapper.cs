@@ -1,0 +1,56 @@
+using System.Diagnostics.CodeAnalysis;
+using Configurator.Configuration.ComponentMappers;
+using Configurator.Configuration.Interfaces;
+using Configurator.LayoutModels;
+using Configurator.LayoutModels.Bluetooth;
+using Configurator.LayoutModels.Certificates;
+using Configurator.LayoutModels.EcoCalculatorModels;
+using Configurator.LayoutModels.Geofence;
+using Configurator.LayoutModels.IoItems;
+using Configurator.LayoutModels.Search;
+using Configurator.LayoutModels.CustomScenario;
+using MetadataGenerator.Models.Base.Certificates;
+using MetadataGenerator.Models.Layout;
+using MetadataGenerator.Models.Layout.Geofence;
+using Riok.Mapperly.Abstractions;
+using Generic = Configurator.LayoutModels.GenericLabel;
+using Schedule = Configurator.LayoutModels.ScheduleModels.Schedule;
+using Slider = Configurator.LayoutModels.Slider;
+
+namespace Configurator.Configuration.Mappers
+{
+	[Mapper]
+	[SuppressMessage("csharpsquid", "S4136")]
+	public partial class LayoutMapper : ILayoutMapper
+	{
+		/// <summary>
+		/// Mapperly generates the bodies of these partial methods at build time, and the generated
+		/// code for one method calls the others declared here for nested types. So removing a
+		/// declaration changes how that nested type is mapped, or stops the build.
+		/// </summary>
+		private partial Configurator.LayoutModels.Layout Map(LayoutMetadata source);
+		/// <summary>
+		/// Certificate groups share a simple name with the layout model type, so both sides are
+		/// fully qualified here.
+		/// </summary>
+		private partial Configurator.LayoutModels.Certificates.CertificateGroup Map(MetadataGenerator.Models.Base.Certificates.CertificateGroup source);
+		private partial Configurator.LayoutModels.MenuItem Map(MetadataGenerator.Models.Layout.MenuItem source);
+		private partial Configurator.LayoutModels.Accordion Map(MetadataGenerator.Models.Layout.Accordion source);
+		private partial Configurator.LayoutModels.Frame Map(MetadataGenerator.Models.Layout.Frame source);
+		private partial Configurator.LayoutModels.Block Map(MetadataGenerator.Models.Layout.Block source);
+		/// <summary>
+		/// The source property is spelled IOItem and the target IoItem. Name matching would not
+		/// pair them, so without this attribute the segment's IO item would be left unmapped.
+		/// </summary>
+		[MapProperty(nameof(MetadataGenerator.Models.Layout.Segment.IOItem), nameof(Configurator.LayoutModels.Segment.IoItem))]
+		private partial Configurator.LayoutModels.Segment Map(MetadataGenerator.Models.Layout.Segment source);
+		private partial Configurator.LayoutModels.Geofence.ManualGeozone Map(MetadataGenerator.Models.Layout.Geofence.ManualGeozone source);
+		private partial Configurator.LayoutModels.Geofence.GeoShape Map(MetadataGenerator.Models.Layout.Geofence.GeoShape source);
+		private partial Configurator.LayoutModels.Geofence.BaseManualGeofence Map(MetadataGenerator.Models.Layout.Geofence.BaseManualGeofence source);
+		private partial Configurator.LayoutModels.Geofence.ManualGeofence Map(MetadataGenerator.Models.Layout.Geofence.ManualGeofence source);
+		/// <summary>
+		/// Command buttons become the layout Button type, whose name differs from the source type.
+		/// </summary>
+		private partial Configurator.LayoutModels.Button Map(CommandButton source);
+	}
+}
