@@ -2,7 +2,6 @@ using System.Text.Json;
 using System.Text.Json.Serialization;
 using Elastic.CommonSchema.Serialization;
 using System.Text.Json.Serialization.Metadata;
-using EcsLayout;
 
 namespace Elastic.CommonSchema.NLog
 {

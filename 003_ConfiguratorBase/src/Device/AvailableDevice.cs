@@ -11,7 +11,7 @@ public sealed class AvailableDevice : IEquatable<AvailableDevice>
     public AvailableDevice(
         string portName,
         string hwVersion = "",
-        ConnectionType connectionType = ConnectionType.Com,
+        ConnectionType connectionType = ConnectionType.COMPort,
         string imei = "")
     {
         ConnectionType = connectionType;

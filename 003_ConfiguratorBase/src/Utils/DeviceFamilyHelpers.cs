@@ -7,8 +7,9 @@ public static class DeviceFamilyHelpers
 {
     public static IEnumerable<FamilyName> GetActiveFamiliesWithNames()
     {
-        // Families without a FamilySettings name are left out.
+        // Families without a FamilySettings name, or not marked active, are left out.
         return Enum.GetValues<DeviceFamily>()
+                   .Where(family => family.GetAttribute<FamilySettingsAttribute>()?.Active ?? false)
                    .Select(family => new FamilyName(family, family.GetAttribute<FamilySettingsAttribute>()?.FamilyName ?? string.Empty))
                    .Where(familyInfo => familyInfo.Name != string.Empty);
     }

@@ -73,37 +73,37 @@ public static class LogFormatHelpers
 public static class LogFormatHelpersMem
 {
     // Same helperes but input is ReadOnlyMemory
-    public static string ToHexOrAsciiString(ReadOnlyMemory<byte> bytes)
+    public static string ToHexOrAsciiString(this ReadOnlyMemory<byte> bytes)
     {
         return LogFormatHelpers.ToHexOrAsciiString(bytes.ToEnumerable());
     }
 
-    public static string ToHexString(ReadOnlyMemory<byte> bytes)
+    public static string ToHexString(this ReadOnlyMemory<byte> bytes)
     {
         return LogFormatHelpers.ToHexString(bytes.ToEnumerable());
     }
 
-    public static string ToBareHexString(ReadOnlyMemory<byte> bytes)
+    public static string ToBareHexString(this ReadOnlyMemory<byte> bytes)
     {
         return LogFormatHelpers.ToBareHexString(bytes.ToEnumerable());
     }
 
-    public static string ToAsciiDumpString(ReadOnlyMemory<byte> bytes)
+    public static string ToAsciiDumpString(this ReadOnlyMemory<byte> bytes)
     {
         return LogFormatHelpers.ToAsciiDumpString(bytes.ToEnumerable());
     }
 
-    public static string ToDumpString(ReadOnlyMemory<byte> bytes)
+    public static string ToDumpString(this ReadOnlyMemory<byte> bytes)
     {
         return LogFormatHelpers.ToDumpString(bytes.ToEnumerable());
     }
 
-    public static string ToDumpString2Chars(ReadOnlyMemory<byte> bytes)
+    public static string ToDumpString2Chars(this ReadOnlyMemory<byte> bytes)
     {
         return LogFormatHelpers.ToDumpString2Chars(bytes.ToEnumerable());
     }
 
-    public static string CommandToTraceString(ReadOnlyMemory<byte> commandBytes)
+    public static string CommandToTraceString(this ReadOnlyMemory<byte> commandBytes)
     {
         // Frames starting with ASCII "FMBX" are always logged as hex, even if every byte is 7-bit.
         if (commandBytes.Span.StartsWith(FmbxHeader.Span))

@@ -1,0 +1,7 @@
+namespace Configurator.Base.Communication;
+
+public enum ConnectionType
+{
+    COMPort,
+    Bluetooth
+}

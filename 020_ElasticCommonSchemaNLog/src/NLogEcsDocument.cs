@@ -1,0 +1,9 @@
+namespace Elastic.CommonSchema.NLog
+{
+	/// <summary>
+	/// The ECS document that the NLog layout writes.
+	/// </summary>
+	public class NLogEcsDocument : EcsDocument
+	{
+	}
+}
