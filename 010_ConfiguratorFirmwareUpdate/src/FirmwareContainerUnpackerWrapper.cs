@@ -18,7 +18,8 @@ public class FirmwareContainerUnpackerWrapper : IFirmwareContainerUnpacker
     {
         // Unlike the configuration overload, this path applies no BlueNRG validation or
         // minification and lets load errors propagate.
-        var frameContainer = Jalterex.Firmware.ContainerLoader.FromFile(configuration.FilePath);
+        // Bytes given in memory (a bundle entry) are used; only without them is FilePath read.
+        var frameContainer = Jalterex.Firmware.ContainerLoader.FromBytes(configuration.GetFileDataAsync().GetAwaiter().GetResult().Span);
         if (frameContainer is null)
         {
             // A null loader result is turned into null rather than wrapped.

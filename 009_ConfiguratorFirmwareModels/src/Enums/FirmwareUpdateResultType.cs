@@ -118,6 +118,11 @@ namespace Configurator.Firmware.Models.Enums
         ModemUpdateNotSupported,
 
         [Description("NothingToUpdate")]
-        NothingToUpdate
+        NothingToUpdate,
+
+        // Names the update code uses for the codes above
+        UpdateOk = Ok, Success = Ok, UpdateFailed = UpdatedFailed, ModemUpdateFailed = UpdatedFailed,
+        NoFilesToUpdate = NothingToUpdate, UpdateInProgress = UartAnotherPortRunning,
+        DeviceResurrectionError = FailedToReconnectToDevice
     }
 }

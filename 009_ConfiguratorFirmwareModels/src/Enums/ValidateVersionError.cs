@@ -14,6 +14,7 @@ namespace Configurator.Firmware.Models.Enums
         WrongVersion,
         WrongDeviceId,
         WrongSpecId,
-        Error
+        Error,
+        WrongImei = NotAllowedImei, WrongFirmware = NotAllowedVersion, CheckFirmware = Error
     }
 }

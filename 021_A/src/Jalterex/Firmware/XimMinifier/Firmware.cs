@@ -9,7 +9,7 @@ namespace Jalterex.Firmware.XimMinifier;
 /// <exception cref="ArgumentException">
 /// If <paramref name = "errorCode" /> is Success.
 /// </exception>
-public class FirmwareMinifierException(FirmwareMinifierErrorCode errorCode) : Exception
+public class FirmwareMinifierException(FirmwareMinifierErrorCode errorCode) : InvalidOperationException
 {
     /// <summary>
     /// Output error code.

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;
+using A;
 
 namespace Jalterex.Firmware.XimMinifier
 {
@@ -185,6 +186,60 @@ namespace Jalterex.Firmware.XimMinifier
         }
 
         /// <summary>
+        /// Builds the minified package, GetMinifiedSize() bytes long: the header (its kind set to
+        /// Code34, which marks a minified package, and Stamp set to the new length), then the data of
+        /// each partition that GetMinifiedSize counts, in table order. Each kept table entry gets its
+        /// new Offset; the other entries are cleared.
+        /// </summary>
+        /// <returns>Minified package.</returns>
+        /// <exception cref="FirmwareMinifierException">
+        /// The package is invalid or already minified, or a partition lies outside it.
+        /// </exception>
+        public unsafe byte[] Minify()
+        {
+            int minifiedSize = GetMinifiedSize();
+            if (CheckHeader() == FirmwareMinifierErrorCode.FileAlreadyMinified)
+            {
+                throw new FirmwareMinifierException(FirmwareMinifierErrorCode.FileAlreadyMinified);
+            }
+
+            byte[] input = data.GetBytes();
+            byte[] output = new byte[minifiedSize];
+            Array.Copy(input, output, GfhHeaderSize);
+
+            fixed (byte* outputStart = output)
+            {
+                FirmwareHeader* header = (FirmwareHeader*)outputStart;
+                header->Header.Header.Kind = HeaderHelpers.RecordKind.Code34;
+                header->Header.Stamp = (uint)minifiedSize;
+
+                // The 16 table slots lie back to back from m_extra_info_0, as GetMinifiedSize reads them.
+                PackageConstants.TableEntry* table = &header->gfh_dl_package_info.m_extra_info_0;
+                uint position = GfhHeaderSize;
+                for (int i = 0; i < 16; i++)
+                {
+                    if ((ushort)table[i].RecordKind == 0 || table[i].Crc == 1u)
+                    {
+                        table[i] = default;
+                        continue;
+                    }
+
+                    if ((ulong)table[i].Offset + table[i].Size > (ulong)input.Length
+                        || (ulong)position + table[i].Size > (ulong)output.Length)
+                    {
+                        throw new FirmwareMinifierException(FirmwareMinifierErrorCode.OutbufSizeReached);
+                    }
+
+                    Array.Copy(input, table[i].Offset, output, position, table[i].Size);
+                    table[i].Offset = position;
+                    position += table[i].Size;
+                }
+            }
+
+            return output;
+        }
+
+        /// <summary>
         /// Gets image error code.
         /// </summary>
         /// <returns>Error Code of image.</returns>
@@ -196,15 +251,15 @@ namespace Jalterex.Firmware.XimMinifier
 
         private static unsafe FirmwareMinifierErrorCode CheckInput(ref FileInfoConstants.FileRecord bRom)
         {
-            // Only the low 24 bits are compared, so the top byte of magicNumber may hold anything.
-            if (HeaderMagic != HeaderHelpers.LowBits24(bRom.Header.magicNumber))
+            // Only the low 24 bits are compared, so the top byte of Offset may hold anything.
+            if (HeaderMagic != HeaderHelpers.LowBits24(bRom.Header.Offset))
             {
                 return FirmwareMinifierErrorCode.BadHeaderMagic;
             }
 
-            // The signature is compared byte by byte starting at imageVersion, so bytes after that
+            // The signature is compared byte by byte starting at Tail.Data, so bytes after that
             // field are checked too.
-            fixed (byte* version = &bRom.Tail.imageVersion)
+            fixed (byte* version = &bRom.Tail.Data)
             {
                 for (int i = 0; i < FileInfoConstants.GetSignature().Length; i++)
                 {
@@ -217,7 +272,7 @@ namespace Jalterex.Firmware.XimMinifier
 
             // This is checked before the offset and length rules, so a minified package skips
             // them.
-            if (HeaderHelpers.RecordKind.Code34 == bRom.Header.minifier)
+            if (HeaderHelpers.RecordKind.Code34 == bRom.Header.Kind)
             {
                 return FirmwareMinifierErrorCode.FileAlreadyMinified;
             }
