@@ -86,7 +86,7 @@ namespace MetadataGenerator.Models
                     {
                         // Replacing keeps the list length and the positions of the other
                         // components, which matters when the index of each entry carries meaning.
-                        components[i] = GenericTable.None.Component;
+                        components[i] = Layout.GenericTable.None.Component;
                     }
                 }
             }

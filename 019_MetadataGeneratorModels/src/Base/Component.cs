@@ -241,6 +241,9 @@ public class Component : IValidatable, ISwitchableComponent, IDependable, ILayou
 	public string Name { get; set; }
 
 	[XmlAttribute]
+	public bool HiddenByDefault { get; set; }
+
+	[XmlAttribute]
 	public string ValueConverter { get; set; }
 	
 	[XmlIgnore]

@@ -41,7 +41,7 @@ public class Configuration : IComponentContainerWithComponentList
 	[XmlElement("Placeholder", typeof(Placeholder))]
 	[XmlElement("Rs232Rs485", typeof(Rs232Rs485))]
 	[XmlElement("Rule", typeof(Rule))]
-	[XmlElement("Rules", typeof(Rules))]
+	[XmlElement("Rules", typeof(Rules.Rules))]
 	[XmlElement("TextBox", typeof(TextBox))]
 	[XmlElement("TextBoxDomain", typeof(TextBoxDomain))]
 	[XmlElement("ViewConfiguration", typeof(ViewConfiguration))]

@@ -33,5 +33,6 @@ public enum ComponentType
     Unknown,
     TypedFileTransfer,
     TimePicker,
-    InlineComponents
+    InlineComponents,
+    Base
 }

@@ -74,5 +74,10 @@ public enum ParameterType
     /// <summary>
     /// Unknown
     /// </summary>
-    Unknown = 13
+    Unknown = 13,
+
+    /// <summary>
+    /// Type text that is not a known type
+    /// </summary>
+    None = 14
 }

@@ -24,5 +24,10 @@ public enum TransferTypes
     /// <summary>
     /// Allows the user to both upload and download files from the device.
     /// </summary>
-    UploadDownload = Download | Upload
+    UploadDownload = Download | Upload,
+
+    /// <summary>
+    /// A transfer type text that is not a known type.
+    /// </summary>
+    Custom = 0x4
 }

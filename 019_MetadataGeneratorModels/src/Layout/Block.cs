@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using MetadataGenerator.Models.Base;
-using MetadataGenerator.Models.Components;
 using MetadataGenerator.Models.Extensions;
 using MetadataGenerator.Models.Layout.ModelBases;
+using MetadataGenerator.Models.Lists;
 
 namespace MetadataGenerator.Models.Layout
 {
@@ -43,14 +43,14 @@ namespace MetadataGenerator.Models.Layout
             get => Orientation.ToString();
             // Unknown or missing values fall back to Vertical, so a typo in the XML silently
             // changes the layout.
-            set => Orientation = System.Enum.TryParse<Orientation>(value, out var orientation) ? orientation : Models.Orientation.Vertical;
+            set => Orientation = System.Enum.TryParse<Orientation>(value, out var orientation) ? orientation : Orientation.Vertical;
         }
         
         [XmlIgnore]
         public Orientation Orientation { get; set; }
         
         [XmlElement("Segment")]
-        public List<Segment> Segments { get; set; }
+        public List<Segment> Segments { get; set; } = [];
 
         [XmlElement("SmsEventList")]
         public SmsEventList SmsEventList { get; set; }
@@ -74,6 +74,11 @@ namespace MetadataGenerator.Models.Layout
 
         [XmlAttribute]
         public string DependsOnList { get; set; }
+
+        [XmlAttribute]
+        public bool DisableValidation { get; set; }
+
+        public ListConfiguration ListConfig { get; set; }
 
         /// <summary>
         /// Children prune first, so CanRemove below sees the already reduced segments, event list

@@ -48,7 +48,7 @@ namespace MetadataGenerator.Models.Layout
         public string DisableOnValues { get; set; }
 
         [XmlElement("Block")]
-        public List<Block> Blocks { get; set; }
+        public List<Block> Blocks { get; set; } = [];
 
         [XmlElement("LinkBox")]
         public List<LinkBox> LinkBoxes { get; set; }
@@ -83,6 +83,36 @@ namespace MetadataGenerator.Models.Layout
         
         [XmlAttribute]
         public string Family { get; set; }
+
+        [XmlAttribute]
+        public bool Loginwindow { get; set; }
+
+        [XmlAttribute]
+        public bool DisableValidation { get; set; }
+
+        [XmlAttribute]
+        public bool DisableScheduleMode { get; set; }
+
+        [XmlAttribute]
+        public bool DisableGeofenceMode { get; set; }
+
+        [XmlAttribute]
+        public bool DisableResetImportFactory { get; set; }
+
+        [XmlAttribute]
+        public bool DisableChanges { get; set; }
+
+        [XmlAttribute]
+        public bool OnApplyChangesCleanUpParameterCache { get; set; }
+
+        [XmlAttribute]
+        public bool ExcludeFromConverterAllTables { get; set; }
+
+        [XmlAttribute]
+        public string ManualGeofenceReferences { get; set; }
+
+        [XmlAttribute]
+        public string DefaultManualGeofence { get; set; }
 
         /// <summary>
         /// The block array is copied before pruning so the removed blocks can be logged by

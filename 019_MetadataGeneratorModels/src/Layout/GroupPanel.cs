@@ -1,5 +1,6 @@
 using System.Xml.Serialization;
 using MetadataGenerator.Models.Base;
+using MetadataGenerator.Models.Base.Io;
 using MetadataGenerator.Models.Extensions;
 using MetadataGenerator.Models.Layout.ModelBases;
 namespace MetadataGenerator.Models.Layout;
@@ -37,6 +38,13 @@ public class GroupPanel : SwitchableLayoutBase, ILayoutElement
     
     [XmlElement("Label")]
     public Label Label { get; set; }
+
+    [XmlIgnore]
+    public LinkBox LinkBox => LinkBoxes?.FirstOrDefault();
+
+    public IOItem IOItem { get; set; }
+
+    public CanItem CanItem { get; set; }
 
     [XmlElement("NumberInput", typeof(NumberInput), IsNullable = false)]
     [XmlElement("TextBox", typeof(TextBox), IsNullable = false)]

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using MetadataGenerator.Models.Base.Eqp;
 using MetadataGenerator.Models.Collections;
 using MetadataGenerator.Models.Enum;
 

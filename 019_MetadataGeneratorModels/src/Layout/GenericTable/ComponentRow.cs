@@ -87,7 +87,7 @@ public class ComponentRow : RowBase
             if (parameter is Mirror mirror)
             {
                 // A mirror wraps the found component instead of using it directly.
-                component = MirrorComponent.FromComponent(component, keepIfOnlyOEM: mirror.KeepIfOnly);
+                component = MirrorComponent.FromComponent(component, keepIfOnly: mirror.KeepIfOnly);
             }
 
             component.Tooltip = parameter.Tooltip;

@@ -1,7 +1,6 @@
 using EnsureThat;
 using MetadataGenerator.Models.Base;
 using MetadataGenerator.Models.Base.Io;
-using MetadataGenerator.Models.Base.OptionList;
 using MetadataGenerator.Models.Base.Table;
 using MetadataGenerator.Models.Layout.ModelBases;
 using System.Diagnostics.CodeAnalysis;

@@ -2,7 +2,6 @@ using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Xml.Serialization;
 using MetadataGenerator.Models.Base;
-using MetadataGenerator.Models.Base.Attribute;
 using MetadataGenerator.Models.Base.Io;
 using MetadataGenerator.Models.Extensions;
 

@@ -27,5 +27,15 @@ public enum TableType
     /// <summary>
     /// A simple table with horizontal borders and nonconfigurable table formatting.
     /// </summary>
-    Borderless
+    Borderless,
+
+    /// <summary>
+    /// Plain table; also used when the Type attribute is missing or unknown.
+    /// </summary>
+    Simple,
+
+    /// <summary>
+    /// Table whose first column heading is the name of its container.
+    /// </summary>
+    Default
 }

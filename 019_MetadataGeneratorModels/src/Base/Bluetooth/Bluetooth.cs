@@ -1,0 +1,9 @@
+namespace MetadataGenerator.Models.Base.Bluetooth;
+
+public class Bluetooth : Component
+{
+}
+
+public class Bluetooth40 : Component
+{
+}

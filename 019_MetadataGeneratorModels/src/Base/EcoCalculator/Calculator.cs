@@ -1,0 +1,5 @@
+namespace MetadataGenerator.Models.Base.EcoCalculator;
+
+public class Calculator : Component
+{
+}

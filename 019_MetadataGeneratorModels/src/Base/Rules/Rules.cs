@@ -1,0 +1,9 @@
+namespace MetadataGenerator.Models.Base.Rules;
+
+public class Rule : Component
+{
+}
+
+public class Rules : Component
+{
+}
