@@ -1,7 +1,6 @@
 using System.Threading;
 using Configurator.Base.Communication;
 using Configurator.Base.Configuration;
-using Configurator.Base.ConfigurationActions;
 using Configurator.Base.Device;
 using Configurator.Device.Conventions;
 using Configurator.Device.Enums;
@@ -9,7 +8,6 @@ using Configurator.Device.Status;
 using Configurator.Device.Status.DeviceStatusMonitors;
 using Configurator.LayoutModels;
 using Configurator.LayoutModels.Lls;
-using Configurator.StaticResources.Framework;
 using Semver;
 
 namespace Configurator.Device

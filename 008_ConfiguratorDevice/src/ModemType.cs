@@ -12,4 +12,5 @@ public enum ModemType
     Cydevex = 1,
     Meig = 2,
     Netprisma = 3,
+    Nb1 = 4,
 }

@@ -8,4 +8,5 @@ namespace Configurator.LayoutModels;
 /// </summary>
 public class Accordion : Localized
 {
+    public bool IsNotNullOrEmpty => !string.IsNullOrEmpty(LocalizationKey);
 }

@@ -8,4 +8,4 @@ namespace Configurator.LayoutModels;
 /// <param name="Title">Alert Title</param>
 /// <param name="Description">Alert Description</param>
 /// <param name="Visible">Alert Visibility</param>
-public record Alert(Enums.AlertType Type, string Key, string Title, string Description, bool Visible);
+public record Alert(Enums.AlertType Type, string Key, string Title, string Description, bool Visible = false);

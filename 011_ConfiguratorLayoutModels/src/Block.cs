@@ -55,8 +55,12 @@ public class Block : Switchable, ILayoutElement, IDisablableLayout
 
     public int[]? DependsOnIds { get; set; }
 
+    public ListConfiguration? ListConfig { get; set; }
+
+    public bool DisableValidation { get; set; }
+
     [System.Text.Json.Serialization.JsonIgnore]
-    public IEnumerable<ILayoutElement> ChildElements => Segments.ConcatSafe(SwitchComponent).ConcatSafe(SmsEventList);
+    public IEnumerable<ILayoutElement> ChildElements => Segments.ConcatSafe<ILayoutElement>(SwitchComponent).ConcatSafe(SmsEventList);
 
     /// <summary>
     /// Sorts segments by Index and then lets each segment sort its own children, so the whole

@@ -312,6 +312,12 @@ public class Component : Localized, ILayoutElement, Disablable.IDisablable, IDep
 
     public bool AllowLeadingZeros { get; set; }
 
+    public bool IsCheckable { get; set; }
+
+    public bool IsSwitchedOnByDefault { get; set; }
+
+    public bool DisableIfNoAccess { get; set; }
+
     /// <summary>
     /// Nested configs, the tooltip, validation and switch texts are translated before the early
     /// return, so they are translated even when LocalizationKey is blank.

@@ -5,7 +5,6 @@ using Configurator.LayoutModels.Disablable;
 using Configurator.LayoutModels.Enums;
 using Configurator.LayoutModels.List;
 using Configurator.LayoutModels.Localization;
-using Configurator.LayoutModels.Resources.Icon;
 using Configurator.LayoutModels.Search;
 using Configurator.Shared.Web;
 using Configurator.Shared.Web.Extensions;
@@ -139,5 +138,22 @@ namespace Configurator.LayoutModels
         }
 
         public string Orientation { get; set; } = "Horizontal";
+
+        // Frame settings that the metadata carries.
+        public bool IsLoginWindow { get; set; }
+        public bool IsOffline { get; set; }
+        public bool IsReadOnly { get; set; }
+        public bool IsActive { get; set; }
+        public bool IsManualGeofenceFrame { get; set; }
+        public bool IsLocked { get; set; }
+        public bool HiddenByDefault { get; set; }
+        public bool DisableValidation { get; set; }
+        public bool DisableScheduleMode { get; set; }
+        public bool DisableGeofenceMode { get; set; }
+        public bool DisableResetImportFactory { get; set; }
+        public bool DisableChanges { get; set; }
+        public bool OnApplyChangesCleanUpParameterCache { get; set; }
+        public bool ExcludeFromConverterAllTables { get; set; }
+        public string? Default { get; set; }
     }
 }

@@ -9,5 +9,6 @@ namespace Configurator.LayoutModels;
 public enum FrameType
 {
     Base = 0,
-    ManualGeofence = 1
+    ManualGeofence = 1,
+    Geofence = ManualGeofence
 }

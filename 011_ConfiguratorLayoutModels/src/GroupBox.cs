@@ -21,6 +21,9 @@ namespace Configurator.LayoutModels
         public List<LinkBox> LinkBoxes { get; set; }
         public List<Component> Components { get; set; } = new();
         public Label Label { get; set; }
+        public LinkBox? LinkBox { get; set; }
+        public CanItem? CanItem { get; set; }
+        public IoItem? IoItem { get; set; }
 
         /// <summary>
         /// IoItems and Label are not listed as children, so visitors walking ChildElements skip

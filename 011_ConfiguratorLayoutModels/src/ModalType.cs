@@ -14,4 +14,5 @@ public enum ModalType
     RecordsSchedule,
     SmsEvents,
     WeeklySchedule,
+    NotificationModal,
 }

@@ -11,4 +11,5 @@ public enum UIWidgetType
     Unknown,
     CanConfiguration,
     AinLlsCalibration,
+    Widget = Unknown,
 }

@@ -1,5 +1,4 @@
 using System.Runtime.CompilerServices;
-using EnsureThat;
 
 namespace Configurator.Device.Conventions;
 
@@ -49,6 +48,11 @@ public class ULongFeatureBitsWrapper<TFeatureBits> where TFeatureBits : Enum
 
         return (_features & bit) != 0;
     }
+
+    /// <summary>
+    /// True only when every listed bit is set; no bits give true.
+    /// </summary>
+    public bool HasFeatures(params int[] ids) => ids.All(HasFeature);
 
     public void Clear()
     {

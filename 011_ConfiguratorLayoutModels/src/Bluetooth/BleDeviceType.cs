@@ -8,5 +8,6 @@ public enum BleDeviceType
     IBeacon = 1,
     EddyStone = 2,
     EyeBeacon = 3,
-    EyeSensor = 4
+    EyeSensor = 4,
+    None = Unknown
 }

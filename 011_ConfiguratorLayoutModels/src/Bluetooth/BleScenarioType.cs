@@ -10,5 +10,6 @@ public enum BleScenarioType
     /// <summary>
     /// Implicit numbering also gives 5; a member inserted above would collide with Custom.
     /// </summary>
-    Custom = 5
+    Custom = 5,
+    None = Unknown
 }

@@ -10,6 +10,8 @@ public class BluetoothView : ILayoutElement
     public List<BtItem> BtItems { get; set; } = [];
     public List<BtDevice> BtDevices { get; set; } = [];
     public LinkBox? LinkBox { get; set; }
+    public string? IoBaseLayout { get; set; }
+    public string? Tooltip { get; set; }
 
     [JsonIgnore]
     public IEnumerable<ILayoutElement>? ChildElements

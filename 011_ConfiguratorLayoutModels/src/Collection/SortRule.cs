@@ -10,4 +10,5 @@ public enum SortRule
 {
     Value,
     Visibility,
+    Asc,
 }

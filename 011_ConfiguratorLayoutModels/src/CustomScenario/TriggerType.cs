@@ -8,5 +8,6 @@ public enum TriggerType
     None,
     Trigger,
     Deactivation,
-    Unknown
+    Unknown,
+    Activation = Trigger
 }

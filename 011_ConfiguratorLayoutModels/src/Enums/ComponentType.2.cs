@@ -39,5 +39,30 @@ public enum ComponentType
     Unknown,
     TypedFileTransfer,
     TimePicker,
-    InlineComponents
+    InlineComponents,
+    // Base matches the metadata's value, which the layout mapping copies by number.
+    Base,
+    DropDownCollection,
+    ContentRow,
+    IoContainer,
+    AccordionIoContainer,
+    RepeatableIoElementComplexContainer,
+    DividerLineHorizontal,
+    /// <summary>
+    /// A single pick collection shown as a drop-down.
+    /// </summary>
+    DropDown = DropDownCollection
+}
+
+/// <summary>
+/// Helpers over ComponentType values.
+/// </summary>
+public static class ComponentTypeExtensions
+{
+    /// <summary>
+    /// Checks if this instance is one of the collection types: a single pick collection (shown as a
+    /// drop-down collection) or a multi collection.
+    /// </summary>
+    public static bool IsCollection(this ComponentType componentType)
+        => componentType is ComponentType.Collection or ComponentType.DropDownCollection or ComponentType.MultiCollection;
 }

@@ -9,5 +9,6 @@ namespace Configurator.LayoutModels.Enums;
 public enum GuideStepType
 {
     Necessary,
-    Optional
+    Optional,
+    ParameterCheck
 }

@@ -21,5 +21,19 @@ public enum ParameterType
     LLS,
     Dallas,
     Hex,
-    Unknown
+    Unknown,
+    // None matches the metadata's value, which the layout mapping copies by number.
+    None,
+    // Types the editor and the configuration code name that the metadata has no value for.
+    Password,
+    Int8,
+    Bool,
+    LString,
+    HHString,
+    FirmwareVersion,
+    IPv4,
+    IpV6Address,
+    CtrlPageServerBlob,
+    JuiceBundlePaperSizesBlob,
+    Static
 }

@@ -12,5 +12,6 @@ public enum TransferTypes
     /// </summary>
     Download = 1 << 0,
     Upload = 1 << 1,
-    UploadDownload = Download | Upload
+    UploadDownload = Download | Upload,
+    Custom = 1 << 2
 }

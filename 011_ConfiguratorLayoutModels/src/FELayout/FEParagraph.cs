@@ -42,6 +42,11 @@ public class FEParagraph : FEElement
     /// </summary>
     /// <param name="children">List of child elements</param>
     ///  <param name="textStyle">Paragraph text style</param>
+    public FEParagraph(params FEElement[] children)
+        : this((IEnumerable<FEElement>)children)
+    {
+    }
+
     public FEParagraph(IEnumerable<FEElement> children, FETextStyle textStyle)
     {
         Type = FEElementType.Paragraph;

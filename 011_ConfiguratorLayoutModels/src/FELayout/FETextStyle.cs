@@ -34,5 +34,12 @@ public enum FETextStyle
     /// <summary>
     /// Dark
     /// </summary>
-    Emphasis3
+    Emphasis3,
+    Italic,
+
+    /// <summary>
+    /// Kept on one page with the text that follows
+    /// </summary>
+    NoPageBreak,
+    H1 = Header1
 }

@@ -1,8 +1,3 @@
-using Configurator.LayoutModels.Layout;
-using Configurator.Base.Types;
-using Configurator.StaticResources.Types.Layout;
-using Configurator.Shared.Web.Layout;
-
 namespace Configurator.LayoutModels.GenericTable
 {
     /// <summary>

@@ -43,6 +43,8 @@ public class IoRow : RowBase
     public IoItem? IoItem { get; set; }
 
     public CanItem? CanItem { get; set; }
+
+    public string? PinInfo { get; set; }
     
     /// <summary>
     /// Starts from NoChildren so that null IoItem or CanItem values can be chained; the element

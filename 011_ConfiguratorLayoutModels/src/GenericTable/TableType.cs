@@ -11,5 +11,7 @@ public enum TableType
     FullSized,
     Unknown,
     Compact,
-    Borderless
+    Borderless,
+    Simple,
+    Default
 }

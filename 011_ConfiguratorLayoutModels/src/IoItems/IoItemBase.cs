@@ -8,7 +8,7 @@ namespace Configurator.LayoutModels.IoItems;
 /// <summary>
 /// Shared fields for I/O and CAN items, which are identified by IoId.
 /// </summary>
-public class IoItemBase : Localized, IWithAvlId, IIoItemBase
+public class IoItemBase : Localized, IWithAvlId, IIoItemBase, ILayoutElement
 {
     public int IoId { get; set; }
 

@@ -119,7 +119,7 @@ public class ListConfiguration : IValidatable, ILayoutElement, ITranslatable
             {
                 yield return new Component
                 {
-                    Default = Default ?? (ListType == ParameterType.TextType ? string.Empty : "0"),
+                    Default = Default ?? (ListType == ParameterType.String ? string.Empty : "0"),
                     ListName = Name,
                     ParameterId = parameterId,
                     ParameterType = ListType,
@@ -138,7 +138,7 @@ public class ListConfiguration : IValidatable, ILayoutElement, ITranslatable
             {
                 yield return new Component
                 {
-                    Default = Default ?? (ListType == ParameterType.TextType ? string.Empty : "0"),
+                    Default = Default ?? (ListType == ParameterType.String ? string.Empty : "0"),
                     ListName = Name,
                     ParameterId = parameterId,
                     ParameterType = ListType,

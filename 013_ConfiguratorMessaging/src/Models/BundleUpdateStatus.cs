@@ -1,4 +1,4 @@
-using static Configurator.Shared.Web.FirmwareBundleUpdate;
+using Configurator.Shared.Web.FirmwareBundleUpdate;
 
 namespace Configurator.Messaging.Models;
 

@@ -9,4 +9,8 @@ public enum PortAvailabilityEventType
     Connected,
     Disconnected,
     Removed,
+    NewPortConnected,
+    PortStateUpdated,
+    PortSkipped,
+    PortDisconnected,
 }

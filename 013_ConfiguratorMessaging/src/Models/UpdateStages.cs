@@ -9,4 +9,8 @@ public enum UpdateStages
     FileUpload,
     DeviceReboot,
     ModemReboot,
+    Unknown,
+    FwUploading,
+    Installing,
+    Flasing,
 }

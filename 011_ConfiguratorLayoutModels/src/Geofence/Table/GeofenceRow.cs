@@ -28,8 +28,8 @@ namespace Configurator.LayoutModels.Geofence.Table
             GeozoneId = geozone.Id;
             // Falls back to a numbered default name when the shape has no Name component.
             Name = geozone.GeoShape.Name?.ParameterValue ?? string.Format(Resources.GeozoneNameFmt0, GeozoneId);
-            // A row counts as disabled when the Enable switch sits at its on value.
-            IsDisabled = geozone.GeoShape.Enable.ParameterValue == geozone.GeoShape.Enable.SwitchOnValue;
+            // A row counts as disabled unless the Enable switch sits at its on value.
+            IsDisabled = geozone.GeoShape.Enable.ParameterValue != geozone.GeoShape.Enable.SwitchOnValue;
             // Event settings appear under three different GeofenceIds, so any of them is accepted.
             GenerateEvent = geozone.FindFirstComponent(comp => comp.GeofenceId is "GenerateEvent" or "EventType" or "Event type - Geozone");
             Priority = geozone.FindFirstComponent(comp => comp.GeofenceId is "Priority");
