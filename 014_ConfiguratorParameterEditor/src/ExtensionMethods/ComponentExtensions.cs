@@ -1,7 +1,5 @@
 using Configurator.LayoutModels;
-using Configurator.LayoutModels.DisplayAdapters;
 using Configurator.LayoutModels.Localization;
-using Configurator.LayoutModels.Validators;
 using Configurator.ParameterEditor.Parameters.Converters;
 
 namespace Configurator.ParameterEditor.ExtensionMethods;

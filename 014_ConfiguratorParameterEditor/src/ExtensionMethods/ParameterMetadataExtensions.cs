@@ -19,15 +19,17 @@ public static class ParameterMetadataExtensions
         switch (parameterMetadata.ParameterType)
         {
             case ParameterType.Hex:
-            case ParameterType.Text:
+            case ParameterType.String:
             case ParameterType.Password:
                 return string.IsNullOrEmpty(parameterValue);
             case ParameterType.Int8:
-            case ParameterType.Uint8:
+            case ParameterType.Byte:
             case ParameterType.Int16:
-            case ParameterType.Uint16:
+            case ParameterType.UInt16:
             case ParameterType.Int32:
-            case ParameterType.Uint32:
+            case ParameterType.UInt32:
+            case ParameterType.Int64:
+            case ParameterType.UInt64:
             case ParameterType.Bool:
                 return "0"
                    .Equals(parameterValue);

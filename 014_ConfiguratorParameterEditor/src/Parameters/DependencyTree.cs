@@ -199,6 +199,11 @@ public class DependencyTree<T> : IDependencyTree<T>
         return Result.Fail<DtResponse>(JsonSerializer.Serialize(errorList, SerializerOptions.WebSerializerOptions));
     }
 
+    public Result<DtResponse> UpdateParameters(IEnumerable<RawParameter<T>> parametersWithValues, bool silent)
+    {
+        return UpdateParameters(parametersWithValues, skipNotExisting: silent, skipErrors: silent, ignoreFailure: silent);
+    }
+
     public IEnumerable<ParameterContext> SaveDependencyTree()
     {
         // Iterating this yields each modified parameter and clears its flag. Enumerating a second

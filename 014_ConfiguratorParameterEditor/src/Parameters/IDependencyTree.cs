@@ -34,6 +34,14 @@ public interface IDependencyTree<T>
         bool convertValues = false,
         bool ignoreFailure = false);
 
+    /// <param name="silent">Unknown ids and invalid values become warnings; the update never fails.</param>
+    Result<DtResponse> UpdateParameters(IEnumerable<RawParameter<T>> parametersWithValues, bool silent);
+
+    /// <summary>
+    /// Registers a parameter under its id; an id already present keeps its context.
+    /// </summary>
+    Result AddParameter(ParameterMetadata parameter);
+
     IEnumerable<ParameterContext> SaveDependencyTree();
 
     /// <summary>

@@ -1,4 +1,3 @@
-using Configurator.Device.Profile;
 using Configurator.LayoutModels.Enums;
 
 namespace Configurator.ParameterEditor.Models.Parameters;

@@ -1,5 +1,3 @@
-using Ensure.That;
-
 namespace Configurator.ParameterEditor.Models.Parameters;
 
 /// <summary>

@@ -22,6 +22,7 @@ public record ParameterObjectWithType : RawDeviceParameter
 
         switch (ParameterType)
         {
+            case ParameterType.String:
             case ParameterType.LString:
                 result.StrVal = Value;
                 break;
@@ -53,7 +54,6 @@ public record ParameterObjectWithType : RawDeviceParameter
                 SetDouble(result);
                 break;
             case ParameterType.HHString:
-            case ParameterType.String:
             case ParameterType.FirmwareVersion:
             case ParameterType.IPv4:
             // These types return early, so only this error is logged and the message carries no

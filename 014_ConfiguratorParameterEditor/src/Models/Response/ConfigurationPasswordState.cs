@@ -5,7 +5,7 @@ namespace Configurator.ParameterEditor.Models.Response;
 /// </summary>
 public enum ConfigurationPasswordState
 {
-    Same,
-    Set,
-    Changed,
+    NoChange,
+    Add,
+    Remove,
 }

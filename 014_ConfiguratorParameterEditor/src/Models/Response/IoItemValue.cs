@@ -1,5 +1,4 @@
 using System.Text.Json.Serialization;
-using Ensure.That;
 
 namespace Configurator.ParameterEditor.Models.Response;
 

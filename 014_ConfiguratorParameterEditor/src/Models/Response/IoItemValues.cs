@@ -1,5 +1,4 @@
 using Configurator.LayoutModels.Collection;
-using Ensure.That;
 
 namespace Configurator.ParameterEditor.Models.Response;
 

@@ -23,4 +23,14 @@ public abstract class Visibility
   /// <param name="visibility">The visibility to merge this one with</param>
   /// <exception cref="NotSupportedException">Is thrown if the types of visibility do not match.</exception>
   public abstract void MergeWith(Visibility visibility);
+
+  /// <summary>
+  /// An int id gives a device parameter visibility, a string id a geofence parameter visibility.
+  /// </summary>
+  public static Visibility Create<T>(T id, bool isDisabled) => id switch
+  {
+    int parameterId => new ParameterVisibility { ParameterId = parameterId, IsDisabled = isDisabled },
+    string geofenceId => new GeofenceParameterVisibility { GeofenceId = geofenceId, IsDisabled = isDisabled },
+    _ => throw new InvalidCastException($"Cannot cast parameter ID to type {typeof(T).FullName}")
+  };
 }

@@ -1,7 +1,6 @@
 using System.Threading;
 using System.Threading.Tasks;
 using Configurator.Device.Enums;
-using Configurator.LayoutModels.Validators;
 using Configurator.Shared.Web;
 
 namespace Configurator.ParameterEditor.Parameters.Validators;

@@ -38,7 +38,7 @@ internal class StringParameterValidator : ParameterValidator
 
         // With TryToFixValue an over-long value is cut to the max and accepted; a too-short value
         // is never padded.
-        if (!string.IsNullOrEmpty(value) && valueLength > margins.TextMaxLength && options == ValidatorOptions.TryToFixValue)
+        if (!string.IsNullOrEmpty(value) && valueLength > margins.TextMaxLength && options.HasFlag(ValidatorOptions.TryToFixValue))
         {
             value = value.Substring(0, margins.TextMaxLength);
             isLengthValid = true;

@@ -15,4 +15,14 @@ public enum ValidatorOptions
     AllowValuesNotInCollection = 1 << 1,
 
     TryToFixValue = 1 << 2,
+
+    /// <summary>
+    /// Named by the CSV import of authorization lists; the length rules already run for every string.
+    /// </summary>
+    ValidateAuthListItemLength = 1 << 3,
+
+    /// <summary>
+    /// Checks the value by its type only, not against the collection's items or mask.
+    /// </summary>
+    ValidateValueWithoutMask = 1 << 4,
 }
