@@ -2,8 +2,6 @@ using System.Globalization;
 using System.Resources;
 using System.Resources.NetStandard;
 using Configurator.Base;
-using Configurator.Base.Modbus;
-using Configurator.Helpers;
 using ResourcesLibrary;
 using Localization.Client;
 using Localization.Client.StringsTranslation;

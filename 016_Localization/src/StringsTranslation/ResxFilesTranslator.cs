@@ -3,8 +3,6 @@ using System.Globalization;
 using System.IO;
 using System.Resources.NetStandard;
 using Configurator.Base;
-using Configurator.Base.Modbus;
-using Configurator.Helpers;
 using Localization.Client;
 using Localization.Client.StringsTranslation;
 using Microsoft.Extensions.Logging;

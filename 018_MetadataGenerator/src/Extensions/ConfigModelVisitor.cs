@@ -86,7 +86,7 @@ public class ConfigModelVisitor
     {
         EnsureArg6.IsNotNull(@ref.Element);
 
-        Stack<Context> context = StartContext(new(@ref));
+        Stack<Context> context = StartContext(new Context(@ref));
 
         // Container is tested before Component so a component that is also a container has its
         // children walked.
@@ -104,7 +104,7 @@ public class ConfigModelVisitor
     {
         // Copies the stack before pushing, leaving the caller's stack unchanged for the next
         // sibling.
-        Stack<Context> context = BranchContext(currentContext, new(software, ConfigModelReference.AnyHardware));
+        Stack<Context> context = BranchContext(currentContext, new Context(software, ConfigModelReference.AnyHardware));
 
         return
             VisitBaseItemsImpl(context, software)
@@ -154,7 +154,7 @@ public class ConfigModelVisitor
             // change type.
             Context parentContext = currentContext.Peek();
             Stack<Context> context = BranchContext(
-                currentContext, new(parentContext.Software, parentContext.Hardware, modificationType: modificationType));
+                currentContext, new Context(parentContext.Software, parentContext.Hardware, modificationType: modificationType));
 
             foreach (Item item in items)
             {
@@ -180,7 +180,7 @@ public class ConfigModelVisitor
         // The change type is inherited, so hardware under software stays Add unless an outer scope
         // set otherwise.
         Stack<Context> context = BranchContext(currentContext,
-            new(parentContext.Software, hardware, parentContext.ModificationType));
+            new Context(parentContext.Software, hardware, parentContext.ModificationType));
         // Spec references from Specs and Exp are reported as leaves; their contents are not
         // walked.
         return

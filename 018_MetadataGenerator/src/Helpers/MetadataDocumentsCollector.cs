@@ -429,7 +429,18 @@ namespace MetadataGenerator.Helpers
         private static Result<List<object>> LoadDocumentsFromAssembly(string path)
         {
             var documents = new List<object>();
-            foreach (var file in FilesLoader.FilterFilesFromAssembly(AssemblyName, $"Configurations.{path}"))
+            List<string> files;
+            try
+            {
+                files = FilesLoader.FilterFilesFromAssembly(AssemblyName, $"Configurations.{path}");
+            }
+            catch (Exception e) when (e is FileNotFoundException or FileLoadException or BadImageFormatException)
+            {
+                Logger.LogError(e, "Could not load the {AssemblyName} assembly", AssemblyName);
+                return Result.Fail<List<object>>(e.Message);
+            }
+
+            foreach (var file in files)
             {
                 var type = FilesLoader.GetObjectType(AssemblyName, file, path);
                 if (type == null)

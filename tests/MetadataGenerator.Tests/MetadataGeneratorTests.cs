@@ -1,0 +1,147 @@
+using System.Reflection;
+using Configurator.Base;
+using Configurator.Base.Device;
+using Configurator.Device;
+using Configurator.Shared.Models.Options;
+using Configurator.Shared.Web.Configuration;
+using Configurator.StaticResources;
+using MetadataGenerator.Helpers;
+using MetadataGenerator.Models.Layout;
+using Microsoft.Extensions.Options;
+
+namespace MetadataGenerator.Tests;
+
+/// <summary>
+/// Runs the generator on the product's FT documents (ResourcesLibrary), hardware FT3000AA.
+/// </summary>
+public class MetadataGeneratorTests
+{
+    private const string HwVersion = "FT3000AA";
+    private static readonly int[] AllParameterIds = [1000, 1001, 1002, 1003, 13003];
+    private static readonly BasicDralavoConfiguration Dralavo = new();
+
+    [Fact]
+    public void InitFromAssembly_LoadsTheEmbeddedFamily_AndFailsForAFamilyWithoutDocuments()
+    {
+        var collector = NewCollector();
+
+        Assert.True(collector.InitFromAssembly(DeviceFamily.FT, "FT").IsSuccess);
+        Assert.Equal(DeviceFamily.FT, collector.GetDeviceFamily(HwVersion));
+        Assert.Equal(new Version(1, 1, 0, 0), collector.GetLatestSoftwareVersion(DeviceFamily.FT));
+        Assert.True(collector.InitFromAssembly(DeviceFamily.FMB, "FMB").IsFailure);
+    }
+
+    [Fact]
+    public void InitFromFileSystem_LoadsTheFolder_AndRequiresTheLayout()
+    {
+        var folder = ExtractFamilyDocuments();
+        var collector = NewCollector();
+
+        Assert.True(collector.InitFromFileSystem(DeviceFamily.FT, "FT", ConfigurationSourceType.Custom, folder).IsSuccess);
+        Assert.Equal("FT3000", collector.GetHardware(HwVersion).FmType);
+
+        File.Delete(Path.Combine(folder, "Layout.xml"));
+        var result = NewCollector().InitFromFileSystem(DeviceFamily.FT, "FT", ConfigurationSourceType.Custom, folder);
+        Assert.Contains(nameof(LayoutMetadata), result.Error);
+    }
+
+    [Fact]
+    public void Provide_BuildsTheLayoutOfTheHardwareVersion()
+    {
+        var result = NewProvider(new CurrentDevice()).Provide(HwVersion, null);
+
+        Assert.True(result.IsSuccess, result.Error);
+        var layout = result.Value;
+        Assert.Equal(("1.1.0.0", DeviceFamily.FT, "FT3000", 10), (layout.Version, layout.DeviceFamily, layout.FmType, layout.Keyword));
+        var frame = Assert.Single(Assert.Single(layout.MenuItems).Frames);
+        var segments = frame.Blocks.SelectMany(block => block.Segments).ToList();
+        Assert.Equal(AllParameterIds, ParameterIds(layout));
+        Assert.Equal(["0", "1", "2"], segments[1].Component.CollectionConfig.CollectionItems.Select(item => item.Value));
+        Assert.Equal(10, segments.Single(segment => segment.PasswordBox != null).PasswordBox.ParameterId);
+        var list = Assert.Single(segments.Single(segment => segment.GroupBox != null).GroupBox.Components);
+        Assert.Equal([1004, 1005, 1006], list.ListConfig.GetListParameterIds());
+    }
+
+    [Fact]
+    public void Provide_TakesTheSoftwareChainUpToTheRequestedVersion()
+    {
+        var layout = NewProvider(new CurrentDevice()).Provide(HwVersion, new Version(1, 0, 0, 0)).Value;
+
+        Assert.Equal("1.0.0.0", layout.Version);
+        Assert.DoesNotContain(1003, ParameterIds(layout));
+    }
+
+    [Fact]
+    public void Provide_RefusesAnUnknownHardwareVersion()
+    {
+        var result = NewProvider(new CurrentDevice()).Provide("FT9999ZZ", null);
+
+        Assert.Equal(Resources.HardwareNotSupported, result.Error);
+    }
+
+    [Fact]
+    public void CleanupLayout_DropsTheParametersTheConnectedDeviceDoesNotReport()
+    {
+        var device = new CurrentDevice { Connected = true, ParameterResponses = new() { ["1000"] = "60", ["13003"] = "1" } };
+
+        var layout = NewProvider(device).Provide(HwVersion, null).Value;
+
+        Assert.Equal([1000, 13003], ParameterIds(layout));
+    }
+
+    [Theory]
+    [InlineData(false, 0)]
+    [InlineData(true, 1)]
+    public void CleanupLayout_KeepsAMenuItemWhileItsVisibleWhenHolds(bool online, int menuItems)
+    {
+        var device = new CurrentDevice { Connected = online, ParameterResponses = AllParameterIds.ToDictionary(id => id.ToString(), _ => "0") };
+        var layout = NewProvider(new CurrentDevice()).Provide(HwVersion, null).Value;
+        layout.MenuItems[0].VisibleWhen = "Device.Online && Device.HasFwHwFeatureBits(1, 2)";
+
+        new LayoutCleanHelper(device, Dralavo, new NoFeatures()).CleanupLayout(layout);
+
+        Assert.Equal(menuItems, layout.MenuItems.Count);
+    }
+
+    private static MetadataDocumentsCollector NewCollector() =>
+        new(new NoFeatures(), Options.Create(new ConfigurationOptions()), Dralavo);
+
+    private static LayoutProvider NewProvider(CurrentDevice device)
+    {
+        var collector = NewCollector();
+        Assert.True(collector.InitFromAssembly(DeviceFamily.FT, "FT").IsSuccess);
+        return new LayoutProvider(collector, new LayoutCleanHelper(device, Dralavo, new NoFeatures()), device, Dralavo);
+    }
+
+    private static IEnumerable<int> ParameterIds(LayoutMetadata layout) =>
+        layout.MenuItems.SelectMany(menu => menu.Frames).SelectMany(frame => frame.Blocks)
+            .SelectMany(block => block.Segments).Where(segment => segment.Component != null)
+            .Select(segment => segment.Component.ParameterId);
+
+    /// <summary>
+    /// Writes the embedded FT documents into a new folder, as a configurations folder on disk.
+    /// </summary>
+    private static string ExtractFamilyDocuments()
+    {
+        const string prefix = "ResourcesLibrary.Configurations.FT.";
+        var folder = Directory.CreateTempSubdirectory().FullName;
+        var assembly = Assembly.Load("ResourcesLibrary");
+        foreach (var name in assembly.GetManifestResourceNames().Where(name => name.StartsWith(prefix) && name.EndsWith(".xml")))
+        {
+            using var resource = assembly.GetManifestResourceStream(name)!;
+            using var file = File.Create(Path.Combine(folder, name[prefix.Length..]));
+            resource.CopyTo(file);
+        }
+
+        return folder;
+    }
+
+    private sealed class NoFeatures : IDynamicFeaturesChecker
+    {
+        public T? GetFeature<T>(DynamicFeature feature) => default;
+
+        public bool HasFeatureFlag(DynamicFeature feature) => false;
+
+        public bool HasFeatureFlag(DynamicFeature feature, DeviceFamily deviceFamily, string firmwareVersion) => false;
+    }
+}
