@@ -5,7 +5,6 @@ using Configurator.LayoutModels.Lls;
 using Configurator.ParameterEditor.Models.Parameters;
 using Configurator.ParameterEditor.Parameters.Converters;
 using Configurator.ParameterEditor.Parameters;
-using Ensure.That;
 
 
 

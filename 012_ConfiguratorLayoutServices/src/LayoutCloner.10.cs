@@ -1,5 +1,4 @@
 using CodeDom = System.CodeDom;
-using Ensure = Ensure.That;
 using GenericTable = Configurator.LayoutModels.GenericTable;
 using System;
 using System.Collections.Generic;

@@ -2,19 +2,14 @@ using Riok.Mapperly.Abstractions;
 using Configurator.LayoutModels;
 using Configurator.LayoutModels.List;
 using Configurator.LayoutModels.Collection;
-using Configurator.LayoutModels.Layout;
-using Configurator.LayoutModels.Tabs;
-using Configurator.LayoutModels.Mappers;
-using Configurator.LayoutModels.Inspections;
 using Configurator.LayoutModels.GenericTable;
 using Configurator.LayoutModels.IoItems;
-using Configurator.LayoutModels.Dialogs;
 using Configurator.LayoutModels.Banners;
 using Configurator.LayoutModels.Geofence;
-using EnsureThat;
 
 namespace Configurator.LayoutServices;
 
+[Mapper(UseDeepCloning = true)]
 public static partial class LayoutCloner
 {
     [MapperRequiredMapping(RequiredMappingStrategy.Source)]
@@ -42,11 +37,11 @@ public static partial class LayoutCloner
     /// source member to be mapped.
     /// </summary>
     [MapperRequiredMapping(RequiredMappingStrategy.Source)]
-    [MapDerivedType<ExpressionNode>]
-    [MapDerivedType<MaskedExpressionNode>]
-    [MapDerivedType<AndNode>]
-    [MapDerivedType<OrNode>]
-    [MapDerivedType<NotNode>]
+    [MapDerivedType<ExpressionNode, ExpressionNode>]
+    [MapDerivedType<MaskedExpressionNode, MaskedExpressionNode>]
+    [MapDerivedType<AndNode, AndNode>]
+    [MapDerivedType<OrNode, OrNode>]
+    [MapDerivedType<NotNode, NotNode>]
     private static partial LogicNode CloneLogicNode(LogicNode source);
 
     [MapperRequiredMapping(RequiredMappingStrategy.Source)]
@@ -66,5 +61,5 @@ public static partial class LayoutCloner
         _ => Clone(src),
     };
 
-    private static RowBase CloneRowBase(RowBase src) => src is IoRow ioRow ? Clone(ioRow) : Clone(src);
+    private static RowBase CloneRowBase(RowBase src) => src is IoRow ioRow ? CloneIoRow(ioRow) : Clone(src);
 }

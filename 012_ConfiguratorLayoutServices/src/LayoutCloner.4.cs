@@ -1,5 +1,4 @@
 using Configurator.LayoutModels;
-using EnsureThat;
 using System.Linq;
 
 namespace Configurator.LayoutServices

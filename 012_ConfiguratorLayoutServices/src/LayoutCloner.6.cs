@@ -13,7 +13,6 @@ using Configurator.LayoutModels.List;
 using Configurator.LayoutModels.Localization;
 using Configurator.LayoutModels.Lls;
 using Configurator.LayoutModels.ScheduleModels;
-using Configurator.LayoutModels.Screen;
 using Configurator.LayoutModels.Search;
 using Configurator.LayoutModels.Table;
 using System.CodeDom.Compiler;

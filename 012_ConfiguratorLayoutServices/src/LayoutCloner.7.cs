@@ -21,8 +21,6 @@ public static partial class LayoutCloner {
     /// through CloneLogicNode and MapToListOfListValue, so the copy gets its own logic tree and
     /// dependency list rather than sharing the source's.
     /// </summary>
-    [Riok.Mapperly.Abstractions.MapProperty(nameof(CollectionItem.ExpressionTree), nameof(CollectionItem.ExpressionTree), Use = nameof(CloneLogicNode))]
-    [Riok.Mapperly.Abstractions.MapProperty(nameof(CollectionItem.NotEmptyDependentItems), nameof(CollectionItem.NotEmptyDependentItems), Use = nameof(MapToListOfListValue))]
     private static partial CollectionItem MapToCollectionItem(CollectionItem source);
 
     /// <summary>
@@ -38,14 +36,6 @@ public static partial class LayoutCloner {
     /// mapper. SwitchComponent recurses through CloneComponent, so a component that switches back
     /// to an ancestor would not terminate.
     /// </summary>
-    [Riok.Mapperly.Abstractions.MapProperty(nameof(Component.ExpressionTree), nameof(Component.ExpressionTree), Use = nameof(CloneLogicNode))]
-    [Riok.Mapperly.Abstractions.MapProperty(nameof(Component.ValidationTable), nameof(Component.ValidationTable), Use = nameof(MapToDictionaryOfStringAndValidationData))]
-    [Riok.Mapperly.Abstractions.MapProperty(nameof(Component.NotEmptyDependentItems), nameof(Component.NotEmptyDependentItems), Use = nameof(MapToListOfListValue))]
-    [Riok.Mapperly.Abstractions.MapProperty(nameof(Component.SwitchComponent), nameof(Component.SwitchComponent), Use = nameof(CloneComponent))]
-    [Riok.Mapperly.Abstractions.MapProperty(nameof(Component.CollectionConfig), nameof(Component.CollectionConfig), Use = nameof(MapToCollectionConfiguration))]
-    [Riok.Mapperly.Abstractions.MapProperty(nameof(Component.ListConfig), nameof(Component.ListConfig), Use = nameof(MapToListConfiguration))]
-    [Riok.Mapperly.Abstractions.MapProperty(nameof(Component.TableLabelProps), nameof(Component.TableLabelProps), Use = nameof(MapToListOfTableLabelProps))]
-    [Riok.Mapperly.Abstractions.MapProperty(nameof(Component.DisabledTooltip), nameof(Component.DisabledTooltip), Use = nameof(MapToDisabledTooltip))]
     private static partial IoPriority MapToIoPriority(IoPriority source);
 #endregion
 }

@@ -20,7 +20,6 @@ public static partial class LayoutCloner
     /// off the copy and keeps the value the constructor or initializer gives it, so a new member
     /// must be listed either here or as mapped.
     /// </summary>
-    [MapperIgnoreSource(nameof(IoCanId.OptionalIfSpecifiedParams))]
     private static partial IoCanId MapToIoCanId(IoCanId source);
 
     /// <summary>
@@ -29,28 +28,10 @@ public static partial class LayoutCloner
     /// </summary>
     private static partial List<IoItem> MapToListOfIoItem(IReadOnlyCollection<IoItem> source);
 
-    [MapperIgnoreSource(nameof(OutputParameters.AxisNumber))]
     private static partial OutputParameters MapToOutputParameters(OutputParameters source);
 
-    [MapperIgnoreSource(nameof(InputParameters.SpeedParameter))]
     private static partial InputParameters MapToInputParameters(InputParameters source);
 
-    /// <summary>
-    /// These settings are not copied from the source, so the clone does not keep the source's
-    /// reference dates, start and end parameters or expression tree.
-    /// </summary>
-    [MapperIgnoreSource(nameof(ScheduleSettings.ExpressionTree))]
-    [MapperIgnoreSource(nameof(ScheduleSettings.DefaultSelectedReferenceMonth))]
-    [MapperIgnoreSource(nameof(ScheduleSettings.DefaultSelectedReferenceDayOfWeek))]
-    [MapperIgnoreSource(nameof(ScheduleSettings.DefaultSelectedReferenceDayOfMonth))]
-    [MapperIgnoreSource(nameof(ScheduleSettings.DefaultSelectedReferenceTime))]
-    [MapperIgnoreSource(nameof(ScheduleSettings.ReferenceMonthIsCurrentMonth))]
-    [MapperIgnoreSource(nameof(ScheduleSettings.ReferenceDayOfWeekIsCurrentDay))]
-    [MapperIgnoreSource(nameof(ScheduleSettings.ReferenceDayOfMonthIsCurrentDay))]
-    [MapperIgnoreSource(nameof(ScheduleSettings.ReferenceTimeIsCurrentTime))]
-    [MapperIgnoreSource(nameof(ScheduleSettings.IsStartEndConditional))]
-    [MapperIgnoreSource(nameof(ScheduleSettings.StartParameters))]
-    [MapperIgnoreSource(nameof(ScheduleSettings.EndParameters))]
     private static partial ScheduleSettings MapToScheduleSettings(ScheduleSettings source);
 
     /// <summary>
@@ -61,32 +42,11 @@ public static partial class LayoutCloner
 
     private static partial ScheduleEndSettings MapToScheduleEndSettings(ScheduleEndSettings source);
 
-    [MapperIgnoreSource(nameof(Thumb.DependsOnComponents))]
     private static partial Thumb MapToThumb(Thumb source);
 
-    /// <summary>
-    /// ThumbsValues, ValueUnits and SelectPath are not copied, so the clone starts without the
-    /// source's values for them.
-    /// </summary>
-    [MapperIgnoreSource(nameof(Interval.ThumbsValues))]
-    [MapperIgnoreSource(nameof(Interval.ValueUnits))]
-    [MapperIgnoreSource(nameof(Interval.SelectPath))]
     private static partial Interval MapToInterval(Interval source);
 
-    [MapperIgnoreSource(nameof(LlsCalibrationModal.LabelId))]
-    [MapperIgnoreSource(nameof(LlsCalibrationModal.LlsMeasurementSchema))]
-    [MapperIgnoreSource(nameof(LlsCalibrationModal.LlsPolynomialSchema))]
     private static partial LlsCalibrationModal MapToLlsCalibrationModal(LlsCalibrationModal source);
 
-    /// <summary>
-    /// Tank capacity, bar offsets and schemas are not copied, so they must be set again on the
-    /// clone before use.
-    /// </summary>
-    [MapperIgnoreSource(nameof(LlsInformation.UsePolynomial))]
-    [MapperIgnoreSource(nameof(LlsInformation.TankCapacity))]
-    [MapperIgnoreSource(nameof(LlsInformation.BarFrequencyOffsets))]
-    [MapperIgnoreSource(nameof(LlsInformation.LlsMeasurementSchema))]
-    [MapperIgnoreSource(nameof(LlsInformation.LlsPolynomialSchema))]
-    [MapperIgnoreSource(nameof(LlsInformation.AvailableBarIds))]
     private static partial LlsInformation MapToLlsInformation(LlsInformation source);
 }

@@ -1,5 +1,5 @@
 #pragma warning disable
-#nullable disable
+#nullable enable
 namespace Configurator.LayoutServices
 {
     [global::System.CodeDom.Compiler.GeneratedCode("Riok.Mapperly", "4.2.1.0")]
