@@ -47,7 +47,12 @@ namespace Configurator.Communication.Windows
 		private HashSet<DiscoveredDevice> DiscoverSerialPorts()
 		{
 			var devices = CollectDevicePorts();
+#if MMI_STAND_IN
+			// The stand-in's ports belong to the device stand-in, which the OS port list never shows.
+			return devices;
+#else
 			return MergePortNames(devices);
+#endif
 		}
 
 		private HashSet<DiscoveredDevice> CollectDevicePorts()
@@ -126,14 +131,14 @@ namespace Configurator.Communication.Windows
 		}
 
 		/// <summary>
-		/// Keeps only devices whose address is also a port name the OS reports. The match is
-		/// case-sensitive, unlike the factory's checks.
+		/// Keeps only devices whose address is also a port name the OS reports, ignoring case as the
+		/// factory's checks do.
 		/// </summary>
 		private HashSet<DiscoveredDevice> MergePortNames(HashSet<DiscoveredDevice> devices)
 		{
 			try
 			{
-				return devices.Join(SerialPort.GetPortNames(), device => device.Address, port => port, (device, _) => device)
+				return devices.Join(SerialPort.GetPortNames(), device => device.Address, port => port, (device, _) => device, StringComparer.OrdinalIgnoreCase)
 					.ToHashSet();
 			}
 			catch (System.ComponentModel.Win32Exception e)

@@ -1,5 +1,4 @@
 using System.Buffers.Binary;
-using Ensure.That;
 
 namespace Configurator.Communication.Brirenex;
 

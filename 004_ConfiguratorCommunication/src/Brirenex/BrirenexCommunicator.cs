@@ -2,7 +2,6 @@ using Communication.Base;
 using Communication.Debug;
 using Configurator.Base;
 using Configurator.Communication.Brirenex.Files;
-using EnsureArg6;
 using Google.Protobuf;
 using Microsoft.Extensions.Logging;
 using System.Collections.Concurrent;

@@ -23,7 +23,7 @@ public sealed class DebugPortReader : IDebugPortReader, IAsyncDisposable
 
     private readonly IDebugPortListener _packetsListener;
     private readonly DebugPortPublisher _publisher;
-    private readonly SerialPortLink _serialPortLink;
+    private readonly IDebugTerminalLink _serialPortLink;
 
     private readonly CancellationTokenSource _tokenSource;
     private readonly DebugPortWriter _writer;
@@ -33,6 +33,17 @@ public sealed class DebugPortReader : IDebugPortReader, IAsyncDisposable
     public DebugPortReader(string portName, string? oldLogFilePath,
         ITerminalHubPublisher hubPublisher, IMessageTableLocator messageTableLocator, ILoggerFactory loggerFactory,
         CancellationToken cancellationToken)
+        : this(portName, oldLogFilePath, hubPublisher, messageTableLocator, loggerFactory,
+            (SerialPortLink) Link.SerialPort(loggerFactory), cancellationToken)
+    {
+    }
+
+    /// <summary>
+    /// Reads the port through <paramref name="link"/>, which is opened here unless it is connected.
+    /// </summary>
+    internal DebugPortReader(string portName, string? oldLogFilePath,
+        ITerminalHubPublisher hubPublisher, IMessageTableLocator messageTableLocator, ILoggerFactory loggerFactory,
+        IDebugTerminalLink link, CancellationToken cancellationToken)
     {
         // Linked to the caller's token so that either the caller or this reader's own shutdown
         // stops reading, writing and publishing together.
@@ -42,7 +53,7 @@ public sealed class DebugPortReader : IDebugPortReader, IAsyncDisposable
         _log = loggerFactory.GetLogger(this);
         _log.LogDebug("Constructor ({PortName})", portName);
 
-        _serialPortLink = (SerialPortLink) Link.SerialPort(loggerFactory);
+        _serialPortLink = link;
         // Create listener for packets
         _packetsListener = DebugCommunicationFacade.CreateDebugPortListener(messageTableLocator,
             new DebugPortListenerOptions
@@ -235,18 +246,20 @@ public sealed class DebugPortReader : IDebugPortReader, IAsyncDisposable
         }
     }
 
-    private int ReadReceivedBytes(SerialPort port)
+    private async Task<int> ReadReceivedBytesAsync(CancellationToken ct)
     {
-        if (!port.IsOpen)
-            return 0;
-
         try
         {
             // Reads at most 4096 bytes per call; anything beyond that is left for the next loop
-            // pass.
-            return port.BytesToRead == 0
-                ? 0
-                : port.Read(_readBuffer, 0, Math.Min(port.BytesToRead, _readBuffer.Length));
+            // pass. The link answers -1 when its port is closed or the read failed.
+            var bytesRead = await _serialPortLink.ReadAsync(_readBuffer, 0, _readBuffer.Length, ct);
+            if (bytesRead < 0 && !ct.IsCancellationRequested)
+                OnPortInaccessible?.Invoke(this, PortName);
+            return Math.Max(bytesRead, 0);
+        }
+        catch (OperationCanceledException)
+        {
+            return 0;
         }
         catch (Exception ex)
         {
@@ -258,20 +271,16 @@ public sealed class DebugPortReader : IDebugPortReader, IAsyncDisposable
 
     private async Task ReadPortAndDispatchReceivedBytesAsync()
     {
-        // The port object is captured once; if the link replaces its port later, this loop keeps
-        // polling the old one.
-        var port = _serialPortLink.SerialPort;
+        // Taken once: the source is disposed when logging stops.
+        var ct = _tokenSource.Token;
 
         while (!_tokenSource.IsCancellationRequested)
         {
             // Polls every 50 ms while idle instead of using the DataReceived event.
-            if (port is null || !port.IsOpen || port.BytesToRead <= 0)
-            {
-                await Task.Delay(50).ConfigureAwait(false);
+            if (!await _serialPortLink.WaitForDataAsync(50, ct).ConfigureAwait(false))
                 continue;
-            }
 
-            var bytesRead = ReadReceivedBytes(port);
+            var bytesRead = await ReadReceivedBytesAsync(ct).ConfigureAwait(false);
             DispatchReceivedBytes(bytesRead);
             // A short pause between reads lets more bytes build up, so they are read in fewer,
             // larger chunks.

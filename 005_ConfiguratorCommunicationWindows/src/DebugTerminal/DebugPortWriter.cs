@@ -27,8 +27,8 @@ internal sealed class DebugPortWriter
         _portName = portName;
         _cancellationToken = cancellationToken;
         // The default file lives in the temp folder and is named after the port, e.g. "COM3" gives
-        // %TEMP%\COM3.
-        _tempFilePath = Path.Combine(Path.GetTempPath(), portName);
+        // %TEMP%\COM3 and "/dev/ttyACM1" gives $TMPDIR/ttyACM1.
+        _tempFilePath = Path.Combine(Path.GetTempPath(), Path.GetFileName(portName));
         
         if(!StringHelpers.TryGetValidPath(oldFilePathToReuse, out var validPath))
             validPath = null;

@@ -17,7 +17,7 @@ namespace Configurator.Communication.Windows.DebugTerminal;
 /// Wraps one serial port at a time; a port must be closed before another can be opened, and the
 /// last opened name is kept so the link can reopen or wait for it.
 /// </summary>
-public sealed class SerialPortLink : ILink
+public sealed class SerialPortLink : IDebugTerminalLink
 {
     private const int MaxNumberOfRetries = 4;
     private const int OpenPortAttemptIntervalMs = 300;
@@ -33,7 +33,7 @@ public sealed class SerialPortLink : ILink
         _loggerFactory = loggerFactory;
         // Placeholder logger until a port opens; a successful open swaps in one tagged with the
         // port name.
-        _logger = _loggerFactory.GetLogger<string>("Serial Link [-]");
+        _logger = _loggerFactory.CreateLogger("Serial Link [-]");
         _reader = new SerialPortReader(loggerFactory);
         _writer = new SerialPortWriter(loggerFactory);
     }
@@ -68,7 +68,7 @@ public sealed class SerialPortLink : ILink
     /// <returns>Returns <see cref="Result"/>.Ok if succeeded.</returns>
     public async Task<Result> OpenAsync(string address, CancellationToken ct)
     {
-        var log = _loggerFactory.GetLogger<string>($"Serial link [{address}]");
+        var log = _loggerFactory.CreateLogger($"Serial link [{address}]");
 
         // Reads the field atomically; passing null as both the value and the comparand never
         // changes it.

@@ -18,7 +18,7 @@ public class BrirenexFileDialog : IBrirenexDialog
 
     public DialogType DialogType => DialogType.File;
 
-    public byte BrirenexChannel => (byte)Brirenex.DialogType.File;
+    public byte BrirenexChannel => (byte)BRIRENEXChannel.PbFileTransfer;
 
     /// <summary>
     /// Ten minutes allows for large files.

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Threading;
 using Configurator.Base;
+using Configurator.Communication.Models.FileTransfer;
 using Configurator.Shared.Web;
 using Google.Protobuf;
 using Microsoft.Extensions.Logging;

@@ -112,7 +112,7 @@ public sealed class FileUploader : IFileTransmitter
             };
 
             var b = BrirenexTransportProtocolHandler.CreateBrirenexPacket(
-                (byte)DialogType.File,
+                fileRequest.BrirenexChannel,
                 CommonFt.GetNextPacketSequenceNr(),
                 BrirenexBits.None,
                 fileData.ToByteArray());
