@@ -309,6 +309,7 @@ public class GeofenceService
                 currentParameterContexts),
             collector.UiDependables.Values,
             _currentDevice,
+            null,
             services: new GenerateDependencyTreeServices<string>(_dtModerator, _componentsUpdater));
 
         if (result.IsFailure)

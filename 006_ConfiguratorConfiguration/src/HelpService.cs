@@ -151,7 +151,7 @@ public class HelpService
         // descriptions, then the example.
         AddParameterLimits(component, paragraph);
 
-        var multiSelect = component.ComponentType == ComponentType.CollectionSelectionMulti;
+        var multiSelect = component.ComponentType == ComponentType.MultiCollection;
         AddCollectionCaptions(component, paragraph, multiSelect);
         AddCollectionDescriptions(component, paragraph, multiSelect);
         AddExample(component, paragraph, multiSelect);

@@ -5,13 +5,11 @@ using Configurator.Configuration.LayoutModifiers;
 using Configurator.Configuration.LayoutModifiers.Visitors;
 using Configurator.Configuration.Mappers;
 using Configurator.Configuration.Models;
-using Configurator.Configuration.Models.Enums;
 using Configurator.Data.Common.Interfaces;
 using Configurator.Device;
 using Configurator.LayoutModels;
 using Configurator.LayoutModels.Extensions;
 using Configurator.LayoutModels.Localization;
-using Configurator.LayoutModels.MenuModels;
 using Configurator.LayoutServices;
 using Configurator.ParameterEditor.Models;
 using Configurator.ParameterEditor.Models.Parameters;
@@ -23,6 +21,8 @@ using Localization.Client;
 using MetadataGenerator.Models.Layout;
 using System.Runtime.InteropServices;
 using Configurator.StaticResources;
+using Frame = Configurator.LayoutModels.Frame;
+using FrameType = Configurator.LayoutModels.FrameType;
 
 namespace Configurator.Configuration;
 

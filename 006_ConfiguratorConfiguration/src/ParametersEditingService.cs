@@ -4,7 +4,6 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using Configurator.Configuration.ParameterSetGuides;
 using Configurator.Data.Common.Interfaces;
 using Configurator.Device;
 using Configurator.Device.Enums;
@@ -223,7 +222,7 @@ public class ParametersEditingService : ParameterEditing<int>, IParametersEditin
         // Any other key type throws instead of returning a failed Result.
         var parameterId = passwordType switch
         {
-            ConfigurationKeyType.Config => layout.Keyword,
+            ConfigurationKeyType.Primary => layout.Keyword,
             ConfigurationKeyType.Recovery => layout.RecoveryKeyword,
             _ => throw new NotSupportedException($"Password of type {passwordType} is not supported"),
         };
@@ -363,7 +362,7 @@ public class ParametersEditingService : ParameterEditing<int>, IParametersEditin
         if (CurrentDevice.Connected && !parameter.Modified)
         {
             ConfigurationKeyType passwordType = parameter.ParameterProperties.ParameterId == layout.Keyword
-                ? ConfigurationKeyType.Config : ConfigurationKeyType.Recovery;
+                ? ConfigurationKeyType.Primary : ConfigurationKeyType.Recovery;
 
             return await _onlinePasswordValueValidator.ValidateAsync(passwordType, password, cancellationToken);
         }

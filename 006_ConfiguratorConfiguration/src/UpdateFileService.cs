@@ -1,7 +1,6 @@
 using Configurator.Configuration.Models;
 using Configurator.Base.Device;
 using Configurator.Shared.Web;
-using MetadataGenerator.Models.V2;
 using Configurator.StaticResources;
 
 namespace Configurator.Configuration;
@@ -25,9 +24,8 @@ public class UpdateFileService(IUserKeysService userKeysService, ModemFirmwareFi
         }
 
         var fileName = Path.GetFileNameWithoutExtension(filePath);
-        // Drops the last two characters of the name without extension, e.g. "fw123e.xim" gives
-        // "fw123".
-        return Result.Ok(fileName[..^2]);
+        // Drops the trailing "e" of the name without extension, e.g. "fw123e.xim" gives "fw123".
+        return Result.Ok(fileName[..^1]);
     }
 
     public Result<string> GetModemFile(string filePath)

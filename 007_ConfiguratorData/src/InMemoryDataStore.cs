@@ -36,7 +36,11 @@ public class InMemoryDataStore : IDataStoreServer
 
     private readonly string _settingsPath;
 
-    public InMemoryDataStore() { }
+    /// <summary>
+    /// Keeps the shared settings file in the application data folder that UserSettings also uses.
+    /// </summary>
+    public InMemoryDataStore()
+        : this(Guid.Empty, Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Jalterex", "DRALAVO")) { }
 
     public InMemoryDataStore(Guid sessionId, string pathToSettingsDirectory)
     {

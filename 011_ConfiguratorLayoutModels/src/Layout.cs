@@ -14,6 +14,7 @@ namespace Configurator.LayoutModels;
 public class Layout : ILayoutElement
 {
     public List<MenuItem> MenuItems { get; set; } = [];
+    public string? Name { get; set; }
     public int ConfigurationId { get; set; }
     public int SpecId { get; set; }
     public DeviceFamily DeviceFamily { get; set; }

@@ -33,13 +33,13 @@ internal class ListValueValidator
         };
         var lineValidator = ParameterValidatorsFacade.GetValidatorFor(lineMetadata);
 
-        // Non-text lists with a length limit get an extra Text check, because the typed validator
+        // Non-text lists with a length limit get an extra String check, because the typed validator
         // may not enforce TextMaxLength.
-        if (type != ParameterType.Text && listConfig.TextMaxLength > 0)
+        if (type != ParameterType.String && listConfig.TextMaxLength > 0)
         {
             var commentMetadata = new ParameterMetadata
             {
-                ParameterType = ParameterType.Text,
+                ParameterType = ParameterType.String,
                 TextMaxLength = listConfig.TextMaxLength,
                 RenderType = listConfig.RenderType
             };

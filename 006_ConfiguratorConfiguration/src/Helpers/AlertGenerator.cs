@@ -1,7 +1,9 @@
 using Configurator.Configuration.ConfigurationInfo;
 using Configurator.Device;
+using Configurator.Device.Status;
 using Configurator.Device.Status.DeviceStatusMonitors;
 using Configurator.LayoutModels;
+using Configurator.LayoutModels.Enums;
 using Configurator.StaticResources;
 using Configurator.Base.Device;
 using Configurator.Shared.Web.Configuration;
@@ -53,11 +55,12 @@ public static class AlertGenerator
         }
         
         // The first list gives the states that turn the alert on and the second the states that
-        // turn it off. A missing state (null) counts as off.
+        // turn it off. A missing state (null) counts as off. The modem status schema has no
+        // backup-power states (only unknown, on and off), so no state turns the alert on.
         var modemState =
             new OnOffValues<STParamModemStatus.Types.ModemPowerState?>(
-                [STParamModemStatus.Types.ModemPowerState.Backup, STParamModemStatus.Types.ModemPowerState.ExternalFallbackToBackup],
-                [null, STParamModemStatus.Types.ModemPowerState.Internal_1]);
+                [],
+                [null]);
         
         // Registering the monitor changes the device. Calling this again for the same device adds
         // another monitor.

@@ -11,10 +11,11 @@ public static class DeviceGuideModelsFactory
     public static IDeviceGuideModel Create(string? hwVersion) {
         IDeviceGuideModel deviceGuideModel;
 
+        // The metadata defines no guide steps, so the guides start empty.
         if (hwVersion is not null && hwVersion.IsFtTypeDevice()) {
-            deviceGuideModel = new DeviceGuideModelFt();
+            deviceGuideModel = new DeviceGuideModelFt { DeviceGuideModels = [] };
         } else {
-            deviceGuideModel = new DeviceGuideModelFmb();
+            deviceGuideModel = new DeviceGuideModelFmb { DeviceGuideModels = [] };
         }
 
         return deviceGuideModel;

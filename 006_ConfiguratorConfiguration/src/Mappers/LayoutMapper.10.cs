@@ -15,7 +15,6 @@ using Configurator.LayoutModels.Localization;
 using Configurator.LayoutModels.Slider;
 using Configurator.LayoutModels.Table;
 using Riok.Mapperly.Abstractions;
-using LayoutConfig = MetadataGenerator.Models.Layout.LayoutConfig;
 
 namespace Configurator.Configuration.Mappers;
 

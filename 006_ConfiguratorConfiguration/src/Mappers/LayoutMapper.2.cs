@@ -4,12 +4,10 @@ using Configurator.LayoutModels.Bluetooth;
 using Configurator.LayoutModels.Collection;
 using Configurator.LayoutModels.Lls;
 using Configurator.LayoutModels.List;
-using Configurator.Localization;
 using Riok.Mapperly.Abstractions;
 
 namespace Configurator.Configuration.Mappers;
 
-[Mapper]
 public partial class LayoutMapper : ILayoutMapper
 {
     /// <summary>
@@ -21,39 +19,16 @@ public partial class LayoutMapper : ILayoutMapper
         Justification = "Map can't reach here, because of configured reflection settings")]
     [UnconditionalSuppressMessage("Trimming", "IL2091:The type parameter 'T' is passed through \"xmlPath\" param.",
         Justification = "Map can't reach here, because of configured reflection settings")]
-    [MapPropertyFromSource(nameof(LlsCalibration.Min), Use = nameof(ParseStringToDoubleInvariant))]
-    [MapPropertyFromSource(nameof(LlsCalibration.Max), Use = nameof(ParseStringToDoubleInvariant))]
-    [MapPropertyFromSource(nameof(LlsCalibration.Increment), Use = nameof(ParseStringToDoubleInvariant))]
+    [MapProperty(nameof(LlsCalibration.Min), nameof(LlsCalibration.Min), Use = nameof(ParseStringToDoubleInvariant))]
+    [MapProperty(nameof(LlsCalibration.Max), nameof(LlsCalibration.Max), Use = nameof(ParseStringToDoubleInvariant))]
+    [MapProperty(nameof(LlsCalibration.Increment), nameof(LlsCalibration.Increment), Use = nameof(ParseStringToDoubleInvariant))]
     [MapPropertyFromSource(nameof(LlsCalibration.MinId), Use = nameof(ParseMinIdNullable))]
     [MapPropertyFromSource(nameof(LlsCalibration.MaxId), Use = nameof(ParseMaxIdNullable))]
-    [MapPropertyFromSource(nameof(LlsCalibration.TextMinLength), Use = nameof(ParseStringToInt))]
-    [MapPropertyFromSource(nameof(LlsCalibration.TextMaxLength), Use = nameof(ParseStringToInt))]
-    [MapPropertyFromSource(nameof(LlsCalibration.CollectionConfig), Use = nameof(MapCollectionConfig))]
-    [MapPropertyFromSource(nameof(LlsCalibration.ListConfig), Use =nameof(MapListConfigToListConfiguration))]
+    [MapProperty(nameof(LlsCalibration.TextMinLength), nameof(LlsCalibration.TextMinLength), Use = nameof(ParseStringToInt))]
+    [MapProperty(nameof(LlsCalibration.TextMaxLength), nameof(LlsCalibration.TextMaxLength), Use = nameof(ParseStringToInt))]
+    [MapProperty(nameof(LlsCalibration.CollectionConfig), nameof(LlsCalibration.CollectionConfig), Use = nameof(MapCollectionConfig))]
+    [MapProperty(nameof(LlsCalibration.ListConfig), nameof(LlsCalibration.ListConfig), Use =nameof(MapListConfigToListConfiguration))]
     private partial LlsCalibration Map(MetadataGenerator.Models.Base.LlsCalibration source);
-
-    /// <summary>
-    /// Map from MetadataGenerator.Models.Layout.GroupPanel To LayoutModels.GroupBox
-    /// </summary>
-    /// <param name="source">MetadataGenerator.Models.Layout.GroupPanel</param>
-    /// <returns>LayoutModels.GroupBox</returns>
-    [UnconditionalSuppressMessage("Trimming", "IL2026:The xmlPath param is passed through to XmlSerializer",
-        Justification = "Map can't reach here, because of configured reflection settings")]
-    [UnconditionalSuppressMessage("Trimming", "IL2091:The type parameter 'T' is passed through \"xmlPath\" param.",
-        Justification = "Map can't reach here, because of configured reflection settings")]
-    [MapPropertyFromSource(nameof(Groups.Components), Use = nameof(MapToListOfComponent))]
-    [MapPropertyFromSource(nameof(Groups.LinkBoxes), Use = nameof(MapToListOfLinkBox))]
-    [MapperIgnoreTarget(nameof(LayoutModels.Switchable.DisableIfNoAccess))]
-    [MapperIgnoreTarget(nameof(LayoutModels.Switchable.Hidden))]
-    private partial GroupBox Map(MetadataGenerator.Models.Layout.GroupPanel source);
-
-    /// <summary>
-    /// Map from MetadataGenerator.Models.Layout.LinkBox To LayoutModels.Search.LinkBox
-    /// </summary>
-    /// <param name="source">MetadataGenerator.Models.Layout.LinkBox</param>
-    /// <returns>LayoutModels.Search.LinkBox</returns>
-    [MapperIgnoreTarget(nameof(LayoutModels.Search.LinkBox.LocalizationKey))]
-    private partial LayoutModels.Search.LinkBox Map(MetadataGenerator.Models.Layout.LinkBox source);
 
     /// <summary>
     /// Map from MetadataGenerator.Models.Layout.Bluetooth.BluetoothView To LayoutModels.Bluetooth.BluetoothView
@@ -66,7 +41,7 @@ public partial class LayoutMapper : ILayoutMapper
         Justification = "Map can't reach here, because of configured reflection settings")]
     [MapperIgnoreTarget(nameof(LayoutModels.Bluetooth.BluetoothView.IoBaseLayout))]
     [MapperIgnoreTarget(nameof(LayoutModels.Bluetooth.BluetoothView.Tooltip))]
-    [MapPropertyFromSource(nameof(LayoutModels.Bluetooth.BluetoothView.BtItems), Use = nameof(MapToListOfBtItem))]
+    [MapPropertyFromSource(nameof(LayoutModels.Bluetooth.BluetoothView.BtItems), Use = nameof(MapToListOfBtItems))]
     [MapPropertyFromSource(nameof(LayoutModels.Bluetooth.BluetoothView.BtDevices), Use = nameof(MapToBtDevices))]
     private partial LayoutModels.Bluetooth.BluetoothView Map(MetadataGenerator.Models.Layout.Bluetooth.BluetoothView source);
 

@@ -9,12 +9,9 @@ using Riok.Mapperly.Abstractions;
 using JetBrains.Annotations;
 using MetadataGenerator.Models.Base;
 using MetadataGenerator.Models.Layout.ModelBases;
-using IoType = MetadataGenerator.Models.Base.Io.IoType;
-using IoItem = Configurator.LayoutModels.Io.IoItem;
 
 namespace Configurator.Configuration.Mappers;
 
-[Mapper]
 [ExcludeFromCodeCoverage]
 [UsedImplicitly]
 public partial class LayoutMapper : ILayoutMapper
@@ -33,35 +30,21 @@ public partial class LayoutMapper : ILayoutMapper
     /// Each banner type has its own overload, so the type known at compile time picks which mapping
     /// runs.
     /// </summary>
-    private partial Banner Map(MetadataGenerator.Models.Layout.Banners.Banner source);
-    
     private partial ErrorBanner Map(MetadataGenerator.Models.Layout.Banners.ErrorBanner source);
     
     private partial SuccessBanner Map(MetadataGenerator.Models.Layout.Banners.SuccessBanner source);
     
     private partial InfoBanner Map(MetadataGenerator.Models.Layout.Banners.InfoBanner source);
     
-    private partial EcoCalculator Map(MetadataGenerator.Models.Layout.EcoCalculatorModels.EcoCalculator source);
-    
     /// <summary>
     /// The Interval and Thumb overloads below can serve this slider's nested members of those
     /// types.
     /// </summary>
-    private partial RangeSlider Map(MetadataGenerator.Models.Layout.SliderModels.RangeSlider source);
-    
-    private partial Interval Map(MetadataGenerator.Models.Layout.SliderModels.Interval source);
-    
     private partial Thumb Map(MetadataGenerator.Models.Layout.SliderModels.Thumb source);
     
     /// <summary>
     /// The settings, weekday and start-settings overloads can serve this schedule's nested members
     /// of those types.
     /// </summary>
-    private partial Schedule Map(MetadataGenerator.Models.Layout.ScheduleModels.Schedule source);
-    
     private partial ScheduleSettings Map(MetadataGenerator.Models.Layout.ScheduleModels.ScheduleSettings source);
-    
-    private partial Weekday Map(MetadataGenerator.Models.Layout.ScheduleModels.Weekday source);
-    
-    private partial ScheduleStartSettings Map(MetadataGenerator.Models.Layout.ScheduleModels.ScheduleStartSettings source);
 }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Configurator.LayoutModels;
 using Configurator.LayoutModels.Collection;
-using Configurator.LayoutModels.Device;
 using Configurator.LayoutModels.List;
 using Configurator.LayoutModels.Localization;
 using Configurator.LayoutModels.ScheduleModels;
@@ -77,7 +76,7 @@ public partial class LayoutMapper : ILayoutMapper
         {
             target.Columns = this.MapToListOfColumn(source.Columns);
         }
-        target.ComponentType = source.ComponentType;
+        target.ComponentType = (Configurator.LayoutModels.Enums.ComponentType)source.ComponentType;
         target.LocalizationKey = source.LocalizationKey;
         target.Name = source.Name;
         target.Tooltip = source.Tooltip;
@@ -103,13 +102,13 @@ public partial class LayoutMapper : ILayoutMapper
     {
         var target = new Configurator.LayoutModels.Collection.CollectionConfiguration();
         target.Name = source.Name;
-        target.CollectionType = source.CollectionType;
+        target.CollectionType = (Configurator.LayoutModels.Enums.ParameterType)source.CollectionType;
         if(source.ButtonsInRow != null)
         {
             target.ButtonsInRow = int.Parse(source.ButtonsInRow);
         }
         target.Mask = source.Mask;
-        target.SortBy = source.SortBy;
+        target.SortBy = (Configurator.LayoutModels.Collection.SortRule)source.SortBy;
         if(source.InheritanceOrder != null)
         {
             target.InheritanceOrder = source.InheritanceOrder;
@@ -145,8 +144,8 @@ public partial class LayoutMapper : ILayoutMapper
         {
             target.Default = source.Default;
         }
-        target.ComponentType = source.ComponentType;
-        target.ParameterType = source.ParameterType;
+        target.ComponentType = (Configurator.LayoutModels.Enums.ComponentType)source.ComponentType;
+        target.ParameterType = (Configurator.LayoutModels.Enums.ParameterType)source.ParameterType;
         target.AvlId = source.AvlId;
         target.Label = source.Label;
         target.Min = ParseStringToDoubleInvariant(source.Min);
@@ -237,8 +236,8 @@ public partial class LayoutMapper : ILayoutMapper
         {
             target.Default = src.Default;
         }
-        target.ComponentType = src.ComponentType;
-        target.ParameterType = src.ParameterType;
+        target.ComponentType = (Configurator.LayoutModels.Enums.ComponentType)src.ComponentType;
+        target.ParameterType = (Configurator.LayoutModels.Enums.ParameterType)src.ParameterType;
         target.AvlId = src.AvlId;
         target.Label = src.Label;
         target.Min = ParseStringToDoubleInvariant(src.Min);
@@ -328,8 +327,8 @@ public partial class LayoutMapper : ILayoutMapper
         {
             target.Default = src.Default;
         }
-        target.ComponentType = src.ComponentType;
-        target.ParameterType = src.ParameterType;
+        target.ComponentType = (Configurator.LayoutModels.Enums.ComponentType)src.ComponentType;
+        target.ParameterType = (Configurator.LayoutModels.Enums.ParameterType)src.ParameterType;
         target.AvlId = src.AvlId;
         target.Label = src.Label;
         target.Min = ParseStringToDoubleInvariant(src.Min);

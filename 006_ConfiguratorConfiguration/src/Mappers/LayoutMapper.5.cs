@@ -8,7 +8,7 @@ namespace Configurator.Configuration.Mappers
         private Configurator.LayoutModels.InlineComponents Map(MetadataGenerator.Models.Layout.InlineComponents src)
         {
             var target = new global::Configurator.LayoutModels.InlineComponents() {
-                Components = MapToListOfComponent(src.Components),
+                Components = MapToListOfComponent1(src.Components),
                 ParameterId = src.ParameterId,
                 GeofenceId = src.GeofenceId
             };
@@ -17,8 +17,8 @@ namespace Configurator.Configuration.Mappers
                 target.Default = src.Default;
             }
 
-            target.ComponentType = src.ComponentType;
-            target.ParameterType = src.ParameterType;
+            target.ComponentType = (Configurator.LayoutModels.Enums.ComponentType)src.ComponentType;
+            target.ParameterType = (Configurator.LayoutModels.Enums.ParameterType)src.ParameterType;
             target.AvlId = src.AvlId;
             target.Label = src.Label;
             target.Min = ParseStringToDoubleInvariant(src.Min);
@@ -114,7 +114,7 @@ namespace Configurator.Configuration.Mappers
 
             target.Path = src.Path;
             target.AllowDelete = src.AllowDelete;
-            target.TransferType = src.TransferType;
+            target.TransferType = (Configurator.LayoutModels.Enums.TransferTypes)src.TransferType;
             target.SupportedFormats = src.SupportedFormats;
             target.ParameterId = src.ParameterId;
             target.GeofenceId = src.GeofenceId;
@@ -123,8 +123,8 @@ namespace Configurator.Configuration.Mappers
                 target.Default = src.Default;
             }
 
-            target.ComponentType = src.ComponentType;
-            target.ParameterType = src.ParameterType;
+            target.ComponentType = (Configurator.LayoutModels.Enums.ComponentType)src.ComponentType;
+            target.ParameterType = (Configurator.LayoutModels.Enums.ParameterType)src.ParameterType;
             target.AvlId = src.AvlId;
             target.Label = src.Label;
             target.Min = ParseStringToDoubleInvariant(src.Min);
@@ -213,7 +213,7 @@ namespace Configurator.Configuration.Mappers
         private Configurator.LayoutModels.TypedFileTransfer Map(MetadataGenerator.Models.Base.TypedFileTransfer src)
         {
             var target = new global::Configurator.LayoutModels.TypedFileTransfer() {
-                FileType = src.FileType,
+                FileType = (Configurator.LayoutModels.Enums.FileType)src.FileType,
                 MaxItemCount = src.MaxItemCount,
                 Wildcards = src.Wildcards
             };
@@ -233,7 +233,7 @@ namespace Configurator.Configuration.Mappers
 
             target.Path = src.Path;
             target.AllowDelete = src.AllowDelete;
-            target.TransferType = src.TransferType;
+            target.TransferType = (Configurator.LayoutModels.Enums.TransferTypes)src.TransferType;
             target.SupportedFormats = src.SupportedFormats;
             target.ParameterId = src.ParameterId;
             target.GeofenceId = src.GeofenceId;
@@ -242,8 +242,8 @@ namespace Configurator.Configuration.Mappers
                 target.Default = src.Default;
             }
 
-            target.ComponentType = src.ComponentType;
-            target.ParameterType = src.ParameterType;
+            target.ComponentType = (Configurator.LayoutModels.Enums.ComponentType)src.ComponentType;
+            target.ParameterType = (Configurator.LayoutModels.Enums.ParameterType)src.ParameterType;
             target.AvlId = src.AvlId;
             target.Label = src.Label;
             target.Min = ParseStringToDoubleInvariant(src.Min);
@@ -341,7 +341,7 @@ namespace Configurator.Configuration.Mappers
             target.StartIdSecond = source.StartIdSecond;
             target.NumberOfItems = source.NumberOfItems;
             target.NumberOfItemsSecond = source.NumberOfItemsSecond;
-            target.ListType = source.ListType;
+            target.ListType = (Configurator.LayoutModels.Enums.ParameterType)source.ListType;
             target.Mask = source.Mask;
             target.TextMaxLength = source.TextMaxLength;
             target.Validate = source.Validate;

@@ -1,32 +1,15 @@
 using Configurator.LayoutModels.Collection;
 using Configurator.LayoutModels.IoItems;
 using Configurator.LayoutModels.List;
-using MetadataGenerator.Models.IO;
-using MetadataGenerator.Models.Template;
 using Configurator.LayoutModels;
-using Configurator.LayoutModels.Condition;
-using Configurator.LayoutModels.Layout;
-using Configurator.LayoutModels.List.ListItem;
 using MetadataGenerator.Models.Base;
-using MetadataGenerator.Models.Base.Condition;
 using MetadataGenerator.Models.Base.Io;
-using MetadataGenerator.Models.Base.Layouts;
-using MetadataGenerator.Models.Base.Profiles;
-using MetadataGenerator.Models.Base.Sim;
-using MetadataGenerator.Models.Base.Validation;
-using MetadataGenerator.Models.Extension;
-using MetadataGenerator.Models.Profiles;
-using MetadataGenerator.Models.SIM;
 using Riok.Mapperly.Abstractions;
-using Riok.Mapperly.Abstractions.Internal;
 using Component = Configurator.LayoutModels.Component;
-using ItemData = Configurator.LayoutModels.Layout.ItemData;
-using ParameterType = Configurator.LayoutModels.ParameterType;
-using SubItemData = Configurator.LayoutModels.Layout.SubItemData;
 
 namespace Configurator.Configuration.Mappers
 {
-    [Mapper(UseDeepCloning = true, CaseInsensitiveMatching = true)]
+    [Mapper(UseDeepCloning = true, PropertyNameMappingStrategy = PropertyNameMappingStrategy.CaseInsensitive)]
     public partial class LayoutMapper: ILayoutMapper
     {
         /// <summary>
@@ -44,7 +27,7 @@ namespace Configurator.Configuration.Mappers
         /// <summary>
         /// Data-mask items become IoText in the layout model.
         /// </summary>
-        private partial IoText Map(IoDataMask source);
+        private partial Configurator.LayoutModels.IoItems.IoText Map(IoDataMask source);
         private partial Configurator.LayoutModels.IoItems.IoLevel Map(MetadataGenerator.Models.Base.Io.IoLevel source);
     }
 }

@@ -8,13 +8,12 @@ using EditorLayout = Configurator.LayoutModels.Layout;
 
 namespace Configurator.Configuration.Mappers
 {
-    [Mapper]
     public partial class LayoutMapper : ILayoutMapper
     {
         #region Layout (base class) mappings
 
         // Main Map method - dispatches to correct overload based on actual runtime type
-        public EditorLayout? Map(Layout source)
+        public Configurator.LayoutModels.ILayoutElement? Map(Layout source)
         {
             // A null layout yields null rather than an exception, so callers must handle a null
             // result.
@@ -100,19 +99,6 @@ namespace Configurator.Configuration.Mappers
         [MapPropertyFromSource(nameof(EditorLayout.Name), Use = nameof(MapName))]
         private partial Configurator.LayoutModels.Base.StateMachine Map(MetadataGenerator.Models.Layout.StateMachine source);
 
-        /// <summary>
-        /// Default = true makes Mapperly use this method for every Component-to-Layout conversion
-        /// it generates, including nested properties. Changing it affects all of those places.
-        /// </summary>
-        [UserMapping(Default = true)]
-        public Configurator.LayoutModels.Layout Map(MetadataGenerator.Models.Base.Component source)
-        {
-            // Name is assigned after the generated mapping, so LocalizationKey always replaces
-            // whatever Name MapToComponent produced.
-            var component = MapToComponent((MetadataGenerator.Models.Base.Component)source);
-            component.Name = source.LocalizationKey;
-            return component;
-        }
         #endregion
 
         #region IoItems (IoBase) mappings

@@ -7,14 +7,10 @@ using Configurator.LayoutModels.Banners;
 using Configurator.LayoutModels.Collection;
 using Configurator.LayoutModels.EcoCalculatorModels;
 using Configurator.LayoutModels.Extensions;
-using Configurator.LayoutModels.FrameHeaderModels.GenericTable;
-using Configurator.LayoutModels.GenericSystemInfo;
 using Configurator.LayoutModels.GenericTable;
-using Configurator.LayoutModels.GenericTable.DynamicList;
 using Configurator.LayoutModels.Geofence;
 using Configurator.LayoutModels.IoItems;
 using Configurator.LayoutModels.List;
-using Configurator.LayoutModels.Localization.LocalizationModifiers;
 using Configurator.LayoutModels.ScheduleModels;
 using Configurator.LayoutModels.Slider;
 using Configurator.LayoutModels.Table;
@@ -28,8 +24,6 @@ using MetadataGenerator.Models.Layout.Banners;
 using MetadataGenerator.Models.Layout.EcoCalculatorModels;
 using MetadataGenerator.Models.Layout.Geofence;
 using MetadataGenerator.Models.Layout.ScheduleModels;
-using MetadataGenerator.Models.Layout.SwitchComponentModels;
-using MetadataGenerator.Models.Layout.SwitchImageModels;
 using Microsoft.Extensions.Logging;
 using Riok.Mapperly.Abstractions;
 using System;
@@ -115,7 +109,7 @@ public partial class LayoutMapper : ILayoutMapper
 
     /// <summary>
     /// Entry point that turns generator layout metadata into the tool's layout model. ControllerId
-    /// and FileId are left unset for the caller, and the generator's Version becomes FileVersion.
+    /// and FileId are left unset for the caller, and the generator's Version becomes Version.
     /// Returns a failed result instead of throwing.
     /// </summary>
     [MapperIgnoreTarget(nameof(LayoutModels.Layout.ControllerId))]
@@ -130,7 +124,7 @@ public partial class LayoutMapper : ILayoutMapper
     [MapperIgnoreSource(nameof(MetadataGenerator.Models.Layout.LayoutMetadata.MinimumAppReleaseVersion))]
     [MapperIgnoreSource(nameof(MetadataGenerator.Models.Layout.LayoutMetadata.DeviceFamily))]
     [MapProperty(nameof(MetadataGenerator.Models.Layout.LayoutMetadata.MenuItems), nameof(LayoutModels.Layout.MenuItems))]
-    [MapProperty(nameof(MetadataGenerator.Models.Layout.LayoutMetadata.Version), nameof(LayoutModels.Layout.FileVersion))]
+    [MapProperty(nameof(MetadataGenerator.Models.Layout.LayoutMetadata.Version), nameof(LayoutModels.Layout.Version))]
     public Result<LayoutModels.Layout> MapLayoutWithMetadata(LayoutMetadata src)
     {
         // Declared outside the try so the successful result can be returned after the catch; every
@@ -138,12 +132,12 @@ public partial class LayoutMapper : ILayoutMapper
         LayoutModels.Layout res;
         try
         {
-            // The resolver is chosen per device family before mapping starts, because the
-            // generated and user mappings invoked by Map(src) read this field; swapping the order
-            // would map with the resolver left over from a previous layout.
-            _ioParameterIdsResolver = IoParameterIdsResolverFactory.GetResolver(src.DeviceFamily);
+            // The generated and user mappings invoked by Map(src) read the resolver field, so each
+            // call maps with its own mapper holding the resolver of the layout's device family;
+            // concurrent layouts of other families never see it.
+            var mapper = new LayoutMapper { _ioParameterIdsResolver = IoParameterIdsResolverFactory.GetResolver(src.DeviceFamily) };
 
-            res = Map(src);
+            res = mapper.Map(src);
             // Menu items are numbered 0, 1, 2… in source order after the whole tree is mapped,
             // because Index is ignored by the generated menu item mapping. Three menu items get
             // indices 0, 1 and 2.
@@ -171,7 +165,6 @@ public partial class LayoutMapper : ILayoutMapper
     [MapperIgnoreTarget(nameof(LayoutModels.MenuItem.Index))]
     [MapperIgnoreTarget(nameof(LayoutModels.MenuItem.MenuType))]
     [MapperIgnoreTarget(nameof(LayoutModels.MenuItem.DependenceName))]
-    [MapperIgnoreSource(nameof(MetadataGenerator.Models.Layout.MenuItem.Frames))]
     [MapperIgnoreSource(nameof(MetadataGenerator.Models.Layout.ModelBases.LayoutBase.SortIndex))]
     [MapperIgnoreSource(nameof(MetadataGenerator.Models.Layout.MenuItem.InternalAliases))]
     [MapperIgnoreSource(nameof(MetadataGenerator.Models.Layout.MenuItem.IsRemovable))]
@@ -234,7 +227,7 @@ public partial class LayoutMapper : ILayoutMapper
 
     /// <summary>
     /// Generated frame mapping. The runtime state flags IsOffline, IsReadOnly, IsActive,
-    /// IsManualGeofenceFrame and IsLocked are ignored here. Default goes through MapBlockDefaults.
+    /// IsManualGeofenceFrame and IsLocked are ignored here.
     /// </summary>
     [MapperIgnoreSource(nameof(MetadataGenerator.Models.Layout.Frame.InternalAlias))]
     [MapProperty(nameof(MetadataGenerator.Models.Layout.Frame.Loginwindow), nameof(LayoutModels.Frame.IsLoginWindow))]
@@ -251,7 +244,6 @@ public partial class LayoutMapper : ILayoutMapper
     [MapProperty(nameof(MetadataGenerator.Models.Layout.Frame.DisableChanges), nameof(LayoutModels.Frame.DisableChanges))]
     [MapProperty(nameof(MetadataGenerator.Models.Layout.Frame.OnApplyChangesCleanUpParameterCache), nameof(LayoutModels.Frame.OnApplyChangesCleanUpParameterCache))]
     [MapProperty(nameof(MetadataGenerator.Models.Layout.Frame.ExcludeFromConverterAllTables), nameof(LayoutModels.Frame.ExcludeFromConverterAllTables))]
-    [MapProperty(nameof(LayoutModels.Frame.Default), nameof(LayoutModels.Frame.Default), Use = nameof(MapBlockDefaults))]
     private partial LayoutModels.Frame Map(MetadataGenerator.Models.Layout.Frame src);
 
     /// <summary>
@@ -576,10 +568,6 @@ public partial class LayoutMapper : ILayoutMapper
         return res;
     }
 
-    [MapperIgnoreSource(nameof(MetadataGenerator.Models.Layout.ScheduleModels.ScheduleEndSettings.AliasId))]
-    [MapperIgnoreTarget(nameof(LayoutModels.ScheduleModels.ScheduleEndSettings.LocalizationKey))]
-    private partial LayoutModels.ScheduleModels.ScheduleEndSettings Map(MetadataGenerator.Models.Layout.ScheduleModels.ScheduleEndSettings src);
-
     [UserMapping(Default = true)]
     private LayoutModels.ScheduleModels.ScheduleEndSettings MapToScheduleEndSettings(MetadataGenerator.Models.Layout.ScheduleModels.ScheduleEndSettings src)
     {
@@ -588,17 +576,6 @@ public partial class LayoutMapper : ILayoutMapper
         res.LocalizationKey = src.Name;
         return res;
     }
-
-    [MapperIgnoreTarget(nameof(LayoutModels.Table.TableControl.IsWriteToDevice))]
-    [MapperIgnoreTarget(nameof(LayoutModels.Table.TableControl.IsNonEditable))]
-    [MapperIgnoreTarget(nameof(LayoutModels.Table.TableControl.CanBeExportedToReport))]
-    [MapperIgnoreSource(nameof(MetadataGenerator.Models.Base.Table.TableControl.AliasId))]
-    [MapperIgnoreSource(nameof(MetadataGenerator.Models.Base.Table.TableControl.DeviceType))]
-    [MapProperty(nameof(MetadataGenerator.Models.Base.Table.TableControl.IsWriteToDevice), nameof(LayoutModels.Table.TableControl.IsWriteToDevice))]
-    [MapProperty(nameof(MetadataGenerator.Models.Base.Table.TableControl.CanBeExportedToReport), nameof(LayoutModels.Table.TableControl.CanBeExportedToReport))]
-    [MapProperty(nameof(MetadataGenerator.Models.Base.Table.TableControl.IsNonEditable), nameof(LayoutModels.Table.TableControl.IsNonEditable))]
-    [MapProperty(nameof(MetadataGenerator.Models.Base.Table.TableControl.Title), nameof(LayoutModels.Table.TableControl.Title))]
-    private partial LayoutModels.Table.TableControl Map(MetadataGenerator.Models.Base.Table.TableControl src);
 
     [UserMapping(Default = true)]
     private LayoutModels.Table.TableControl MapToTableControl(MetadataGenerator.Models.Base.Table.TableControl src)
@@ -609,11 +586,6 @@ public partial class LayoutMapper : ILayoutMapper
         ComponentAfterMaps.UpdateTableControl(src, tableControl);
         return tableControl;
     }
-
-    [MapperIgnoreSource(nameof(MetadataGenerator.Models.Base.Table.Column.AliasId))]
-    [MapperIgnoreTarget(nameof(LayoutModels.Table.Column.LocalizationKey))]
-    [MapProperty(nameof(MetadataGenerator.Models.Base.Table.Column.Label), nameof(LayoutModels.Table.Column.Components))]
-    private partial LayoutModels.Table.Column Map(MetadataGenerator.Models.Base.Table.Column src);
 
     [UserMapping(Default = true)]
     private LayoutModels.Table.Column MapToColumn(MetadataGenerator.Models.Base.Table.Column src)
@@ -642,9 +614,6 @@ public partial class LayoutMapper : ILayoutMapper
     /// model.</remarks>
     /// <param name="src">The collection configuration source object containing the configuration data to map. Cannot be null.</param>
     /// <returns>A new CollectionConfiguration instance populated with values from the specified source object.</returns>
-    [MapperIgnoreSource(nameof(MetadataGenerator.Models.Collections.CollectionConfiguration.AliasId))]
-    internal partial LayoutModels.Collection.CollectionConfiguration Map(MetadataGenerator.Models.Collections.CollectionConfiguration src);
-
     [UserMapping(Default = true)]
     internal LayoutModels.Collection.CollectionConfiguration MapToCollectionConfiguration(MetadataGenerator.Models.Collections.CollectionConfiguration src)
     {
@@ -653,11 +622,6 @@ public partial class LayoutMapper : ILayoutMapper
         ComponentAfterMaps.SetContainingCollectionNames(configuration);
         return configuration;
     }
-
-    [MapperIgnoreSource(nameof(MetadataGenerator.Models.Collections.CollectionItem.AliasId))]
-    [MapperIgnoreSource(nameof(MetadataGenerator.Models.Collections.CollectionItem.Text))]
-    [MapperIgnoreTarget(nameof(LayoutModels.Collection.CollectionItem.LocalizationKey))]
-    private partial LayoutModels.Collection.CollectionItem Map(MetadataGenerator.Models.Collections.CollectionItem src);
 
     [UserMapping(Default = true)]
     private LayoutModels.Collection.CollectionItem MapToCollectionItem(MetadataGenerator.Models.Collections.CollectionItem src)
@@ -668,24 +632,6 @@ public partial class LayoutMapper : ILayoutMapper
         item.LocalizationKey = src.Text;
         return item;
     }
-
-    /// <summary>
-    /// Generated base component mapping. String Min, Max and Increment are parsed with the
-    /// invariant culture; text lengths go through MapStringToInt; DynamicSwitchId is computed from
-    /// the whole source.
-    /// </summary>
-    [MapperIgnoreTarget(nameof(LayoutModels.Component.IsCheckable))]
-    [MapperIgnoreTarget(nameof(LayoutModels.Component.IsSwitchedOnByDefault))]
-    [MapProperty(nameof(MetadataGenerator.Models.Base.Component.Min), nameof(LayoutModels.Component.Min), Use = nameof(ParseStringToDoubleInvariant))]
-    [MapProperty(nameof(MetadataGenerator.Models.Base.Component.Max), nameof(LayoutModels.Component.Max), Use = nameof(ParseStringToDoubleInvariant))]
-    [MapProperty(nameof(MetadataGenerator.Models.Base.Component.MinId), nameof(LayoutModels.Component.MinId), Use = nameof(IntToIntNullableMapping))]
-    [MapProperty(nameof(MetadataGenerator.Models.Base.Component.MaxId), nameof(LayoutModels.Component.MaxId), Use = nameof(IntToIntNullableMapping))]
-    [MapProperty(nameof(MetadataGenerator.Models.Base.Component.Increment), nameof(LayoutModels.Component.Increment), Use = nameof(ParseStringToDoubleInvariant))]
-    [MapProperty(nameof(MetadataGenerator.Models.Base.Component.HiddenByDefault), nameof(LayoutModels.Component.HiddenByDefault))]
-    [MapProperty(nameof(MetadataGenerator.Models.Base.Component.TextMinLength), nameof(LayoutModels.Component.TextMinLength), Use = nameof(MapStringToInt))]
-    [MapProperty(nameof(MetadataGenerator.Models.Base.Component.TextMaxLength), nameof(LayoutModels.Component.TextMaxLength), Use = nameof(MapStringToInt))]
-    [MapPropertyFromSource(nameof(LayoutModels.Component.DynamicSwitchId), Use = nameof(MapDynamicSwitchId))]
-    private partial LayoutModels.Component Map(MetadataGenerator.Models.Base.Component src);
 
     /// <summary>
     /// Forwards to MapToComponent so callers get the same component handling.

@@ -3,7 +3,6 @@ using Configurator.Configuration.Helpers;
 using Configurator.Configuration.LayoutModifiers;
 using Configurator.LayoutModels;
 using Configurator.LayoutModels.CustomScenario;
-using Configurator.LayoutModels.DependencyEditor;
 using Configurator.LayoutModels.Enums;
 using Configurator.LayoutModels.Extensions;
 using Configurator.LayoutModels.Geofence;
@@ -51,6 +50,7 @@ namespace Configurator.Configuration.Mappers
 {
     public partial class LayoutMapper : ILayoutMapper
     {
+        [UserMapping(Default = true)]
         private Component MapToComponent(MetadataGenerator.Models.Base.Component src)
         {
             // More specific source types must come before their base types. TypedFileTransfer is
@@ -60,9 +60,9 @@ namespace Configurator.Configuration.Mappers
             var dest = src switch
             {
                 TableLabel tl => Map(tl),
-                TypedFileTransfer tft => Map(tft),
+                MetadataGenerator.Models.Base.TypedFileTransfer tft => Map(tft),
                 MetadataGenerator.Models.Base.FileTransfer ft => Map(ft),
-                MirrorComponent mc => Map(mc),
+                MetadataGenerator.Models.Base.MirrorComponent mc => Map(mc),
                 TimePicker tp => Map(tp),
                 MetadataGenerator.Models.Layout.InlineComponents ic => Map(ic),
                 _ => Map(src),
@@ -74,6 +74,7 @@ namespace Configurator.Configuration.Mappers
             return dest;
         }
 
+        [UserMapping(Default = true)]
         private GeofenceRow MapToGeofenceRow(MetadataGenerator.Models.Layout.Geofence.GeofenceRow src)
         {
             ArgumentNullException.ThrowIfNull(src);
@@ -86,6 +87,7 @@ namespace Configurator.Configuration.Mappers
 
         private IoItem MapToIoItem1(MetadataGenerator_Models_Base_Io_IOItem src) => MapToIoItem(src);
 
+        [UserMapping(Default = true)]
         private IoItem MapToIoItem(MetadataGenerator_Models_Base_Io_IOItem src)
         {
             var ioItem = Map(src);
@@ -100,6 +102,7 @@ namespace Configurator.Configuration.Mappers
             return ioItem;
         }
 
+        [UserMapping(Default = true)]
         private CanItem MapToCanItem(MetadataGenerator_Models_Base_Io_CanItem src)
         {
             var canItem = Map(src);
@@ -110,6 +113,7 @@ namespace Configurator.Configuration.Mappers
             return canItem;
         }
 
+        [UserMapping(Default = true)]
         private IoLevel MapToIoLevel(IoItems_IoLevel src)
         {
             var dest = Map(src);
@@ -117,6 +121,7 @@ namespace Configurator.Configuration.Mappers
             return dest;
         }
 
+        [UserMapping(Default = true)]
         private IoText MapToIoText(IoItems_IoText src)
         {
             var dest = Map(src);
@@ -124,6 +129,7 @@ namespace Configurator.Configuration.Mappers
             return dest;
         }
 
+        [UserMapping(Default = true)]
         private IoCanId MapToIoCanId(MetadataGenerator.Models.Base.Io.IoCanId src)
         {
             var dest = Map(src);
@@ -131,6 +137,7 @@ namespace Configurator.Configuration.Mappers
             return dest;
         }
 
+        [UserMapping(Default = true)]
         private IoCustom MapToIoCustom(MetadataGenerator.Models.Base.Io.IoCustom src)
         {
             var dest = Map(src);
@@ -138,6 +145,7 @@ namespace Configurator.Configuration.Mappers
             return dest;
         }
 
+        [UserMapping(Default = true)]
         private IoOperand MapToIoOperand(MetadataGenerator.Models.Base.Io.IoOperand src)
         {
             var dest = Map(src);
@@ -145,6 +153,7 @@ namespace Configurator.Configuration.Mappers
             return dest;
         }
 
+        [UserMapping(Default = true)]
         private IoPriority MapToIoPriority(MetadataGenerator.Models.Base.Io.IoPriority src)
         {
             var dest = Map(src);
@@ -152,6 +161,7 @@ namespace Configurator.Configuration.Mappers
             return dest;
         }
 
+        [UserMapping(Default = true)]
         private Modal MapToModal(ModalPanel src)
         {
             var modal = Map(src);
@@ -172,6 +182,7 @@ namespace Configurator.Configuration.Mappers
             return modal;
         }
 
+        [UserMapping(Default = true)]
         private LayoutModels_UIWidget MapToUiWidget(MetadataGenerator.Models.Layout.UIWidget src)
         {
             var uiWidget = Map(src);
@@ -182,6 +193,7 @@ namespace Configurator.Configuration.Mappers
             return uiWidget;
         }
 
+        [UserMapping(Default = true)]
         private Trigger MapToTrigger(MetadataGenerator.Models.Layout.CustomScenario.Trigger src)
         {
             ArgumentNullException.ThrowIfNull(src);
@@ -196,6 +208,7 @@ namespace Configurator.Configuration.Mappers
             return dest;
         }
 
+        [UserMapping(Default = true)]
         private RowBase MapToRowBase(MetadataGenerator.Models.Layout.GenericTable.RowBase src)
         {
             var dest = src switch
@@ -219,6 +232,7 @@ namespace Configurator.Configuration.Mappers
             return MapToRowBase(src);
         }
 
+        [UserMapping(Default = true)]
         private Tabs MapToTabs(MetadataGenerator.Models.Layout.Tabs src)
         {
             var tabs = Map(src);
@@ -233,6 +247,7 @@ namespace Configurator.Configuration.Mappers
             return tabs;
         }
 
+        [UserMapping(Default = true)]
         private LayoutModels_Geofence_BaseManualGeofence MapToManualGeofence(Geofence_BaseManualGeofence src)
         {
             if (src is MetadataGenerator.Models.Layout.Geofence.ManualGeofence srcManual)

@@ -1,6 +1,4 @@
 using System.Diagnostics.CodeAnalysis;
-using Configurator.Configuration.ComponentMappers;
-using Configurator.Configuration.Interfaces;
 using Configurator.LayoutModels;
 using Configurator.LayoutModels.Bluetooth;
 using Configurator.LayoutModels.Certificates;
@@ -13,13 +11,11 @@ using MetadataGenerator.Models.Base.Certificates;
 using MetadataGenerator.Models.Layout;
 using MetadataGenerator.Models.Layout.Geofence;
 using Riok.Mapperly.Abstractions;
-using Generic = Configurator.LayoutModels.GenericLabel;
 using Schedule = Configurator.LayoutModels.ScheduleModels.Schedule;
 using Slider = Configurator.LayoutModels.Slider;
 
 namespace Configurator.Configuration.Mappers
 {
-	[Mapper]
 	[SuppressMessage("csharpsquid", "S4136")]
 	public partial class LayoutMapper : ILayoutMapper
 	{
@@ -34,16 +30,6 @@ namespace Configurator.Configuration.Mappers
 		/// fully qualified here.
 		/// </summary>
 		private partial Configurator.LayoutModels.Certificates.CertificateGroup Map(MetadataGenerator.Models.Base.Certificates.CertificateGroup source);
-		private partial Configurator.LayoutModels.MenuItem Map(MetadataGenerator.Models.Layout.MenuItem source);
-		private partial Configurator.LayoutModels.Accordion Map(MetadataGenerator.Models.Layout.Accordion source);
-		private partial Configurator.LayoutModels.Frame Map(MetadataGenerator.Models.Layout.Frame source);
-		private partial Configurator.LayoutModels.Block Map(MetadataGenerator.Models.Layout.Block source);
-		/// <summary>
-		/// The source property is spelled IOItem and the target IoItem. Name matching would not
-		/// pair them, so without this attribute the segment's IO item would be left unmapped.
-		/// </summary>
-		[MapProperty(nameof(MetadataGenerator.Models.Layout.Segment.IOItem), nameof(Configurator.LayoutModels.Segment.IoItem))]
-		private partial Configurator.LayoutModels.Segment Map(MetadataGenerator.Models.Layout.Segment source);
 		private partial Configurator.LayoutModels.Geofence.ManualGeozone Map(MetadataGenerator.Models.Layout.Geofence.ManualGeozone source);
 		private partial Configurator.LayoutModels.Geofence.GeoShape Map(MetadataGenerator.Models.Layout.Geofence.GeoShape source);
 		private partial Configurator.LayoutModels.Geofence.BaseManualGeofence Map(MetadataGenerator.Models.Layout.Geofence.BaseManualGeofence source);

@@ -1,19 +1,8 @@
 using System.CodeDom.Compiler;
 using Configurator.LayoutModels;
 using Configurator.LayoutModels.Collection;
-using Configurator.LayoutModels.FilterItems;
 using Configurator.LayoutModels.IoItems;
 using Configurator.LayoutModels.List;
-using Localization.Models.Components.Io;
-using Localization.Models.Layout;
-using LayoutPage = Configurator.LayoutModels.LayoutPage;
-using IoGroup = MetadataGenerator.Models.Base.Io.IoGroup;
-using IoRule = MetadataGenerator.Models.Base.Io.IoRule;
-using MappingRule = MetadataGenerator.Models.Base.Component.MappingRule;
-using RuleCondition = MetadataGenerator.Models.Base.Component.RuleCondition;
-using RuleAction = MetadataGenerator.Models.Base.Component.RuleAction;
-using RuleGroup = MetadataGenerator.Models.Base.Component.RuleGroup;
-using LocalizedValue = MetadataGenerator.Models.Base.Component.LocalizedValue;
 
 namespace Configurator.Configuration.Mappers;
 
@@ -30,8 +19,8 @@ public partial class LayoutMapper : ILayoutMapper
         {
             target.Default = source.Default;
         }
-        target.ComponentType = source.ComponentType;
-        target.ParameterType = source.ParameterType;
+        target.ComponentType = (Configurator.LayoutModels.Enums.ComponentType)source.ComponentType;
+        target.ParameterType = (Configurator.LayoutModels.Enums.ParameterType)source.ParameterType;
         target.AvlId = source.AvlId;
         target.Label = source.Label;
         target.Min = ParseStringToDoubleInvariant(source.Min);
@@ -121,8 +110,8 @@ public partial class LayoutMapper : ILayoutMapper
         {
             target.Default = source.Default;
         }
-        target.ComponentType = source.ComponentType;
-        target.ParameterType = source.ParameterType;
+        target.ComponentType = (Configurator.LayoutModels.Enums.ComponentType)source.ComponentType;
+        target.ParameterType = (Configurator.LayoutModels.Enums.ParameterType)source.ParameterType;
         target.AvlId = source.AvlId;
         target.Label = source.Label;
         target.Min = ParseStringToDoubleInvariant(source.Min);
@@ -213,8 +202,8 @@ public partial class LayoutMapper : ILayoutMapper
         {
             target.Default = source.Default;
         }
-        target.ComponentType = source.ComponentType;
-        target.ParameterType = source.ParameterType;
+        target.ComponentType = (Configurator.LayoutModels.Enums.ComponentType)source.ComponentType;
+        target.ParameterType = (Configurator.LayoutModels.Enums.ParameterType)source.ParameterType;
         target.AvlId = source.AvlId;
         target.Label = source.Label;
         target.Min = ParseStringToDoubleInvariant(source.Min);

@@ -8,9 +8,7 @@ namespace Configurator.Configuration.Mappers;
 EnumMappingStrategy = EnumMappingStrategy.ByValue,
 RequiredMappingStrategy = RequiredMappingStrategy.Source,
 ThrowOnMappingNullMismatch = true,
-ThrowOnPropertyMappingNullMismatch = true,
-MapToConstructor = true,
-PreferNonGenericCollectionTypes = true
+ThrowOnPropertyMappingNullMismatch = true
 )]
 public static partial class ParameterMetadataMapper
 {

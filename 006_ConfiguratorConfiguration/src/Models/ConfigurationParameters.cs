@@ -13,6 +13,6 @@ namespace Configurator.Configuration.Models
     /// flexible solution.</param>
     public record ConfigurationParameters<T>(
         IEnumerable<ParameterMetadata> ElementParameters,
-        ICollection<RawParameter<T>> ExternalParameters,
+        ICollection<RawParameter<T>>? ExternalParameters = null,
         Dictionary<T, ParameterContext>? PreexistingParameterContexts = null);
 }

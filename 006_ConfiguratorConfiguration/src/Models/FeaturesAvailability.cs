@@ -8,7 +8,8 @@ public enum OptionalFeatures
     /// <summary>
     /// Numbering starts at 1, so a default value of 0 names no feature.
     /// </summary>
-    BundleUpdate = 1
+    BundleUpdate = 1,
+    FeltLib = 2
 }
 
 
