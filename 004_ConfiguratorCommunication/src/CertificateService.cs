@@ -79,9 +79,9 @@ public class CertificateService : ICertificateService
                     {
                         var filename = cert.Tag;
                         var name = GetCertificateName(translator, filename);
-                        // Status None marks a missing or unusable entry; every other status counts
+                        // Status NotExist marks a missing or unusable entry; every other status counts
                         // as valid.
-                        var valid = cert.Status != CertificateStatus.None;
+                        var valid = cert.Status != CertificateStatus.NotExist;
                         var allowedExtensions = GetAllowedExtensionsForCertComponent(cert.Tag)?.ToArray() ?? Array.Empty<string>();
 
                         // Tags ending in "crt" carry validity dates, given as Unix seconds, e.g.
@@ -254,7 +254,7 @@ public class CertificateService : ICertificateService
     {
         // The package is uploaded first and then processed by a separate dialog; the device's
         // verdict arrives only in the second step.
-        var uploadResult = await _communication.Files.UploadFileToDevice(certificate, string.Empty, FileType.UploadCertPkg, cancellationToken);
+        var uploadResult = await _communication.Files.UploadFileToDevice(certificate, string.Empty, FileType.Certificate, cancellationToken);
         if (uploadResult.IsFailure)
         {
             return uploadResult;

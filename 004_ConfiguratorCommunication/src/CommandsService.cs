@@ -91,7 +91,7 @@ public class CommandsService
 				return Result.Fail<SimOperationResult>(StaticResources.Resources.SimNotFound);
 			}
 
-			return Result.Ok(new SimOperationResult(simOperationInfo, ftStatus.SimStatuses[simId].PinAttemptsLeft));
+			return Result.Ok(new SimOperationResult(simOperationInfo, (int)ftStatus.SimStatuses[simId].PinAttemptsLeft));
 		}
 
 		var deviceInfoResult = await _communication.Generic.GetDeviceInfo(cancellationToken);
@@ -105,11 +105,11 @@ public class CommandsService
 	}
 
 	/// <summary>
-	/// Uploads to an explicit path on the device, using the plain File type.
+	/// Uploads to an explicit path on the device, using the ByPath type.
 	/// </summary>
 	public async Task<Result> UploadFileAsync(string pathToFileOnDevice, Stream fileStream, CancellationToken cancellationToken)
 	{
-		return await UploadFileAsync(pathToFileOnDevice, FileType.File, fileStream, cancellationToken);
+		return await UploadFileAsync(pathToFileOnDevice, FileType.ByPath, fileStream, cancellationToken);
 	}
 
 	/// <summary>
@@ -146,7 +146,7 @@ public class CommandsService
 
 	public async Task<Result<byte[]>> DownloadFileAsync(string pathToFileOnDevice, CancellationToken cancellationToken)
 	{
-		return await DownloadFileAsync(pathToFileOnDevice, FileType.File, cancellationToken);
+		return await DownloadFileAsync(pathToFileOnDevice, FileType.ByPath, cancellationToken);
 	}
 
 	public async Task<Result<byte[]>> DownloadFileAsync(FileType fileType, CancellationToken cancellationToken)
@@ -157,7 +157,7 @@ public class CommandsService
 	public async Task<Result<DeviceFileInfo?>> GetFileInfo(string pathToFileOnDevice, CancellationToken cancellationToken)
 	{
 		var deviceReadyForOperationResult =
-			CanExecuteFileManagementOperation(pathToFileOnDevice, FileType.File);
+			CanExecuteFileManagementOperation(pathToFileOnDevice, FileType.ByPath);
 
 		if (deviceReadyForOperationResult.IsFailure)
 		{
@@ -207,7 +207,7 @@ public class CommandsService
 			return Result.Fail<byte[]>(deviceReadyForOperationResult);
 		}
 
-		return await _communication.Files.DownloadFileFromDevice(pathToFileOnDevice, fileType, cancellationToken: cancellationToken);
+		return await _communication.Files.DownloadFileFromDevice(pathToFileOnDevice, fileType, null, ct: cancellationToken);
 	}
 
 	private async Task<Result> UploadFileAsync(
@@ -236,16 +236,13 @@ public class CommandsService
 	private Result CanExecuteFileManagementOperation(string filePath, FileType fileType)
 	{
 		// An empty path means the file type alone names the target. Only the listed types are
-		// accepted that way, and CoreDump also needs the device's status to report exception dump
+		// accepted that way, and Exception also needs the device's status to report exception dump
 		// support. Every other type fails as NotImplemented.
 		if (string.IsNullOrEmpty(filePath))
 		{
 			return fileType switch
 			{
-				FileType.SwitchFirmware => Result.Ok(),
-				FileType.StmFirmware => Result.Ok(),
-				FileType.Teltocommands => Result.Ok(),
-				FileType.CoreDump => _currentDevice.CurrentStatuses is FtDeviceStatus { SwFeatures.FileSystemFeatures.ExceptionDumpSupported: true } ? Result.Ok() :
+				FileType.Exception => _currentDevice.CurrentStatuses is FtDeviceStatus { SwFeatures.FileSystemFeatures.ExceptionDumpSupported: true } ? Result.Ok() :
 					Result.Fail(StaticResources.Resources.NotSupported),
 				_ => Result.Fail(StaticResources.Resources.NotImplemented)
 			};
@@ -281,9 +278,9 @@ public class CommandsService
 			return Result.Fail<DeviceFileInfo>(StaticResources.Resources.DeviceNotConnected);
 		}
 
-		// Path-based file operations need the device to advertise FileUploadByFilename. This
+		// Path-based file operations need the device to advertise FileUploadByPathSupported. This
 		// applies to delete, download and info requests as well as uploads.
-		if (!_currentDevice.StatusProtocolFeatures.HasFlag(StatusProtocolFeatures.FileUploadByFilename))
+		if (!_currentDevice.StatusProtocolFeatures.HasFlag(StatusProtocolFeatures.FileUploadByPathSupported))
 		{
 			return Result.Fail<DeviceFileInfo>(StaticResources.Resources.FileUploadByPathSupported);
 		}

@@ -71,7 +71,7 @@ public class DeviceService
             return Result.Fail<List<ResponseValueT<string, string>>>(initializeDevice.Error);
         }
 
-        var createSessionResult = await _communication.ConnectToDeviceAsync(whitelistOnly: false, ct);
+        var createSessionResult = await _communication.ConnectToDeviceAsync(ignoreInitialization: false, ct);
 
         // This check comes before the session result is examined, so a device that reports a
         // keyword without authorization clears the stored primary password and throws even when
@@ -125,9 +125,9 @@ public class DeviceService
         // Ensure connection is established before device info
         if (!_currentDevice.Connected)
         {
-            // Reconnects with whitelistOnly set, unlike ConnectAsync, and only when no session is
+            // Reconnects with ignoreInitialization set, unlike ConnectAsync, and only when no session is
             // open.
-            var connectResult = await _communication.ConnectToDeviceAsync(whitelistOnly: true, ct);
+            var connectResult = await _communication.ConnectToDeviceAsync(ignoreInitialization: true, ct);
             if (!connectResult.IsSuccess)
             {
                 return Result.Fail<List<ResponseValueT<string, string>>>(connectResult.Error);
@@ -280,9 +280,9 @@ public class DeviceService
                 throw new UnauthorizedAccessException("Invalid unlock code");
             }
 
-            // A factory secret unlock resets the stored passwords; any other key type clears only
+            // A Dmk (unlock code) unlock resets the stored passwords; any other key type clears only
             // the password of that type.
-            if (keywordStatus.KeyType == ConfigurationKeyType.FactorySecretId)
+            if (keywordStatus.KeyType == ConfigurationKeyType.Dmk)
             {
                 _currentDevice.ResetPassword();
             }
@@ -333,7 +333,7 @@ public class DeviceService
 
     public async Task<Result<SecurityInfo>> GetSecurityInfoAsync(string port, CancellationToken ct)
     {
-        var getSecurityResult = await _communication.Security.GetKeywordStatus(port, whitelistOnly: false, ct);
+        var getSecurityResult = await _communication.Security.GetKeywordStatus(port, disableLog: false, ct);
         if (getSecurityResult.IsFailure)
         {
             return Result.Fail<SecurityInfo>(getSecurityResult.Error);
@@ -502,9 +502,9 @@ public class DeviceService
             // Progress reports are discarded; only the final outcome matters here.
             var progress = (UpdateStatus _) => Task.CompletedTask;
             // The device is expected to restart after the pin write, so success means it came back
-            // with the same IMEI. The wait uses 3000 and ignores intermediate errors.
+            // with the same IMEI. The wait uses 3000 and shows no simulated reboot progress.
             var ressurectionResults = await resurrector.WaitForResurrection(
-                _currentDevice.Imei, 3000, progress, ct, ignoreErrors: true);
+                _currentDevice.Imei, 3000, progress, ct, skipFakeRebootProgress: true);
             if (ressurectionResults.Type == FirmwareUpdateResultType.Success)
             {
                 return Result.Ok();
@@ -569,7 +569,7 @@ public class DeviceService
                 // The password is logged only as asterisks of the same length.
                 Logger.LogTrace(() => $"ProcessKeywordAsync(type:{keywordStatus.KeyType}, pwd:{new string('*', password.Length)}) -> Pasword set successfully, result:{keywordResult.Value}");
                 // The password is stored under the key type the device reported before entry.
-                if (keywordStatus.KeyType == ConfigurationKeyType.RecoverySecretId)
+                if (keywordStatus.KeyType == ConfigurationKeyType.Recovery)
                 {
                     _currentDevice.SetRecoveryPassword(password);
                 }

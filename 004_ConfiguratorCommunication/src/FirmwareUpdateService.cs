@@ -364,22 +364,22 @@ public class FirmwareUpdateService
 	}
 
 	/// <summary>
-	/// The ranges rely on the declared order of DfuIdentityImgType values. Reordering that enum
-	/// changes which images match.
+	/// The ranges rely on the numbers of DfuIdentityImgType values (1xx main firmware, 2xx DTB,
+	/// 3xx external firmware). Renumbering that enum changes which images match.
 	/// </summary>
 	private static bool IsImageTypeTheSame(FirmwareBundleItemType fileType, DfuIdentityImgType imageType) => fileType switch
 	{
 		FirmwareBundleItemType.MainFw when (
-			imageType == DfuIdentityImgType.Firmware ||
-			imageType is >= DfuIdentityImgType.McuFirmware and <= DfuIdentityImgType.McuUboot
+			imageType == DfuIdentityImgType.ImageTypeMainFwAny ||
+			imageType is > DfuIdentityImgType.ImageTypeMainFwAny and < DfuIdentityImgType.ImageTypeDtbany
 		) => true,
 		FirmwareBundleItemType.Dtb when (
-			imageType == DfuIdentityImgType.Dtb ||
-			imageType is >= DfuIdentityImgType.ModemBundle and <= DfuIdentityImgType.ModemEfs
+			imageType == DfuIdentityImgType.ImageTypeDtbany ||
+			imageType is > DfuIdentityImgType.ImageTypeDtbany and < DfuIdentityImgType.ImageTypeExtFwAny
 		) => true,
 		FirmwareBundleItemType.ExtFw when (
-			imageType is DfuIdentityImgType.Modem or DfuIdentityImgType.ModemZ18Q or
-			DfuIdentityImgType.ModuleZotaFw or DfuIdentityImgType.ModuleZotaConfig
+			imageType is DfuIdentityImgType.ImageTypeExtFwAny or DfuIdentityImgType.ImageTypeExtFwBleMcu or
+			DfuIdentityImgType.ImageTypeExtFwCanMcu
 		) => true,
 		_ => false
 	};

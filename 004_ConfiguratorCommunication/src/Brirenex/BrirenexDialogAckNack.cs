@@ -3,11 +3,11 @@ using Jalterex.Brirenex.ProtoMessages;
 namespace Configurator.Communication.Brirenex;
 
 /// <summary>
-/// Accepts only error responses; any other response case fails the dialog.
+/// Accepts only Ack and Nack responses; any other response case fails the dialog.
 /// </summary>
 public abstract class BrirenexDialogAckNack : BrirenexDialogWithResponseChecking
 {
     protected BrirenexDialogAckNack()
-        : base([RootResponse.ResponseOneofCase.CommunicationError, RootResponse.ResponseOneofCase.RequestError])
+        : base([RootResponse.ResponseOneofCase.Ack, RootResponse.ResponseOneofCase.Nack])
     { }
 }

@@ -1,6 +1,4 @@
-using Configurator.Data.Common;
 using Configurator.Device.Enums;
-using Configurator.Shared.Extensions;
 using Configurator.Shared.Web;
 using System;
 using System.Threading;

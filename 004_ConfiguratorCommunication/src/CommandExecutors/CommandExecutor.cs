@@ -83,7 +83,7 @@ public sealed partial class CommandExecutor : ICommunication
     {
         // Only data-transmission channel messages go to the terminal; other channels are logged
         // and dropped.
-        if (e.Channel != (int)BrirenexChannelType.DataTransmission)
+        if (e.Channel != (int)Jalterex.Brirenex.ProtoMessages.BRIRENEXChannel.Cmd)
         {
             Log.LogWarning("Received BRIRENEX message channel {Channel} is unknown", e.Channel);
             return;

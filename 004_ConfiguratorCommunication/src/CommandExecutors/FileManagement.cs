@@ -94,7 +94,7 @@ internal class FileManagement : IFileCommands
          }
 
          // The transfer uses the parameters the device agreed to during negotiation.
-         var uploadDialog = new BrirenexFileUploadDialog(uploadParamsDialog.TransferParameters, fileBytes);
+         var uploadDialog = new BrirenexFileUploadDialog(uploadParamsDialog.TransferParameters, fileBytes, null);
          var uploadResult = await _communication.ProcessDialog(uploadDialog, ct);
 
          return uploadResult;
@@ -158,7 +158,7 @@ internal class FileManagement : IFileCommands
    {
       EnsureArg.IsNotNullOrEmpty(fileInDevicePath);
       
-      var fileListDialog = new FileListDialog(FileType.All);
+      var fileListDialog = new FileListDialog(FileType.ByPath);
       var result = await _communication.ProcessDialog(fileListDialog, ct);
 
       if (result.IsFailure)
@@ -271,8 +271,8 @@ internal class FileManagement : IFileCommands
 
    private async Task<Result<FileDumpStructure>> GetDumpFilesStructure(CancellationToken ct)
    {
-      // Listing the partition table yields the paths of the dump files.
-      var fileListDialog = new FileListDialog(FileType.PartitionTable);
+      // Listing the log files yields the paths of the dump files.
+      var fileListDialog = new FileListDialog(FileType.LogFiles);
       var result = await _communication.ProcessDialog(fileListDialog, ct);
       if (result.IsFailure)
       {
@@ -294,7 +294,7 @@ internal class FileManagement : IFileCommands
 
    private async Task<Result<byte[]>> DownloadAndSaveDumpFile(FileChunkTransferStatusDelegate fileChunkTransferStatusDelegate, string fullDeviceFilePath, string fullPathToDestinationFolderFile, CancellationToken ct)
    {
-      var fileDownloadResult = await DownloadFileFromDevice(fullDeviceFilePath, FileType.All, fileChunkTransferStatusDelegate, ct);
+      var fileDownloadResult = await DownloadFileFromDevice(fullDeviceFilePath, FileType.ByPath, fileChunkTransferStatusDelegate, ct);
       if (fileDownloadResult.IsFailure)
       {
          Log.LogWarning("Failed to download dump file: {FullDeviceFilePath}. Reason: {Error}", fullDeviceFilePath, fileDownloadResult.Error);

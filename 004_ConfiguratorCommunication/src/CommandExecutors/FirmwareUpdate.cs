@@ -13,7 +13,6 @@ using Jalterex.Brirenex.ProtoMessages;
 using static Configurator.StaticResources.Resources;
 using static Configurator.Base.LoggingFacade;
 using Microsoft.Extensions.Logging;
-using Configurator.Communication.Models.Device;
 using Configurator.Messaging.Models;
 
 namespace Configurator.Communication.CommandExecutors;
@@ -61,7 +60,7 @@ internal class FirmwareUpdate : IFirmwareUpdateCommands
 
         // The negotiation carries the image length and its CRC16; the upload dialog below uses the
         // transfer parameters it fills in, so it must succeed first.
-        var uploadParamsDialog = new UploadNegotiationDialog(FileType.FirmwareFactory, firmwareBytes.Length, (uint)Crc16.ComputeChecksum(firmwareBytes.Span));
+        var uploadParamsDialog = new UploadNegotiationDialog(FileType.FwImage, firmwareBytes.Length, (uint)Crc16.ComputeChecksum(firmwareBytes.Span));
         var uploadParamsResult = await _communication.ProcessDialog(uploadParamsDialog, ct);
         if (uploadParamsResult.IsFailure)
         {
@@ -152,7 +151,7 @@ internal class FirmwareUpdate : IFirmwareUpdateCommands
             dtbBytes = await updateParams.GetFileDataAsync();
         }
 
-        var uploadParamsDialog = new UploadNegotiationDialog(FileType.Dtb, dtbBytes.Length, (uint)Crc16.ComputeChecksum(dtbBytes.Span));
+        var uploadParamsDialog = new UploadNegotiationDialog(FileType.FwDtb, dtbBytes.Length, (uint)Crc16.ComputeChecksum(dtbBytes.Span));
         var uploadParamsResult = await _communication.ProcessDialog(uploadParamsDialog, ct);
         if (uploadParamsResult.IsFailure)
         {
@@ -208,7 +207,7 @@ internal class FirmwareUpdate : IFirmwareUpdateCommands
             await AllowEvents(allowSending: true, ct);
 
             var fileBody = await File.ReadAllBytesAsync(modemFilepath, ct);
-            var uploadParamsDialog = new UploadNegotiationDialog(FileType.Modem, fileBody.Length, (uint)Crc16.ComputeChecksum(fileBody));
+            var uploadParamsDialog = new UploadNegotiationDialog(FileType.ModemFw, fileBody.Length, (uint)Crc16.ComputeChecksum(fileBody));
             var uploadParamsResult = await _communication.ProcessDialog(uploadParamsDialog, ct);
             if (uploadParamsResult.IsFailure)
             {
@@ -228,7 +227,7 @@ internal class FirmwareUpdate : IFirmwareUpdateCommands
             if (useFakeProgress)
             {
                 var counterCancellationToken = counterCancellationTokenSource.Token;
-                _ = Task.Run(() => ProgressCounter.RunCounterMock(TimeSpan.FromMinutes(3), progressCallback, counterCancellationToken), counterCancellationToken);
+                Task.Run(() => ProgressCounter.RunCounterMock(TimeSpan.FromMinutes(3), progressCallback, counterCancellationToken), counterCancellationToken);
             }
 
             // Completion is decided by the device event, not by the upload result; this waits
@@ -369,7 +368,7 @@ internal class FirmwareUpdate : IFirmwareUpdateCommands
 
         // GetBytes is called twice, once for the CRC and once for the upload; both must yield the
         // same bytes for the checksum to match.
-        var uploadParamsDialog = new UploadNegotiationDialog(FileType.FirmwareFactory, firmware.GetSize(), (uint)Crc16.ComputeChecksum(firmware.GetBytes().Span));
+        var uploadParamsDialog = new UploadNegotiationDialog(FileType.FwImage, firmware.GetSize(), (uint)Crc16.ComputeChecksum(firmware.GetBytes().Span));
         var uploadParamsResult = await _communication.ProcessDialog(uploadParamsDialog, ct);
         if (uploadParamsResult.IsFailure)
         {
@@ -412,7 +411,7 @@ public class Resurrector(ICommunication communication, CurrentDevice currentDevi
             if (!skipFakeRebootProgress)
             {
                 var counterCancellationToken = counterCancellationTokenSource.Token;
-                _ = Task.Run(() => ProgressCounter.RunCounterMock(TimeSpan.FromMinutes(3), progressCallback, counterCancellationToken), counterCancellationToken);
+                Task.Run(() => ProgressCounter.RunCounterMock(TimeSpan.FromMinutes(3), progressCallback, counterCancellationToken), counterCancellationToken);
             }
 
             // The link is closed before polling so the reboot is detected as a fresh reconnection.

@@ -150,7 +150,6 @@ internal class Security : ISecurityCommands
         var keyInfo = activeKeyDialog.KeyInfo;
 
         CfgsecGetKeysStatusDialog keysStatusDialog = new();
-        await executor(keysStatusDialog, ct);
         var keysStatusResult = await executor(keysStatusDialog, ct);
         if (keysStatusResult.IsSuccess && keysStatusDialog.StatusKeyInfo != null)
         {
@@ -160,7 +159,7 @@ internal class Security : ISecurityCommands
         }
 
         // Without protection the authorisation status is not queried.
-        if (keyInfo.KeyType == ConfigurationKeyType.Unprotected)
+        if (keyInfo.KeyType == ConfigurationKeyType.NoKey)
         {
             return Result.Ok(keyInfo);
         }
@@ -187,8 +186,8 @@ internal class Security : ISecurityCommands
 
         // On an unprotected device, removal is skipped and the current status is returned, except
         // for the recovery password, which is always sent.
-        if (keywordResult.Value.KeyType == ConfigurationKeyType.Unprotected &&
-            keyNo != ConfigurationKeyType.RecoveryPassword)
+        if (keywordResult.Value.KeyType == ConfigurationKeyType.NoKey &&
+            keyNo != ConfigurationKeyType.Recovery)
         {
             return keywordResult;
         }
@@ -223,7 +222,7 @@ internal class Security : ISecurityCommands
         Result<KeywordInfo> result;
         // Only the primary password needs the old one: it is validated and authorised first, then
         // the new one is written to the key type the device reports as active, not to keyNo.
-        if (keyNo != ConfigurationKeyType.PrimaryPassword)
+        if (keyNo != ConfigurationKeyType.Primary)
         {
             result = await SetKeyword(changeNewKeyword, changeNewKeyword, keyNo, cancellationToken);
         }
@@ -346,8 +345,8 @@ internal class Security : ISecurityCommands
         // before reaching the device.
         bool validKeyNo = new[]
         {
-            ConfigurationKeyType.PrimaryPassword,
-            ConfigurationKeyType.RecoveryPassword
+            ConfigurationKeyType.Primary,
+            ConfigurationKeyType.Recovery
         }.Contains(keyNo);
 
         if (!validKeyNo)

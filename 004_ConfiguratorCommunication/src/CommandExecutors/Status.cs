@@ -24,9 +24,9 @@ internal class Status : IStatusCommands
 
     public async Task<Result<CommonDeviceStatus>> GetInternalStatusAsync(CancellationToken cancellationToken)
     {
-        // Only the General parameter group is requested; the mapper works from those parameters
+        // Only the unspecified (general) parameter group is requested; the mapper works from those parameters
         // alone.
-        StReadParamsDialog paramDialog = new(new ContinuousList<STParameterGroup>(STParameterGroup.General));
+        StReadParamsDialog paramDialog = new(new ContinuousList<STParameterGroup>(STParameterGroup.StgroupNotSpecified));
 
         Result res = await _communication.ProcessDialog(paramDialog, cancellationToken);
         if (res.IsFailure)
@@ -35,14 +35,14 @@ internal class Status : IStatusCommands
             return Result.Fail<CommonDeviceStatus>(res);
         }
 
-        return Result.Ok<CommonDeviceStatus>(new FtCommonStatusMapper().Map(paramDialog.GetParameters()));
+        return Result.Ok<CommonDeviceStatus>(FtStatusMapper.Map(paramDialog.GetParameters()));
     }
     public async Task<Result<SimSecurityStatus>> GetSimSecurityStatusAsync(CancellationToken cancellationToken)
     {
         // Only the SIM security status group is read; the error is passed through unchanged on
         // failure.
         StReadParamsDialog paramDialog =
-            new(new ContinuousList<STParameterGroup>(STParameterGroup.SimSecurityStatus));
+            new(new ContinuousList<STParameterGroup>(STParameterGroup.StgroupModem));
 
         Result res = await _communication.ProcessDialog(paramDialog, cancellationToken);
         if (res.IsFailure)

@@ -5,8 +5,7 @@ using Jalterex.Brirenex.ProtoMessages;
 
 namespace Configurator.Communication.Dialogs;
 /// <summary>
-/// Reports authorised on either an auth status reply or a plain Ack; any other reply counts as not
-/// authorised.
+/// Reports authorised on a plain Ack; any other reply counts as not authorised.
 /// </summary>
 public class AuthStatusDialog : BrirenexDialogBase
 {
@@ -26,7 +25,6 @@ public class AuthStatusDialog : BrirenexDialogBase
         // Marks the dialog done on any reply, so a single response ends the exchange.
         IsReceiveCompleted = true;
         IsAuthorised = data.ResponseCase is
-            RootResponse.ResponseOneofCase.CfgsecGetAuthStatus or
             RootResponse.ResponseOneofCase.Ack;
     }
 

@@ -21,7 +21,7 @@ public class SetParamsDialog : BrirenexDialogSingleResponse
     /// </summary>
     public SetParamsDialog(RootRequest request): base(RootResponse.ResponseOneofCase.SetParam)
     {
-        if(request.RequestCase != RootRequest.RequestOneofCase.SetParam)
+        if(request.RequestCase != RootRequest.RequestOneofCase.SetParams)
         {
             throw new ArgumentException($"Expected SetParams request, but got {request.RequestCase}");
         }

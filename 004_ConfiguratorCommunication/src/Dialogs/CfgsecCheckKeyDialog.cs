@@ -1,4 +1,5 @@
 using Configurator.Communication.Brirenex;
+using Configurator.Device.Enums;
 using Configurator.Shared.Web;
 using Configurator.StaticResources;
 
@@ -8,6 +9,18 @@ using Jalterex.Brirenex.ProtoMessages;
 namespace Configurator.Communication.Dialogs;
 public class CfgsecCheckKeyDialog : BrirenexDialogWithResponseChecking
 {
+    /// <summary>
+    /// A device that does not know the check answers UnknownRequest, which reaches HandleResult.
+    /// </summary>
+    public CfgsecCheckKeyDialog(ConfigurationKeyType keyNo, string key)
+        : base([RootResponse.ResponseOneofCase.Ack, RootResponse.ResponseOneofCase.Nack, RootResponse.ResponseOneofCase.UnknownRequest])
+    {
+        RequestMessage = new RootRequest
+        {
+            CfgsecCheckKey = new CfgSecCheckKeyRequest { KeyNo = (CfgSecKey)keyNo, Key = key }
+        };
+    }
+
     protected override void HandleResult(RootResponse data)
     {
         IsReceiveCompleted = true;

@@ -9,6 +9,15 @@ public class CfgsecGetActiveKeyDialog : BrirenexDialogWithResponseChecking
 {
     public KeywordInfo? KeyInfo { get; private set; }
 
+    public CfgsecGetActiveKeyDialog()
+        : base([RootResponse.ResponseOneofCase.CfgsecActiveKey, RootResponse.ResponseOneofCase.Nack])
+    {
+        RequestMessage = new RootRequest
+        {
+            CfgsecGetActiveKey = new CfgSecGetActiveKeyRequest()
+        };
+    }
+
     protected override void HandleResult(RootResponse data)
     {
         IsReceiveCompleted = true;

@@ -9,6 +9,15 @@ public class CfgsecGetKeysStatusDialog : BrirenexDialogWithResponseChecking
 {
     public KeywordInfo? StatusKeyInfo { get; private set; }
 
+    public CfgsecGetKeysStatusDialog()
+        : base([RootResponse.ResponseOneofCase.CfgsecKeysStatus, RootResponse.ResponseOneofCase.Nack])
+    {
+        RequestMessage = new RootRequest
+        {
+            CfgsecGetKeysStatus = new CfgSecGetKeysStatusRequest()
+        };
+    }
+
     protected override void HandleResult(RootResponse data)
     {
         IsReceiveCompleted = true;

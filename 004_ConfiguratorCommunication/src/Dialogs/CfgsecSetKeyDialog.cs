@@ -18,7 +18,7 @@ public class CfgsecSetKeyDialog : BrirenexDialogBase
         {
             CfgsecSetKey = new CfgSecSetKeyRequest
             {
-                KeyNo = (CfgSecKeyNo)keyNo,
+                KeyNo = (CfgSecKey)keyNo,
                 Key = key,
             },
         };

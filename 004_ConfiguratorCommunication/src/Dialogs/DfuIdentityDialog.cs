@@ -15,7 +15,7 @@ public class DfuIdentityDialog : BrirenexDialogSingleResponse
         {
             DfuIdentity = new DfuIdentityRequest
             {
-                ImgType = DfuIdentityImgType.Any
+                ImgType = DfuIdentityImgType.ImageTypeAny
             }
         };
     }

@@ -3,7 +3,7 @@ using Configurator.Communication.Brirenex;
 using System.Linq;
 
 using Jalterex.Brirenex.ProtoMessages;
-using Jalterex.Brirenex.ProtoMessages.STParamScanBLEDevices.Types;
+using static Jalterex.Brirenex.ProtoMessages.STParamScanBLEDevices.Types;
 
 namespace Configurator.Communication.Dialogs;
 public class ScanBleDevicesDialog : BrirenexDialogSingleResponse
@@ -11,14 +11,14 @@ public class ScanBleDevicesDialog : BrirenexDialogSingleResponse
     public BLEShortInfo[] BleDevices { get; private set; } = [];
 
     public ScanBleDevicesDialog()
-        : base(RootResponse.ResponseOneofCase.StReadResponse)
+        : base(RootResponse.ResponseOneofCase.StReadParams)
     {
         // Reads only the BLE asset tracking group.
         RequestMessage = new RootRequest
         {
             StReadParams = new STReadParametersRequest
             {
-                Groups = { STParameterGroup.GroupBleAssetTracking }
+                Groups = { STParameterGroup.StgroupBle }
             }
         };
     }
@@ -27,12 +27,12 @@ public class ScanBleDevicesDialog : BrirenexDialogSingleResponse
     {
         IsReceiveCompleted = true;
         // Keeps only BLE scan parameters, flattens their device lists and drops entries whose type
-        // is None.
+        // is unknown.
         BleDevices = [.. data.StReadParams.Params
             .Where(stParameter => stParameter.ParamCase == STParameter.ParamOneofCase.BleScanDevices)
             .Select(parameter => parameter.BleScanDevices)
             .SelectMany(bleDevices => bleDevices.BleDevicesInfo)
-            .Where(bleShortInfo => bleShortInfo.DeviceType != BLEDeviceType.None)
+            .Where(bleShortInfo => bleShortInfo.DeviceType != BLEDeviceType.BleDeviceUnknown)
         ];
     }
 }

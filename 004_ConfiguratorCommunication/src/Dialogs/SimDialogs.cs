@@ -48,7 +48,7 @@ public class SimChangeActiveDialog : SimDialogBase
     {
         RequestMessage = new RootRequest
         {
-            SimChangeActive = new SimChangeActiveSimRequest
+            SimChangeActive = new SimChangeActiveRequest
             {
                 SimId = Convert.ToUInt32(simId)
             }

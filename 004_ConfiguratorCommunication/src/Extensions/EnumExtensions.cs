@@ -8,8 +8,7 @@ namespace Configurator.Communication.Extensions;
 public static class EnumExtensions
 {
     /// <summary>
-    /// With no path, only file types the device knows by name are allowed; with a path, only
-    /// AnyFile is accepted.
+    /// With no path, no file type is allowed; with a path, only ByPath is accepted.
     /// </summary>
     public static Result ChosenFilePathOrType(this FileType fileType, string filePath)
     {
@@ -17,15 +16,13 @@ public static class EnumExtensions
         if (string.IsNullOrEmpty(filePath))
             return fileType switch
             {
-                FileType.SparkyFile => Result.Ok(),
-                FileType.TedgeTraffelimiterFile => Result.Ok(),
                 _ => Result.Fail(Resources.FileTypeNotSupportedForFileOperation)
             };
 
         // Ir nesame įrašę konkretaus (predefined) failo - reikia žinoti kas yra failas
         return fileType switch
         {
-            FileType.AnyFile => Result.Ok(),
+            FileType.ByPath => Result.Ok(),
             _ => Result.Fail(Resources.InvalidFileTypeForFileOperationByPath)
         };
     }

@@ -25,14 +25,14 @@ public static class LocalizationExtensions
     private static string Localize(ErrorCategory category, int errorCode, string? deviceErrorMessage)
     {
         string? resultDescription = null;
-        if (category == ErrorCategory.CmeError)
+        if (category == ErrorCategory.EcatCme)
         {
             // Codes outside the enum become numeric names, so no resource matches and the generic
             // text is used.
-            var key = $"{ErrorCategory.CmeError}_{(ECAT_CME_Error)errorCode}";
+            var key = $"{ErrorCategory.EcatCme}_{(ECAT_CME_Error)errorCode}";
             resultDescription = Resources.ResourceManager.GetString(key);
         }
-        else if (category == ErrorCategory.VendorSpecificError)
+        else if (category == ErrorCategory.EcatVendorSpecific)
         {
             resultDescription = string.Format(Resources.VendorSpecificErrorFmt0, errorCode);
         }

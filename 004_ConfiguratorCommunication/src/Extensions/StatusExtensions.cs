@@ -1,5 +1,5 @@
 using Jalterex.Brirenex.ProtoMessages;
-using Jalterex.Brirenex.ProtoMessages.STParamIOElements.Types;
+using static Jalterex.Brirenex.ProtoMessages.STParamIOElements.Types;
 
 #pragma warning disable IDE0046 // Convert to conditional expression
 

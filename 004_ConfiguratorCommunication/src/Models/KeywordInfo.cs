@@ -57,7 +57,7 @@ public sealed class KeywordInfo
         IsAuthorized = true;
         IsLocked = false;
         RetryLeft = DefaultAttemptsLeft;
-        KeyType = ConfigurationKeyType.None;
+        KeyType = ConfigurationKeyType.NoKey;
 
         if (rootResponse.Ack != null)
         {
@@ -77,24 +77,21 @@ public sealed class KeywordInfo
         {
             // No active key means open access; any key means secured; the Dmk key also means
             // locked.
-            IsAuthorized = rootResponse.CfgsecActiveKey.KeyNo == CfgSecKey.None;
-            IsSecured = rootResponse.CfgsecActiveKey.KeyNo != CfgSecKey.None;
+            IsAuthorized = rootResponse.CfgsecActiveKey.KeyNo == CfgSecKey.NoKey;
+            IsSecured = rootResponse.CfgsecActiveKey.KeyNo != CfgSecKey.NoKey;
             IsLocked = rootResponse.CfgsecActiveKey.KeyNo == CfgSecKey.Dmk;
             RetryLeft = (int)rootResponse.CfgsecActiveKey.AttemptsLeft;
-            KeyType = rootResponse.CfgsecActiveKey.KeyNo;
+            KeyType = (ConfigurationKeyType)rootResponse.CfgsecActiveKey.KeyNo;
 
             return;
         }
 
         if (rootResponse.CfgsecKeysStatus != null)
         {
-            // A key stored with an invalid length still counts as set.
             HasPrimaryPassword = rootResponse.CfgsecKeysStatus.PrimaryKeyStatus
-                is CfgSecKeyStatus.Set
-                or CfgSecKeyStatus.InvalidLength;
+                is CfgSecKeyStatus.Configured;
             HasRecoveryPassword = rootResponse.CfgsecKeysStatus.RecoveryKeyStatus
-                is CfgSecKeyStatus.Set
-                or CfgSecKeyStatus.InvalidLength;
+                is CfgSecKeyStatus.Configured;
             // OR keeps IsSecured true if it was already set; a recovery password alone does not
             // mark the device secured.
             IsSecured |= HasPrimaryPassword;

@@ -1,5 +1,3 @@
-using Configurator.Device.Properties;
-using Puma;
 
 namespace Configurator.Communication.Models
 {

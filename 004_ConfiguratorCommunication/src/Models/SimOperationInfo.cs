@@ -1,5 +1,4 @@
 using Configurator.Communication.Extensions;
-using Puma;
 using Jalterex.Brirenex.ProtoMessages;
 
 namespace Configurator.Communication.Models
@@ -22,9 +21,9 @@ namespace Configurator.Communication.Models
 
         public SimOperationInfo(RootResponse deviceResponse)
         {
-            // Any response other than CmdOk is read as a Nack, so Nack must be populated in that
+            // Any response other than Ack is read as a Nack, so Nack must be populated in that
             // case.
-            if (deviceResponse.ResponseCase == RootResponse.ResponseOneofCase.CmdOk)
+            if (deviceResponse.ResponseCase == RootResponse.ResponseOneofCase.Ack)
             {
                 SetResultByResultCode(SuccessResultCode);
                 return;

@@ -41,8 +41,8 @@ public class BrirenexFileDownloadDialog : BrirenexFileDialog
 
     public BrirenexFileDownloadDialog(string filePath, FileType fileType, FileChunkTransferStatusDelegate? progressCallback)
     {
-        // Only Device files require a path; other file types may pass an empty one.
-        if (string.IsNullOrWhiteSpace(filePath) && fileType == FileType.Device)
+        // Only ByPath files require a path; other file types may pass an empty one.
+        if (string.IsNullOrWhiteSpace(filePath) && fileType == FileType.ByPath)
         {
             throw new ArgumentException("Invalid file path " + filePath, nameof(filePath));
         }
@@ -53,7 +53,7 @@ public class BrirenexFileDownloadDialog : BrirenexFileDialog
     }
 
     public BrirenexFileDownloadDialog(string filePath, FileChunkTransferStatusDelegate progressCallback)
-        : this(filePath, FileType.Device, progressCallback)
+        : this(filePath, FileType.ByPath, progressCallback)
     {
     }
 

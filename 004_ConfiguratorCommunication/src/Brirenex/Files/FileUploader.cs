@@ -144,7 +144,7 @@ public sealed class FileUploader : IFileTransmitter
                     break;
                 }
 
-                if (fileAck.Status != FileStatus.Ok)
+                if (fileAck.Status != FileStatus.StatusOk)
                 {
                     fileRequest.InteractionResult = Shared.Web.Result.Fail($"Received upload error. Status:{fileAck.Status}, Error code:{fileAck.Error}, Message:{fileAck.ErrMsg}");
                     Log.LogWarning(fileRequest.InteractionResult.Error);

@@ -34,7 +34,7 @@ public class DownloadNegotiationDialog : BrirenexDialogSingleResponse
     {
         IsReceiveCompleted = true;
 
-        if(data.FileDownload.Status != FileStatus.Ok)
+        if(data.FileDownload.Status != FileStatus.StatusOk)
         {
             InteractionResult = Result.Fail($"File download responded with {data.FileDownload.Status}");
             return;

@@ -34,22 +34,14 @@ public class FileDeleteByTypeDialog : BrirenexDialogSingleResponse
     {
         IsReceiveCompleted = true;
         
-        if(data.FileDelete.Status == FileStatus.Ok)
+        if(data.FileDelete.Status == FileStatus.StatusOk)
         {
             return;
         }
 
         string error;
 
-        // Not-supported gets its own message without the file type.
-        if (data.FileDelete.Status == FileStatus.FunctionNotSupported) 
-        {
-            error = Resources.NotSupported;
-        }
-        else
-        {
-            error = string.Format(Resources.DeviceFileDeleteByTypeErrorFmt, _fileType, data.FileDelete.Status);
-        }
+        error = string.Format(Resources.DeviceFileDeleteByTypeErrorFmt, _fileType, data.FileDelete.Status);
 
         InteractionResult = Result.Fail(error);
     }

@@ -64,7 +64,7 @@ public class UploadNegotiationDialog : BrirenexDialogSingleResponse
     {
         IsReceiveCompleted = true;
         
-        if(data.FileUpload.Status != FileStatus.Ok)
+        if(data.FileUpload.Status != FileStatus.StatusOk)
         {
             // A status with no resource text of its own shows its enum name.
             InteractionResult = Result.Fail(string.Format(Resources.DeviceReturnedErrorFmt0, GetFileStatusErrorMessage(data.FileUpload.Status) + '.'));
@@ -81,10 +81,10 @@ public class UploadNegotiationDialog : BrirenexDialogSingleResponse
     {
         return fileStatus switch
         {
-            FileStatus.FileExists => Resources.DeviceFileStatus_FileExists,
-            FileStatus.FileNotFound => Resources.DeviceFileStatus_FileNotFound,
-            FileStatus.CrcMismatch => Resources.DeviceFileStatus_CrcMismatch,
-            FileStatus.OutOfMemory => Resources.DeviceFileStatus_OutOfMemory,
+            FileStatus.StatusFileExists => Resources.DeviceFileStatus_FileExists,
+            FileStatus.StatusFileNotFound => Resources.DeviceFileStatus_FileNotFound,
+            FileStatus.StatusCrcMismatch => Resources.DeviceFileStatus_CrcMismatch,
+            FileStatus.StatusOutOfMemory => Resources.DeviceFileStatus_OutOfMemory,
             _ => fileStatus.ToString()
         };
     }

@@ -11,6 +11,15 @@ public class GetAllLogFiltersDialog : BrirenexDialogWithResponseChecking
 {
     private IEnumerable<PredefinedLogFilter> _logFilters;
 
+    public GetAllLogFiltersDialog()
+        : base(Enum.GetValues<RootResponse.ResponseOneofCase>())
+    {
+        RequestMessage = new RootRequest
+        {
+            GetAllLogFilters = new GetAllPredefinedLogFiltersRequest()
+        };
+    }
+
     protected override void HandleResult(RootResponse data)
     {
         IsReceiveCompleted = true;

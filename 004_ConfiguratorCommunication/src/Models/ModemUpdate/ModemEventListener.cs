@@ -2,7 +2,6 @@ using Configurator.Communication.Extensions;
 using Configurator.Communication.Brirenex;
 using Configurator.Messaging.Models;
 using Configurator.Shared.Web;
-using Puma;
 using System;
 using System.Threading.Tasks;
 using Jalterex.Brirenex.ProtoMessages;
@@ -40,7 +39,7 @@ namespace Configurator.Communication.Models.ModemUpdate
 
             // A non-success result category ends the update with a failure, even if the same event
             // reports it as finished.
-            if (e.DeviceEvent.ResultCode != null && e.DeviceEvent.ResultCode.Category != DevEventLogLevel.Success)
+            if (e.DeviceEvent.ResultCode != null && e.DeviceEvent.ResultCode.Category != ErrorCategory.EcatSuccess)
             {
                 _taskCompletion.TrySetResult(Result.Fail(e.DeviceEvent.ResultCode.Localize(e.DeviceEvent.EventMessage)));
                 return;
