@@ -20,6 +20,9 @@ public class FirmwareUpdateTests
     {
         await using var rig = new Rig();
         await rig.ConnectAsync();
+        // As in the program, status polling runs while connected (it keeps the device's info).
+        rig.Status.StartUpdating();
+        await rig.Events.WaitFor("UpdateStatusInfoAsync");
         var path = Path.GetTempFileName();
         await File.WriteAllBytesAsync(path, TestImages.Container([7, 7, 7], ["350000000000009"], []));
         var progress = new List<UpdateStatus>();

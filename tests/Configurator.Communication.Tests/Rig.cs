@@ -56,9 +56,9 @@ internal sealed class Rig : IAsyncDisposable
         var features = Recorder.Create<IFeatureInspector>(new Recorder());
         var dralavo = new BasicDralavoConfiguration();
         var collector = new MetadataDocumentsCollector(features, Options.Create(new Configurator.Shared.Models.Options.ConfigurationOptions()), dralavo);
-        collector.InitFromAssembly(DeviceFamily.FT, "FT");
+        collector.InitFromAssembly(DeviceFamily.ATX, "ATX");
         var translators = new ConfigurationTranslatorFactory(NullLoggerFactory.Instance, collector);
-        translators.AddEmbeddedTranslator(DeviceFamily.FT, "FT");
+        translators.AddEmbeddedTranslator(DeviceFamily.ATX, "ATX");
 
         Executor = new CommandExecutor(Current, new FileStore(SavedFiles), new MessageTableLocator(features), NullLoggerFactory.Instance,
             Factory, hub, new FirmwareContainerUnpackerWrapper());
@@ -74,7 +74,7 @@ internal sealed class Rig : IAsyncDisposable
     }
 
     /// <summary>
-    /// The FT product data: parameters 10, 1000-1006 and 13003 with their defaults and kinds.
+    /// The ATX product data: parameters 10, 1000-1006 and 13003 with their defaults and kinds.
     /// </summary>
     public static SimulatedDeviceOptions FtDevice() => new()
     {

@@ -43,7 +43,7 @@ public class SessionTests
         var known = await rig.Identifier.IdentifyDeviceAsync(Arrived(Rig.Port), None);
         var unknown = await rig.Identifier.IdentifyDeviceAsync(Arrived("SIM2"), None);
 
-        Assert.Equal(("FT3000", Base.Device.DeviceFamily.FT, true, Rig.Imei, "SIM1-debug"),
+        Assert.Equal(("FT3000", Base.Device.DeviceFamily.ATX, true, Rig.Imei, "SIM1-debug"),
             (known.Value.FmType, known.Value.DeviceFamily, known.Value.IsConfigurable, known.Value.Imei, known.Value.DebugPortName));
         Assert.Equal((Base.Device.DeviceFamily.Unknown, false), (unknown.Value.DeviceFamily, unknown.Value.IsConfigurable));
     }

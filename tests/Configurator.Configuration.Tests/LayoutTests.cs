@@ -22,7 +22,7 @@ public class LayoutTests
     {
         var dralavo = new BasicDralavoConfiguration();
         var collector = new MetadataDocumentsCollector(new NoFeatures(), Options.Create(new ConfigurationOptions()), dralavo);
-        Assert.True(collector.InitFromAssembly(DeviceFamily.FT, "FT").IsSuccess);
+        Assert.True(collector.InitFromAssembly(DeviceFamily.ATX, "ATX").IsSuccess);
         var session = new Session(new LayoutMapper());
         var metadata = new LayoutProvider(collector, new LayoutCleanHelper(session.Device, dralavo, new NoFeatures()), session.Device, dralavo)
             .Provide("FT3000AA", null);

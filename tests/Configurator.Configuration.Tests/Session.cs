@@ -82,11 +82,11 @@ internal sealed class Session
     public string Value(int parameterId) => Data.GetDeviceConfiguration(1, true)!.Properties[parameterId].ParameterValue;
 
     /// <summary>
-    /// A layout of family FT with one menu item, one frame and one block of the given segments.
+    /// A layout of family ATX with one menu item, one frame and one block of the given segments.
     /// </summary>
     public static Layout FtLayout(params Segment[] segments) => new()
     {
-        DeviceFamily = DeviceFamily.FT, HwVersion = "FT3000AA", FmType = "FT3000", Version = "1.1.0.0", SpecId = 1, Keyword = 10,
+        DeviceFamily = DeviceFamily.ATX, HwVersion = "FT3000AA", FmType = "FT3000", Version = "1.1.0.0", SpecId = 1, Keyword = 10,
         MenuItems = [new MenuItem { Frames = [new Frame { Blocks = [new Block { Segments = [.. segments] }] }] }],
     };
 
@@ -121,6 +121,6 @@ internal sealed class Session
     internal sealed class FtHardware : IHardwareVersionTypeProvider
     {
         public HardwareInfo GetHardwareInfo() =>
-            new() { HardwareVersionTypes = [new HardwareVersionType { Version = "FT3000AA", Family = DeviceFamily.FT }] };
+            new() { HardwareVersionTypes = [new HardwareVersionType { Version = "FT3000AA", Family = DeviceFamily.ATX }] };
     }
 }

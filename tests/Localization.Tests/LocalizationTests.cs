@@ -14,7 +14,7 @@ using Microsoft.Extensions.Options;
 namespace Localization.Tests;
 
 /// <summary>
-/// Translators of the FT family, registered from the product's embedded translations (ResourcesLibrary).
+/// Translators of the ATX family, registered from the product's embedded translations (ResourcesLibrary).
 /// </summary>
 public class LocalizationTests
 {
@@ -26,7 +26,7 @@ public class LocalizationTests
     public LocalizationTests()
     {
         _factory = new ConfigurationTranslatorFactory(NullLoggerFactory.Instance, _specs);
-        _factory.AddEmbeddedTranslator(DeviceFamily.FT, "FT");
+        _factory.AddEmbeddedTranslator(DeviceFamily.ATX, "ATX");
     }
 
     [Theory]
@@ -35,7 +35,7 @@ public class LocalizationTests
     [InlineData("fr", "Sleep timeout")]
     public void EmbeddedTranslator_GivesTheFamilyTextsOfTheUiLanguage(string culture, string expected)
     {
-        var translator = _factory.GetFactory().GetConfigurationTranslator(DeviceFamily.FT, 1);
+        var translator = _factory.GetFactory().GetConfigurationTranslator(DeviceFamily.ATX, 1);
 
         using var scope = new CurrentCultureScope(new CultureInfo(culture));
         Assert.Equal(expected, translator.GetString("SleepTimeout"));
@@ -48,10 +48,10 @@ public class LocalizationTests
         var localization = Directory.CreateDirectory(Path.Combine(specFolder, "localization")).FullName;
         File.WriteAllText(Path.Combine(localization, "Localizations.resx"), Resx("Idle time"));
         File.WriteAllText(Path.Combine(localization, "Localizations.de.resx"), Resx("Leerlaufzeit"));
-        _specs.AddSpecConfiguration(new SpecInfo(7, DeviceFamily.FT, specFolder, Guid.NewGuid().ToString(), ConfigurationSourceType.Custom));
-        _specs.AddSpecConfiguration(new SpecInfo(8, DeviceFamily.FT, Path.Combine(specFolder, "none"), Guid.NewGuid().ToString(), ConfigurationSourceType.Custom));
+        _specs.AddSpecConfiguration(new SpecInfo(7, DeviceFamily.ATX, specFolder, Guid.NewGuid().ToString(), ConfigurationSourceType.Custom));
+        _specs.AddSpecConfiguration(new SpecInfo(8, DeviceFamily.ATX, Path.Combine(specFolder, "none"), Guid.NewGuid().ToString(), ConfigurationSourceType.Custom));
 
-        var translator = _factory.GetConfigurationTranslator(DeviceFamily.FT, 7);
+        var translator = _factory.GetConfigurationTranslator(DeviceFamily.ATX, 7);
 
         using (new CurrentCultureScope(new CultureInfo("de")))
         {
@@ -59,9 +59,9 @@ public class LocalizationTests
             Assert.Equal("Ruhemodus", translator.GetString("SleepMode"));
         }
         // A spec without translations, or an unknown one, gets the family's common translator.
-        var common = _factory.GetConfigurationTranslator(DeviceFamily.FT, 1);
-        Assert.Same(common, _factory.GetConfigurationTranslator(DeviceFamily.FT, 8));
-        Assert.Same(common, _factory.GetConfigurationTranslator(DeviceFamily.FT, 9));
+        var common = _factory.GetConfigurationTranslator(DeviceFamily.ATX, 1);
+        Assert.Same(common, _factory.GetConfigurationTranslator(DeviceFamily.ATX, 8));
+        Assert.Same(common, _factory.GetConfigurationTranslator(DeviceFamily.ATX, 9));
     }
 
     [Fact]

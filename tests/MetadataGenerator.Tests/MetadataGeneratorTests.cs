@@ -25,9 +25,9 @@ public class MetadataGeneratorTests
     {
         var collector = NewCollector();
 
-        Assert.True(collector.InitFromAssembly(DeviceFamily.FT, "FT").IsSuccess);
-        Assert.Equal(DeviceFamily.FT, collector.GetDeviceFamily(HwVersion));
-        Assert.Equal(new Version(1, 1, 0, 0), collector.GetLatestSoftwareVersion(DeviceFamily.FT));
+        Assert.True(collector.InitFromAssembly(DeviceFamily.ATX, "ATX").IsSuccess);
+        Assert.Equal(DeviceFamily.ATX, collector.GetDeviceFamily(HwVersion));
+        Assert.Equal(new Version(1, 1, 0, 0), collector.GetLatestSoftwareVersion(DeviceFamily.ATX));
         Assert.True(collector.InitFromAssembly(DeviceFamily.FMB, "FMB").IsFailure);
     }
 
@@ -37,11 +37,11 @@ public class MetadataGeneratorTests
         var folder = ExtractFamilyDocuments();
         var collector = NewCollector();
 
-        Assert.True(collector.InitFromFileSystem(DeviceFamily.FT, "FT", ConfigurationSourceType.Custom, folder).IsSuccess);
+        Assert.True(collector.InitFromFileSystem(DeviceFamily.ATX, "ATX", ConfigurationSourceType.Custom, folder).IsSuccess);
         Assert.Equal("FT3000", collector.GetHardware(HwVersion).FmType);
 
         File.Delete(Path.Combine(folder, "Layout.xml"));
-        var result = NewCollector().InitFromFileSystem(DeviceFamily.FT, "FT", ConfigurationSourceType.Custom, folder);
+        var result = NewCollector().InitFromFileSystem(DeviceFamily.ATX, "ATX", ConfigurationSourceType.Custom, folder);
         Assert.Contains(nameof(LayoutMetadata), result.Error);
     }
 
@@ -52,7 +52,7 @@ public class MetadataGeneratorTests
 
         Assert.True(result.IsSuccess, result.Error);
         var layout = result.Value;
-        Assert.Equal(("1.1.0.0", DeviceFamily.FT, "FT3000", 10), (layout.Version, layout.DeviceFamily, layout.FmType, layout.Keyword));
+        Assert.Equal(("1.1.0.0", DeviceFamily.ATX, "FT3000", 10), (layout.Version, layout.DeviceFamily, layout.FmType, layout.Keyword));
         var frame = Assert.Single(Assert.Single(layout.MenuItems).Frames);
         var segments = frame.Blocks.SelectMany(block => block.Segments).ToList();
         Assert.Equal(AllParameterIds, ParameterIds(layout));
@@ -109,7 +109,7 @@ public class MetadataGeneratorTests
     private static LayoutProvider NewProvider(CurrentDevice device)
     {
         var collector = NewCollector();
-        Assert.True(collector.InitFromAssembly(DeviceFamily.FT, "FT").IsSuccess);
+        Assert.True(collector.InitFromAssembly(DeviceFamily.ATX, "ATX").IsSuccess);
         return new LayoutProvider(collector, new LayoutCleanHelper(device, Dralavo, new NoFeatures()), device, Dralavo);
     }
 
@@ -119,11 +119,11 @@ public class MetadataGeneratorTests
             .Select(segment => segment.Component.ParameterId);
 
     /// <summary>
-    /// Writes the embedded FT documents into a new folder, as a configurations folder on disk.
+    /// Writes the embedded ATX documents into a new folder, as a configurations folder on disk.
     /// </summary>
     private static string ExtractFamilyDocuments()
     {
-        const string prefix = "ResourcesLibrary.Configurations.FT.";
+        const string prefix = "ResourcesLibrary.Configurations.ATX.";
         var folder = Directory.CreateTempSubdirectory().FullName;
         var assembly = Assembly.Load("ResourcesLibrary");
         foreach (var name in assembly.GetManifestResourceNames().Where(name => name.StartsWith(prefix) && name.EndsWith(".xml")))

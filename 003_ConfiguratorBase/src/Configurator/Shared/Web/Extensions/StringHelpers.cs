@@ -3,10 +3,11 @@ namespace Configurator.Shared.Web.Extensions;
 public static class StringHelpers
 {
     /// <summary>
-    /// FT devices report hardware versions starting with "FT".
+    /// FT type devices are those outside the FM line (FMB, FMC, ...), whose hardware versions
+    /// start with "FM"; e.g. "FWu9CP" is FT type.
     /// </summary>
     public static bool IsFtTypeDevice(this string hwVersion) =>
-        hwVersion.StartsWith("FT", StringComparison.OrdinalIgnoreCase);
+        hwVersion.Length > 0 && !hwVersion.StartsWith("FM", StringComparison.OrdinalIgnoreCase);
 
     public static bool IsAllDigitsOrEmpty(string? value) => value is null || value.All(char.IsDigit);
 
