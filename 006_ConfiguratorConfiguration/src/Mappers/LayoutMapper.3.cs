@@ -36,15 +36,7 @@ public partial class LayoutMapper : ILayoutMapper
     
     private partial InfoBanner Map(MetadataGenerator.Models.Layout.Banners.InfoBanner source);
     
-    /// <summary>
-    /// The Interval and Thumb overloads below can serve this slider's nested members of those
-    /// types.
-    /// </summary>
     private partial Thumb Map(MetadataGenerator.Models.Layout.SliderModels.Thumb source);
     
-    /// <summary>
-    /// The settings, weekday and start-settings overloads can serve this schedule's nested members
-    /// of those types.
-    /// </summary>
     private partial ScheduleSettings Map(MetadataGenerator.Models.Layout.ScheduleModels.ScheduleSettings source);
 }

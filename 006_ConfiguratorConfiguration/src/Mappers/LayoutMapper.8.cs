@@ -479,6 +479,10 @@ public partial class LayoutMapper : ILayoutMapper
     }
 
 
+    /// <summary>
+    /// The Interval and Thumb overloads can serve this slider's nested members of those
+    /// types.
+    /// </summary>
     [MapperIgnoreSource(nameof(MetadataGenerator.Models.Layout.SliderModels.RangeSlider.Name))]
     [MapperIgnoreSource(nameof(MetadataGenerator.Models.Layout.SliderModels.RangeSlider.AliasId))]
     [MapperIgnoreTarget(nameof(Configurator.LayoutModels.Slider.RangeSlider.LocalizationKey))]
@@ -522,6 +526,10 @@ public partial class LayoutMapper : ILayoutMapper
         return res;
     }
 
+    /// <summary>
+    /// The settings, weekday and start-settings overloads can serve this schedule's nested members
+    /// of those types.
+    /// </summary>
     [MapperIgnoreTarget(nameof(LayoutModels.ScheduleModels.Schedule.LocalizationKey))]
     [MapperIgnoreSource(nameof(MetadataGenerator.Models.Layout.ScheduleModels.Schedule.DefaultReference))]
     private partial LayoutModels.ScheduleModels.Schedule Map(MetadataGenerator.Models.Layout.ScheduleModels.Schedule src);

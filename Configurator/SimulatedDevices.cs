@@ -1,0 +1,56 @@
+using Communication.Base;
+using Configurator.Configuration.Mappers;
+using Configurator.LayoutModels.Extensions;
+using Configurator.ParameterEditor.Models.Parameters;
+using DeviceSimulator;
+using Google.Protobuf;
+using Jalterex.Brirenex.ProtoMessages;
+using MetadataGenerator.Helpers;
+using MetadataGenerator.Models;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Logging;
+
+namespace Configurator;
+
+/// <summary>
+/// With DynamicFeature.SimulateDevice on: the device stand-in (stubs/DeviceSimulator) with one device
+/// on port "SIM1" that fits the product data: its first hardware version, the latest software, and the
+/// parameters (ids, defaults and kinds, as the parameter editor sends them) of the layout that the
+/// metadata generator gives for that hardware.
+/// </summary>
+internal static class SimulatedDevices
+{
+    public const string Port = "SIM1";
+
+    public static IDeviceLinkFactory Create(IServiceProvider services)
+    {
+        var collector = services.GetRequiredService<IMetadataDocumentsCollector>();
+        var hardware = collector.GetHardwareInfo().HardwareVersionTypes[0];
+        var metadata = services.GetRequiredService<ILayoutProvider>().Provide(hardware.Version, null).Value;
+        var layout = services.GetRequiredService<ILayoutMapper>().MapLayoutWithMetadata(metadata).Value;
+        var logger = services.GetRequiredService<ILoggerFactory>().CreateLogger(typeof(SimulatedDevices));
+        var factory = new SimulatedDeviceLinkFactory();
+        factory.AddDevice(Port, new SimulatedDeviceOptions
+        {
+            HwVersion = hardware.Version,
+            Imei = "350000000000001",
+            SpecId = 1,
+            FirmwareVersion = collector.GetLatestSoftwareVersion(hardware.Family).ToString(3),
+            Parameters = layout.FindAllComponents(component => component.ParameterId > 0).DistinctBy(component => component.ParameterId)
+                .Select(component => new ParameterObjectWithType { Id = component.ParameterId, Value = component.Default ?? string.Empty, ParameterType = component.ParameterType }
+                    .ToCfgParameter(logger)).ToList(),
+            PinConfiguration = string.Join('-', layout.PinConfiguration?.Pins.Where(pin => pin.IsConfigurable).Select(pin => pin.Component.Default) ?? []),
+            Certificates = layout.CertificateGroups?.SelectMany(group => group.CertificateComponents).Select(component => new Certificate { Tag = component.Tag }).ToList() ?? [],
+            LogFilters = [new PredefinedLogFilter { Id = 2, Name = "GNSS" }, new PredefinedLogFilter { Id = 3, Name = "MODEM", Enabled = true }],
+            DfuIdentities = [new DfuIdentity { ImgType = DfuIdentityImgType.ImageTypeDtbhostMcu, FwVersion = "1.0.0", Hash = $"dtb-{hardware.FmType}".ToLowerInvariant() }],
+            BleDevices = [new() { Address6Bytes = ByteString.CopyFrom(0x7C, 0xD9, 0xF4, 0, 0x11, 0x22), Name = "sensor", SignalStrengthDBm = -60,
+                DeviceType = STParamScanBLEDevices.Types.BLEDeviceType.BleDeviceEyeSensor }],
+            RebootTime = TimeSpan.FromSeconds(1),
+        });
+#if MMI_STAND_IN
+        // The port discovery sees the simulated device through the WMI stand-in, for the whole run.
+        _ = factory.PublishPorts();
+#endif
+        return factory;
+    }
+}
