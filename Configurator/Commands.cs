@@ -477,10 +477,11 @@ internal sealed class Commands(IServiceProvider services, TextWriter output, boo
                 Print(info, () => Json(info.Value));
                 return true;
             case ("dump", 2):
-                Print(await Get<ICommunication>().Files.CaptureDump(a[1], null, null, _ct));
+                // The decoded text logs are written beside the dumps, so the folder is given in full.
+                Print(await Get<ICommunication>().Files.CaptureDump(Path.GetFullPath(a[1]), null, null, _ct));
                 return true;
             case ("exception", 2):
-                Print(await Get<ICommunication>().Files.CaptureExceptionDump(a[1], (_, _) => Task.CompletedTask, _ct));
+                Print(await Get<ICommunication>().Files.CaptureExceptionDump(Path.GetFullPath(a[1]), (_, _) => Task.CompletedTask, _ct));
                 return true;
             default:
                 return false;

@@ -1,4 +1,5 @@
 using Communication.Base;
+using Configurator.Base;
 using Configurator.Configuration.Mappers;
 using Configurator.LayoutModels.Extensions;
 using Configurator.ParameterEditor.Models.Parameters;
@@ -16,7 +17,8 @@ namespace Configurator;
 /// With DynamicFeature.SimulateDevice on: the device stand-in (stubs/DeviceSimulator) with one device
 /// on port "SIM1" that fits the product data: its first hardware version, the latest software, and the
 /// parameters (ids, defaults and kinds, as the parameter editor sends them) of the layout that the
-/// metadata generator gives for that hardware.
+/// metadata generator gives for that hardware, its pins and certificate slots; the message table of its
+/// debug log goes to the first FtFirmwareMessageTablesFolders folder.
 /// </summary>
 internal static class SimulatedDevices
 {
@@ -30,7 +32,7 @@ internal static class SimulatedDevices
         var layout = services.GetRequiredService<ILayoutMapper>().MapLayoutWithMetadata(metadata).Value;
         var logger = services.GetRequiredService<ILoggerFactory>().CreateLogger(typeof(SimulatedDevices));
         var factory = new SimulatedDeviceLinkFactory();
-        factory.AddDevice(Port, new SimulatedDeviceOptions
+        var device = factory.AddDevice(Port, new SimulatedDeviceOptions
         {
             HwVersion = hardware.Version,
             Imei = "350000000000001",
@@ -40,13 +42,19 @@ internal static class SimulatedDevices
                 .Select(component => new ParameterObjectWithType { Id = component.ParameterId, Value = component.Default ?? string.Empty, ParameterType = component.ParameterType }
                     .ToCfgParameter(logger)).ToList(),
             PinConfiguration = string.Join('-', layout.PinConfiguration?.Pins.Where(pin => pin.IsConfigurable).Select(pin => pin.Component.Default) ?? []),
-            Certificates = layout.CertificateGroups?.SelectMany(group => group.CertificateComponents).Select(component => new Certificate { Tag = component.Tag }).ToList() ?? [],
+            PinOptions = layout.PinConfiguration?.Pins.Where(pin => pin.IsConfigurable)
+                .Select(pin => pin.Component.CollectionConfig?.CollectionItems.Select(item => item.Value).ToArray() ?? []).ToList() ?? [],
+            Certificates = layout.CertificateGroups?.SelectMany(group => group.CertificateComponents.Select(component =>
+                new Certificate { Tag = component.Tag, Group = Enum.Parse<CertificateGroup>(group.Group, true) })).ToList() ?? [],
             LogFilters = [new PredefinedLogFilter { Id = 2, Name = "GNSS" }, new PredefinedLogFilter { Id = 3, Name = "MODEM", Enabled = true }],
             DfuIdentities = [new DfuIdentity { ImgType = DfuIdentityImgType.ImageTypeDtbhostMcu, FwVersion = "1.0.0", Hash = $"dtb-{hardware.FmType}".ToLowerInvariant() }],
             BleDevices = [new() { Address6Bytes = ByteString.CopyFrom(0x7C, 0xD9, 0xF4, 0, 0x11, 0x22), Name = "sensor", SignalStrengthDBm = -60,
                 DeviceType = STParamScanBLEDevices.Types.BLEDeviceType.BleDeviceEyeSensor }],
             RebootTime = TimeSpan.FromSeconds(1),
         });
+        // The message table of the device's firmware build, in the first folder the dump decoder searches.
+        if (services.GetRequiredService<IDynamicFeaturesChecker>().GetFtFirmwareMessageTablesFolders().Split(';', StringSplitOptions.TrimEntries)[0] is { Length: > 0 } tables)
+            logger.LogInformation("Message table of {Port}: {Path}", Port, device.WriteMessageTable(tables));
 #if MMI_STAND_IN
         // The port discovery sees the simulated device through the WMI stand-in, for the whole run.
         _ = factory.PublishPorts();

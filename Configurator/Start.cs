@@ -143,7 +143,12 @@ internal static class Start
 
         // The device: links (serial ports, or the device stand-in), session, commands and status.
         if (features.HasFeatureFlag(DynamicFeature.SimulateDevice))
+        {
+            // The stand-in writes its message table where the dump decoder looks: by default a folder of the data folder.
+            if (features.GetFtFirmwareMessageTablesFolders().Length == 0)
+                configuration["Features:FtFirmwareMessageTablesFolders"] = Path.Combine(folder, "message-tables");
             services.AddSingleton<IDeviceLinkFactory>(SimulatedDevices.Create);
+        }
         else
             services.AddSingleton<IDeviceLinkFactory, DeviceLinkFactory>();
         services.AddSingleton<CurrentDevice>();

@@ -15,8 +15,8 @@ namespace Configurator.Configuration;
 /// <summary>
 /// Keeps the BLE devices in the parameters of the layout's Bluetooth view. Slot n is the view's n-th
 /// BtItem: the item's own parameter holds the MAC address, its DeviceType, ScenarioType and BleName
-/// components hold the device type and scenario (as numbers) and the device name. A slot whose
-/// device type is not Unknown holds a device.
+/// components hold the device type and scenario (as numbers) and the device name, unless the name
+/// field is the item's own parameter. A slot whose device type is not Unknown holds a device.
 /// </summary>
 public class BleParameterStorage(IDataService dataService, IParametersEditingService parametersEditingService) : IBleParameterStorage
 {
@@ -69,6 +69,8 @@ public class BleParameterStorage(IDataService dataService, IParametersEditingSer
                 (slot.ScenarioType, scenarioType.ToString(CultureInfo.InvariantCulture)), (slot.BleName, name),
             }
             .Where(parameter => parameter.Component?.ParameterId > 0)
+            // The name field may be the slot's own parameter; then it keeps the MAC address.
+            .DistinctBy(parameter => parameter.Component!.ParameterId)
             .Select(parameter => new RawParameter<int>(parameter.Component!.ParameterId, parameter.Value))
             .ToList();
 

@@ -40,6 +40,8 @@ public sealed partial class SimulatedDevice
         _sims.AddRange(_options.SimPins.Select(pin => new Sim(pin)));
         _pinConfiguration = _options.PinConfiguration;
         RestoreSavedState();
+        LogStart();
+        KeepExceptionDump();
     }
 
     private void RestoreSavedState()
@@ -84,9 +86,11 @@ public sealed partial class SimulatedDevice
         switch (request.RequestCase)
         {
             case RootRequest.RequestOneofCase.Connect:
+                Log(3, DateTimeOffset.UtcNow.ToUnixTimeSeconds());
                 return Ack();
             case RootRequest.RequestOneofCase.Disconnect:
                 session.Authorised = false;
+                Log(4);
                 return Ack();
             case RootRequest.RequestOneofCase.GetTable:
                 foreach (var part in _params.Values.Chunk(ParametersPerAnswer))
@@ -96,10 +100,12 @@ public sealed partial class SimulatedDevice
                 return SetParameters(request.SetParams);
             case RootRequest.RequestOneofCase.SaveParams:
                 _savedParams = _params.ToDictionary(p => p.Key, p => p.Value.Clone());
+                Log(6);
                 return Ack();
             case RootRequest.RequestOneofCase.ResetParams:
                 _savedParams = _options.Parameters.ToDictionary(p => p.Id, p => p.Clone());
                 _params = _savedParams.ToDictionary(p => p.Key, p => p.Value.Clone());
+                Log(7);
                 return Ack();
             case RootRequest.RequestOneofCase.CfgsecGetActiveKey:
                 return new RootResponse { CfgsecActiveKey = new CfgSecActiveKeyResponse { KeyNo = ActiveKey, AttemptsLeft = (uint)_keyAttemptsLeft } };
@@ -167,9 +173,11 @@ public sealed partial class SimulatedDevice
                 return new RootResponse { SdpGetConfig = new SdpGetConfigResponse { Config = _pinConfiguration } };
             case RootRequest.RequestOneofCase.SdpSetConfig when _pinConfiguration.Length > 0:
                 var pins = request.SdpSetConfig.Config.Split('-');
-                if (pins.Length != _pinConfiguration.Split('-').Length || pins.Any(string.IsNullOrWhiteSpace))
+                if (pins.Length != _pinConfiguration.Split('-').Length || pins.Any(string.IsNullOrWhiteSpace)
+                    || pins.Where((pin, i) => i < _options.PinOptions.Count && _options.PinOptions[i].Length > 0 && !_options.PinOptions[i].Contains(pin)).Any())
                     return Nack(ErrorCategory.EcatGeneric, InvalidArgument);
                 _pinConfiguration = request.SdpSetConfig.Config;
+                Log(8, _pinConfiguration);
                 ScheduleReboot();
                 return Ack();
             case RootRequest.RequestOneofCase.FileUpload:
@@ -210,6 +218,7 @@ public sealed partial class SimulatedDevice
             }
         }
 
+        Log(5, response.NumAcked, response.FailedParams.Count);
         return new RootResponse { SetParam = response };
     }
 
@@ -318,6 +327,8 @@ public sealed partial class SimulatedDevice
 
             response.PartsAccepted++;
         }
+
+        Log(10, response.PartsAccepted);
 
         return response;
     }

@@ -1,6 +1,6 @@
 // Stand-in for a real device: a simulated device at one port. It reads the app's bytes with the
 // project's own Brirenex deframer, answers with the project's framing and protobuf messages, and
-// keeps its state (parameters, keys, SIMs, files, log filters, certificates, pins) across links;
+// keeps its state (parameters, keys, SIMs, files, log filters, certificates, pins, debug log) across links;
 // unsaved changes are lost when it reboots.
 using System.Diagnostics;
 using System.Text;
@@ -161,6 +161,8 @@ public sealed partial class SimulatedDevice
                 link.Close();
             _sessions.Clear();
             RestoreSavedState();
+            Log(2);
+            KeepExceptionDump();
         }
 
         await Task.Delay(_options.RebootTime);
@@ -168,6 +170,7 @@ public sealed partial class SimulatedDevice
         {
             _isUp = true;
             _uptime.Restart();
+            LogStart();
         }
     });
 
@@ -288,6 +291,7 @@ public sealed partial class SimulatedDevice
     private void CompleteUpload(Session session, Upload upload)
     {
         _files[upload.Path] = (upload.Type, upload.Content);
+        Log(9, upload.Path, upload.Content.Length);
         if (upload.Type is FileType.FwImage or FileType.FwDtb)
             ScheduleReboot();
         else if (upload.Type == FileType.ModemFw && _eventsEnabled)

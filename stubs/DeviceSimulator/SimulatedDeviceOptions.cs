@@ -17,6 +17,9 @@ public sealed class SimulatedDeviceOptions
     /// <summary>"x.y.z", optionally followed by "_" and a revision.</summary>
     public string FirmwareVersion { get; init; } = "1.0.0";
 
+    /// <summary>The firmware's build time, as its dumps and message table give it.</summary>
+    public string BuildTime { get; init; } = "2026-01-05 10:00:00";
+
     public string ModemVersion { get; init; } = "1.0.0";
 
     /// <summary>"major.minor.patch" of the device tree.</summary>
@@ -27,6 +30,9 @@ public sealed class SimulatedDeviceOptions
 
     /// <summary>Software-defined pin functions joined by "-"; empty when the device has none.</summary>
     public string PinConfiguration { get; init; } = string.Empty;
+
+    /// <summary>The functions each pin may take, in pin order; a pin not listed, or listed with none, takes any.</summary>
+    public IReadOnlyList<string[]> PinOptions { get; init; } = [];
 
     public IReadOnlyList<PredefinedLogFilter> LogFilters { get; init; } = [];
 

@@ -1,5 +1,8 @@
+using Communication.Debug;
+using Configurator.Base;
 using Configurator.Communication.Brirenex.Files;
 using Configurator.Communication.Dialogs.Files;
+using Configurator.Communication.Helpers;
 using Configurator.Communication.Models;
 using Configurator.Device.Enums;
 using Configurator.Device.Status;
@@ -86,7 +89,6 @@ public class DeviceDataTests
         await using var rig = new Rig();
         await rig.ConnectAsync();
         var content = Enumerable.Range(0, 20000).Select(i => (byte)i).ToArray();
-        rig.Device.AddFile(FileType.Exception, "/dump/exception.bin", [1, 2, 3]);
         rig.Current.CurrentStatuses = (await rig.Executor.Status.GetInternalStatusAsync(None)).Value;
 
         var uploaded = await rig.Commands.UploadFileAsync("/data/file.bin", new MemoryStream(content), None);
@@ -98,9 +100,26 @@ public class DeviceDataTests
         Assert.Equal("file.bin", info.Value!.FileName);
         Assert.Equal(content, downloaded.Value);
         Assert.True(dumped.IsSuccess, dumped.Error);
-        Assert.Equal([1, 2, 3], rig.SavedFiles["exception.bin"]);
+        Assert.Equal("DUMP"u8.ToArray(), rig.SavedFiles["exception.bin"][..4]);
         Assert.True((await rig.Commands.DeleteFile(FileType.Exception, None)).IsSuccess);
         Assert.True((await rig.Commands.DownloadFileAsync(FileType.Exception, None)).IsFailure);
+    }
+
+    [Fact]
+    public async Task Dump_IsDecodedWithTheMessageTableOfTheDevicesBuild()
+    {
+        await using var rig = new Rig();
+        await rig.ConnectAsync();
+        var folder = Directory.CreateTempSubdirectory().FullName;
+
+        var dumped = await rig.Executor.Files.CaptureDump(folder, null, null, None);
+
+        Assert.True(dumped.IsSuccess, dumped.Error);
+        var log = File.ReadAllLines(Path.Combine(folder, "debug.txt"));
+        Assert.EndsWith("| [M:SYS] Started: FT3000AA firmware 1.1.0, IMEI 350000000000001", log[0]);
+        Assert.Contains(" * ", log[1]);
+        var noTables = new MessageTableLocator(Recorder.Create<IDynamicFeaturesChecker>(new Recorder()));
+        Assert.False(await new FtDumpParser(noTables).ParseAsync(rig.SavedFiles[Path.Combine(folder, "debug.bin")], None));
     }
 
     [Fact]

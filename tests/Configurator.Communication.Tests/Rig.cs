@@ -60,7 +60,9 @@ internal sealed class Rig : IAsyncDisposable
         var translators = new ConfigurationTranslatorFactory(NullLoggerFactory.Instance, collector);
         translators.AddEmbeddedTranslator(DeviceFamily.ATX, "ATX");
 
-        Executor = new CommandExecutor(Current, new FileStore(SavedFiles), new MessageTableLocator(features), NullLoggerFactory.Instance,
+        var messageTables = Directory.CreateTempSubdirectory().FullName;
+        Device.WriteMessageTable(messageTables);
+        Executor = new CommandExecutor(Current, new FileStore(SavedFiles), new MessageTableLocator(new MessageTableFolder(messageTables)), NullLoggerFactory.Instance,
             Factory, hub, new FirmwareContainerUnpackerWrapper());
         var localization = new ResxLocalizationProvider(new ResxDocumentsCollector(new SupportedCultures()));
         Status = new StatusUpdateService(Executor, Current, publisher, localization, features);
@@ -109,6 +111,16 @@ internal sealed class Rig : IAsyncDisposable
     {
         Status.StopUpdating();
         await Executor.DisconnectFromDeviceAsync(CancellationToken.None);
+    }
+
+    /// <summary>
+    /// No feature flag set; the message tables in one folder.
+    /// </summary>
+    private sealed class MessageTableFolder(string folder) : IDynamicFeaturesChecker
+    {
+        public T? GetFeature<T>(DynamicFeature feature) => feature == DynamicFeature.FtFirmwareMessageTablesFolders ? (T)(object)folder : default;
+        public bool HasFeatureFlag(DynamicFeature feature) => false;
+        public bool HasFeatureFlag(DynamicFeature feature, DeviceFamily deviceFamily, string firmwareVersion) => false;
     }
 
     private sealed class FileStore(Dictionary<string, byte[]> files) : IConfigurationFileStore

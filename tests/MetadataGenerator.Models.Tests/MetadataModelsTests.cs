@@ -162,7 +162,7 @@ public class MetadataModelsTests
         var geozones = Read<Geozones>("""
             <Geozones Count="2" FirstParameterId="20000" ParametersPerZone="100">
               <GeoShapeType GeofenceId="ShapeType" RelativeParameterIdOffset="1">
-                <Shape Name="Circle" PointCount="1"/><Shape Name="Polygon"/>
+                <Shape Name="0" PointCount="1"/><Shape Name="2"/>
               </GeoShapeType>
               <GeoPointCount GeofenceId="PointCount" RelativeParameterIdOffset="2"/>
               <GeoCoordinates Count="3" RelativeParameterIdOffset="10"/>
@@ -177,7 +177,7 @@ public class MetadataModelsTests
         Assert.Equal(20001, geozones.GetGeoItem("ShapeType", 0, false).ParameterId);
         var shape = geozones.GetShape(1);
         Assert.Equal(6, shape.Coordinates.Count);
-        Assert.Equal(["X1"], shape.ShapeCoordinateIds[0].Coordinates.Select(ids => ids.Longitude));
+        Assert.Equal(["20110"], shape.ShapeCoordinateIds[0].Coordinates.Select(ids => ids.Longitude));
         Assert.Equal(3, shape.ShapeCoordinateIds[1].Coordinates.Length);
     }
 

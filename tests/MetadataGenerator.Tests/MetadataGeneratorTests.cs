@@ -53,7 +53,7 @@ public class MetadataGeneratorTests
         Assert.True(result.IsSuccess, result.Error);
         var layout = result.Value;
         Assert.Equal(("1.1.0.0", DeviceFamily.ATX, "FT3000", 10), (layout.Version, layout.DeviceFamily, layout.FmType, layout.Keyword));
-        var frame = Assert.Single(Assert.Single(layout.MenuItems).Frames);
+        var frame = Assert.Single(layout.MenuItems[0].Frames);
         var segments = frame.Blocks.SelectMany(block => block.Segments).ToList();
         Assert.Equal(AllParameterIds, ParameterIds(layout));
         Assert.Equal(["0", "1", "2"], segments[1].Component.CollectionConfig.CollectionItems.Select(item => item.Value));
@@ -90,8 +90,8 @@ public class MetadataGeneratorTests
     }
 
     [Theory]
-    [InlineData(false, 0)]
-    [InlineData(true, 1)]
+    [InlineData(false, 2)]
+    [InlineData(true, 3)]
     public void CleanupLayout_KeepsAMenuItemWhileItsVisibleWhenHolds(bool online, int menuItems)
     {
         var device = new CurrentDevice { Connected = online, ParameterResponses = AllParameterIds.ToDictionary(id => id.ToString(), _ => "0") };

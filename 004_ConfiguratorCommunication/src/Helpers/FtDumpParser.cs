@@ -318,6 +318,8 @@ public sealed class FtDumpParser
             // A drop in uptime is taken as a device restart: no times are carried across it in
             // either direction.
             var uptimeMovedBackIn = lastMessageUptime > linesDeviceUptime;
+            if (uptimeMovedBackIn)
+                lastFixTime = DateTime.MinValue;
             if (logLines[idx].IsTimeFix)
             {
                 lastFixTime = logLines[idx].WorldTime;

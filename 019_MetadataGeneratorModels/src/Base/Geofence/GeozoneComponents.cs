@@ -30,8 +30,8 @@ public class GeoFrameBorder : NumberInput
 }
 
 /// <summary>
-/// A shape by its name (the shape type collection's text) and the number of coordinate points it
-/// uses; 0 means all points of the zone.
+/// A shape by its name (the shape type value that selects it) and the number of coordinate points
+/// it uses; 0 means all points of the zone.
 /// </summary>
 public class ShapeConfiguration
 {

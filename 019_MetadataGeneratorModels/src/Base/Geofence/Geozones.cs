@@ -85,6 +85,8 @@ public class Geozones : Component, IComponentContainer
             GetAllComponents().OfType<T>().FirstOrDefault() is { GeofenceId: { } id } ? items.GetValueOrDefault(id) : null;
         var pointCount = GetAllComponents().OfType<GeoCoordinates>().FirstOrDefault()?.Count ?? 0;
         CoordinateIds[] Points(int count) => [.. Enumerable.Range(1, count).Select(point => new CoordinateIds($"X{point}", $"Y{point}"))];
+        // With parameter ids the shapes name a coordinate by its parameter id, else by GeofenceId.
+        string ShapeId(string id) => FirstParameterId > 0 ? items[id].ParameterId.ToString() : id;
         var shapes = GetAllComponents().OfType<GeoShapeType>().FirstOrDefault()?.Shapes ?? [];
         return new GeoShape
         {
@@ -95,7 +97,8 @@ public class Geozones : Component, IComponentContainer
             Radius = Find<GeoRadius>(),
             PointCount = Find<GeoPointCount>(),
             Coordinates = [.. Points(pointCount).SelectMany(ids => new[] { ids.Longitude, ids.Latitude }).Select(items.GetValueOrDefault).OfType<Component>()],
-            ShapeCoordinateIds = [.. shapes.Select(shape => new ShapeCoordinateIds(shape.Name, Points(shape.PointCount > 0 ? Math.Min(shape.PointCount, pointCount) : pointCount)))],
+            ShapeCoordinateIds = [.. shapes.Select(shape => new ShapeCoordinateIds(shape.Name, [.. Points(shape.PointCount > 0 ? Math.Min(shape.PointCount, pointCount) : pointCount)
+                .Select(ids => new CoordinateIds(ShapeId(ids.Longitude), ShapeId(ids.Latitude)))]))],
             ValuesToDisplay = ValuesToDisplay
         };
     }
