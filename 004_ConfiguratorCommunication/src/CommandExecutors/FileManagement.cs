@@ -171,7 +171,7 @@ internal class FileManagement : IFileCommands
       var containsFile = fileListDialog.FileList.Paths.Any(path => fileInDevicePath.Equals(path));
       // The time is a fixed placeholder only used to tell "found" (non-zero) from "not found" (0).
       var time = containsFile ? 1234 : 0;
-      var fileInfo = new DeviceFileInfo(0, time);
+      var fileInfo = new DeviceFileInfo(time, 0);
       if (containsFile)
       {
          // Keeps only the last segment, so "logs/a/b.bin" gives "b.bin".
