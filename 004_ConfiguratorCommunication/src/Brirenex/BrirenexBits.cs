@@ -16,7 +16,7 @@ public enum BrirenexBits : byte
     /// <summary>Requester receives an ACK for this frame.</summary>
     Ack = 1 << 1,
 
-    /// <summary>Continuation fragment: payload-only, no BRIRENEX header on the wire.</summary>
+    /// <summary>Piece of a multipart message: its payload starts with the piece number and count.</summary>
     Multipart = 1 << 2,
 
     // 3..7 — free for future use
