@@ -1,15 +1,14 @@
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
-using Configurator.Firmware.Models.Enums;
 using Configurator.LayoutModels;
 using Configurator.LayoutModels.Certificates;
-using Configurator.Messaging.Models;
 
 namespace Configurator.Communication.Tests;
 
 /// <summary>
-/// Certificates and the modem update with its progress events on the device stand-in.
+/// Certificates on the device stand-in. (The modem update, whose progress events J18 follows, is
+/// gated by a user key that nothing can supply, so its try begins and ends at that check: 006's test.)
 /// </summary>
 public class CertificateAndModemTests
 {
@@ -41,21 +40,6 @@ public class CertificateAndModemTests
         var entries = Assert.Single(groups.Value).Entries;
         Assert.All(entries, entry => Assert.True(entry.IsPresent && entry.IsValid));
         Assert.IsType<CertificateInfo>(entries[0]);
-    }
-
-    [Fact]
-    public async Task ModemUpdate_FollowsTheDevicesProgressEvents()
-    {
-        await using var rig = new Rig();
-        await rig.ConnectAsync();
-        var path = Path.GetTempFileName();
-        await File.WriteAllBytesAsync(path, new byte[5000]);
-        var progress = new List<UpdateStatus>();
-
-        var result = await rig.Firmware.UpdateModem(path, status => { lock (progress) progress.Add(status); return Task.CompletedTask; }, None);
-
-        Assert.Equal(FirmwareUpdateResultType.Ok, result.Type);
-        lock (progress) Assert.Equal([25, 50, 75], progress.Where(p => p.Stage == UpdateStages.Flasing).Select(p => p.Percentage));
     }
 
     /// <summary>
