@@ -207,11 +207,6 @@ public class LayoutRepositoryService
     private async Task CountEnabledFeaturesAsync(Frame frame, int configurationId, int menuItemIndex)
     {
         var rawFrame = await _dataService.GetFrameItemAsync(configurationId, menuItemIndex, frame.Index);
-        // A frame with no stored copy is left uncounted.
-        if (rawFrame is null)
-        {
-            return;
-        }
 
         if (rawFrame.SwitchId > 0)
         {

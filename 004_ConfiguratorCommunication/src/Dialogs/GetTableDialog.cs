@@ -67,7 +67,7 @@ public class GetTableDialog : BrirenexDialogBase
 
     /// <summary>
     /// Numbers are formatted with invariant culture so the text does not depend on the machine's
-    /// locale. Byte values come out as hex digits, as hex parameters hold them; unknown cases throw.
+    /// locale. Byte values and unknown cases throw.
     /// </summary>
     private static string GetValueAsString(CfgParameter param)
     {
@@ -76,7 +76,7 @@ public class GetTableDialog : BrirenexDialogBase
             CfgParameter.ValueOneofCase.IntVal => param.IntVal.ToString(System.Globalization.CultureInfo.InvariantCulture),
             CfgParameter.ValueOneofCase.StrVal => param.StrVal,
             CfgParameter.ValueOneofCase.DoubleVal => param.DoubleVal.ToString(System.Globalization.CultureInfo.InvariantCulture),
-            CfgParameter.ValueOneofCase.ByteVal => Convert.ToHexString(param.ByteVal.Span),
+            CfgParameter.ValueOneofCase.ByteVal => throw new NotSupportedException($"Parameter {param.Id}: ByteVal type is not yet implemented."),
             CfgParameter.ValueOneofCase.UlongVal => param.UlongVal.ToString(System.Globalization.CultureInfo.InvariantCulture),
             _ => throw new ArgumentOutOfRangeException(nameof(param), $"Parameter {param.Id}: unknown param.ValueCase value: {param.ValueCase}"),
         };

@@ -132,12 +132,12 @@ public partial class LayoutMapper : ILayoutMapper
         LayoutModels.Layout res;
         try
         {
-            // The generated and user mappings invoked by Map(src) read the resolver field, so each
-            // call maps with its own mapper holding the resolver of the layout's device family;
-            // concurrent layouts of other families never see it.
-            var mapper = new LayoutMapper { _ioParameterIdsResolver = IoParameterIdsResolverFactory.GetResolver(src.DeviceFamily) };
+            // The resolver is chosen per device family before mapping starts, because the
+            // generated and user mappings invoked by Map(src) read this field; swapping the order
+            // would map with the resolver left over from a previous layout.
+            _ioParameterIdsResolver = IoParameterIdsResolverFactory.GetResolver(src.DeviceFamily);
 
-            res = mapper.Map(src);
+            res = Map(src);
             // Menu items are numbered 0, 1, 2… in source order after the whole tree is mapped,
             // because Index is ignored by the generated menu item mapping. Three menu items get
             // indices 0, 1 and 2.

@@ -28,8 +28,6 @@ public static class ParameterMetadataExtensions
             case ParameterType.UInt16:
             case ParameterType.Int32:
             case ParameterType.UInt32:
-            case ParameterType.Int64:
-            case ParameterType.UInt64:
             case ParameterType.Bool:
                 return "0"
                    .Equals(parameterValue);

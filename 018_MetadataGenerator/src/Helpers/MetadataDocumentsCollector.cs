@@ -429,18 +429,7 @@ namespace MetadataGenerator.Helpers
         private static Result<List<object>> LoadDocumentsFromAssembly(string path)
         {
             var documents = new List<object>();
-            List<string> files;
-            try
-            {
-                files = FilesLoader.FilterFilesFromAssembly(AssemblyName, $"Configurations.{path}");
-            }
-            catch (Exception e) when (e is FileNotFoundException or FileLoadException or BadImageFormatException)
-            {
-                Logger.LogError(e, "Could not load the {AssemblyName} assembly", AssemblyName);
-                return Result.Fail<List<object>>(e.Message);
-            }
-
-            foreach (var file in files)
+            foreach (var file in FilesLoader.FilterFilesFromAssembly(AssemblyName, $"Configurations.{path}"))
             {
                 var type = FilesLoader.GetObjectType(AssemblyName, file, path);
                 if (type == null)
