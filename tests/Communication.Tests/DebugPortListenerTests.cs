@@ -48,27 +48,28 @@ public sealed class DebugPortListenerTests : IDisposable
         }
     }
 
-    private (IDebugPortListener, List<DebugPacket>) CreateListener(bool showDump)
+    private (IDebugPortListener, List<DebugPacket>) CreateListener()
     {
         Directory.CreateDirectory(Path.Combine(_folder, "fw"));
         File.WriteAllBytes(Path.Combine(_folder, "fw", "log_database.bin"), Table("1.2.3", "Jan 5 2024 10:00:00", 2, (7, "[M:TAPP TS: {0} POS: {1}")));
         var listener = DebugCommunicationFacade.CreateDebugPortListener(new MessageTableLocator(new Features($"/nonexistent;{_folder}")),
-            new DebugPortListenerOptions { ShowBinaryPacketDumpIfCantDecode = showDump });
+            new DebugPortListenerOptions());
         var packets = new List<DebugPacket>();
         listener.OnPacketReceived += (_, packet) => packets.Add(packet);
         return (listener, packets);
     }
 
     [Fact]
-    public async Task LivePort_BuildInfoReply_SelectsTable_ThenPacketsDecode()
+    public async Task LivePortBuildInfoReplySelectsTableThenPacketsDecode()
     {
-        var (listener, packets) = CreateListener(showDump: false);
+        var (listener, packets) = CreateListener();
         var link = new RecordingLink();
 
         await listener.InitAfterConnectedToPortAsync(link, CancellationToken.None);
         listener.ReceiveBytes([0x00, .. Frame(0, 0xFFFF, "1.2.3\0Jan 5 2024 10:00:00\02")]);
         var frame = Frame(1500, 7, "2024-01-05 10:00:01\0x");
-        for (var i = 0; i < 200 && packets.Count == 0; i++)
+        // Until the table is resolved, the packet is an unknown one, shown as its byte dump.
+        for (var i = 0; i < 200 && !packets.Any(p => p.DeviceUptimeMs == 1500); i++)
         {
             listener.ReceiveBytes(frame.AsSpan(0, 4));
             listener.ReceiveBytes(frame.AsSpan(4));
@@ -76,25 +77,20 @@ public sealed class DebugPortListenerTests : IDisposable
         }
 
         Assert.Equal(Frame(0, 0xFFFF), link.Written);
-        var packet = Assert.Single(packets);
-        Assert.Equal((1500u, "[M:TAPP TS: 2024-01-05 10:00:01 POS: x", true), (packet.DeviceUptimeMs, packet.Message, packet.IsValid));
+        Assert.Equal((1500u, "[M:TAPP TS: 2024-01-05 10:00:01 POS: x", true), (packets[^1].DeviceUptimeMs, packets[^1].Message, packets[^1].IsValid));
     }
 
     [Fact]
-    public async Task UnknownPacket_IsDumped_OnlyWhenAskedFor()
+    public async Task UnknownPacketIsDumped()
     {
-        var (dumping, dumped) = CreateListener(showDump: true);
-        var (silent, dropped) = CreateListener(showDump: false);
+        var (listener, packets) = CreateListener();
         var info = new MessageTableInfo("1.2.3", "2024/01/05 10:00:00 GMT +00:00", 0);
 
-        Assert.True(await dumping.ResolveMessageTableAsync(info, CancellationToken.None));
-        Assert.True(await silent.ResolveMessageTableAsync(info, CancellationToken.None));
-        Assert.False(await silent.ResolveMessageTableAsync(info with { CpuId = 3 }, CancellationToken.None));
-        dumping.ReceiveBytes(Frame(1, 99, "AB"));
-        silent.ReceiveBytes(Frame(1, 99, "AB"));
+        Assert.True(await listener.ResolveMessageTableAsync(info, CancellationToken.None));
+        Assert.False(await listener.ResolveMessageTableAsync(info with { CpuId = 3 }, CancellationToken.None));
+        listener.ReceiveBytes(Frame(1, 99, "AB"));
 
-        Assert.Equal("....c.AB", Assert.Single(dumped).Message);
-        Assert.Empty(dropped);
+        Assert.Equal(("....c.AB", true), (Assert.Single(packets).Message, packets[0].IsValid));
     }
 
     public void Dispose() => Directory.Delete(_folder, true);

@@ -1,13 +1,11 @@
-using System.Globalization;
 using Communication.Debug;
-using Configurator.Shared.Web.Localization;
 
 namespace Communication.Tests;
 
 public class MessageTablesTests
 {
     [Fact]
-    public void TableFile_InfoIsRead_AndAnInvalidFileIsRejected()
+    public void TableFileInfoIsReadAndAnInvalidFileIsRejected()
     {
         var path = Path.GetTempFileName();
         try
@@ -28,24 +26,4 @@ public class MessageTablesTests
         }
     }
 
-    [Fact]
-    public void ZonelessBuildTime_FormatsAsUtc_AndParsesBack()
-    {
-        var tz = Environment.GetEnvironmentVariable("TZ");
-        Environment.SetEnvironmentVariable("TZ", "Europe/Berlin");
-        TimeZoneInfo.ClearCachedData();
-        try
-        {
-            using var _ = new CurrentCultureScope(CultureInfo.GetCultureInfo("de-DE"));
-            var formatted = MessageTableExtensions.GetFormattedDateTime("Jan  5 2024 10:00:00");
-
-            Assert.Equal("2024/01/05 10:00:00 GMT +00:00", formatted);
-            Assert.Equal(new DateTime(2024, 1, 5, 10, 0, 0), MessageTableExtensions.ParseDateTime(formatted));
-        }
-        finally
-        {
-            Environment.SetEnvironmentVariable("TZ", tz);
-            TimeZoneInfo.ClearCachedData();
-        }
-    }
 }

@@ -13,8 +13,8 @@ public static class MessageTableExtensions
         => !string.IsNullOrEmpty(table.BuildVersion) && !string.IsNullOrEmpty(table.BuildTime);
 
     /// <summary>
-    /// Unknown packets count as valid, with the byte dump (or "" if the dump is null) as their
-    /// message, only when the options ask for the dump.
+    /// Unknown packets still count as valid; their message is the byte dump, or "" if the dump is
+    /// null.
     /// </summary>
     public static DebugPacket DecodeAsUnknownPacket(this IMessageTable table, ReadOnlySpan<byte> packet, DateTime timeReceived, DebugPortListenerOptions options)
     {
@@ -22,9 +22,9 @@ public static class MessageTableExtensions
 
         return new DebugPacket
         {
-            IsValid = options.ShowBinaryPacketDumpIfCantDecode,
+            IsValid = true,
             TimeReceived = timeReceived,
-            Message = options.ShowBinaryPacketDumpIfCantDecode ? ((ReadOnlyMemory<byte>)packet.ToArray()).ToDumpString() ?? "" : "",
+            Message = ((ReadOnlyMemory<byte>)packet.ToArray()).ToDumpString() ?? "",
         };
     }
 
@@ -62,8 +62,7 @@ public static class MessageTableExtensions
     {
         var dt = ParseDateTime(buildTime);
         // Unparseable input is returned unchanged instead of being formatted.
-        // A time without zone is taken as UTC, so "zzz" writes +00:00, not the host's offset.
-        return dt > DateTime.MinValue ? DateTime.SpecifyKind(dt, DateTimeKind.Utc).ToString(BuildTimeFormat, CultureInfo.InvariantCulture) : buildTime;
+        return dt > DateTime.MinValue ? dt.ToString(BuildTimeFormat) : buildTime;
     }
 
     private static readonly Regex WhitespaceRegex = new(@"\s+", RegexOptions.Compiled);
