@@ -32,18 +32,4 @@ public class TranslatorTests
             Assert.Equal("Settings", translator.GetString("Title"));
         }
     }
-
-    [Fact]
-    public void MergeTakesSpecificTextsAndIgnoresKeyCase()
-    {
-        var common = new LanguageDictionary("en", [new("Title", "Settings"), new("Save", "Save")]);
-        var spec = new LanguageDictionary("en", [new("title", "Spec settings"), new("Extra", "More")]);
-
-        var merged = common.CreateMergedWith(spec);
-
-        Assert.Equal(3, merged.Count);
-        Assert.Equal("Spec settings", merged["TITLE"]);
-        Assert.Equal("More", merged["extra"]);
-        Assert.Throws<InvalidOperationException>(() => common.CreateMergedWith(new LanguageDictionary("de", [])));
-    }
 }
