@@ -46,14 +46,6 @@ public sealed partial class SimulatedDevice
         get { lock (_gate) return _isUp; }
     }
 
-    /// <summary>
-    /// Puts a file on the device, e.g. a log or an exception dump for the app to download.
-    /// </summary>
-    public void AddFile(FileType type, string path, byte[] content)
-    {
-        lock (_gate) _files[path] = (type, content);
-    }
-
     internal bool TryAttach(InMemoryDeviceLink link)
     {
         lock (_gate)

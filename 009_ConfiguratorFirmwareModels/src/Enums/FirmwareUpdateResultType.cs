@@ -121,8 +121,12 @@ namespace Configurator.Firmware.Models.Enums
         NothingToUpdate,
 
         // Names the update code uses for the codes above
-        UpdateOk = Ok, Success = Ok, UpdateFailed = UpdatedFailed, ModemUpdateFailed = UpdatedFailed,
-        NoFilesToUpdate = NothingToUpdate, UpdateInProgress = UartAnotherPortRunning,
+        UpdateOk = Ok,
+        Success = Ok,
+        UpdateFailed = UpdatedFailed,
+        ModemUpdateFailed = UpdatedFailed,
+        NoFilesToUpdate = NothingToUpdate,
+        UpdateInProgress = UartAnotherPortRunning,
         DeviceResurrectionError = FailedToReconnectToDevice
     }
 }

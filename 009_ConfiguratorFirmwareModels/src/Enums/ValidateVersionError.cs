@@ -15,6 +15,8 @@ namespace Configurator.Firmware.Models.Enums
         WrongDeviceId,
         WrongSpecId,
         Error,
-        WrongImei = NotAllowedImei, WrongFirmware = NotAllowedVersion, CheckFirmware = Error
+        WrongImei = NotAllowedImei,
+        WrongFirmware = NotAllowedVersion,
+        CheckFirmware = Error
     }
 }
