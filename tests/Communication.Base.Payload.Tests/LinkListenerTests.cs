@@ -34,7 +34,7 @@ public class LinkListenerTests
     }
 
     [Fact]
-    public async Task LinkBytes_ReachTheHandler_AndComeBackAsPayloads()
+    public async Task LinkBytesReachTheHandlerAndComeBackAsPayloads()
     {
         var payloads = new ConcurrentQueue<(byte, byte[])>();
         var listener = new LinkListener(new FakeLink([3, 1, 2], [], [4, 9]), handler => new ChannelPrefixHandler(handler));

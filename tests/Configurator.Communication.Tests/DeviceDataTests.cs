@@ -9,6 +9,7 @@ using Configurator.Device.Status;
 using Configurator.LayoutModels;
 using Configurator.LayoutModels.Bluetooth;
 using Jalterex.Brirenex.ProtoMessages;
+using Microsoft.Extensions.Configuration;
 
 namespace Configurator.Communication.Tests;
 
@@ -20,7 +21,7 @@ public class DeviceDataTests
     private static readonly CancellationToken None = CancellationToken.None;
 
     [Fact]
-    public async Task Password_IsSetThenAskedOnConnect_AndAWrongOneUsesAnAttempt()
+    public async Task PasswordIsSetThenAskedOnConnectAndAWrongOneUsesAnAttempt()
     {
         await using var rig = new Rig();
         await rig.ConnectAsync();
@@ -40,7 +41,7 @@ public class DeviceDataTests
     }
 
     [Fact]
-    public async Task SimPin_ProtectionIsRefusedWithAWrongPin_AndEnabledWithTheRightOne()
+    public async Task SimPinProtectionIsRefusedWithAWrongPinAndEnabledWithTheRightOne()
     {
         await using var rig = new Rig();
         await rig.ConnectAsync();
@@ -56,7 +57,7 @@ public class DeviceDataTests
     }
 
     [Fact]
-    public async Task StatusPolling_PublishesTheDeviceStatus()
+    public async Task StatusPollingPublishesTheDeviceStatus()
     {
         await using var rig = new Rig();
         await rig.ConnectAsync();
@@ -72,7 +73,7 @@ public class DeviceDataTests
     }
 
     [Fact]
-    public async Task BleScan_ListsTheDevicesAround()
+    public async Task BleScanListsTheDevicesAround()
     {
         await using var rig = new Rig();
         await rig.ConnectAsync();
@@ -84,7 +85,7 @@ public class DeviceDataTests
     }
 
     [Fact]
-    public async Task Files_AreUploadedListedDownloadedAndDumped()
+    public async Task FilesAreUploadedListedDownloadedAndDumped()
     {
         await using var rig = new Rig();
         await rig.ConnectAsync();
@@ -100,13 +101,13 @@ public class DeviceDataTests
         Assert.Equal("file.bin", info.Value!.FileName);
         Assert.Equal(content, downloaded.Value);
         Assert.True(dumped.IsSuccess, dumped.Error);
-        Assert.Equal("DUMP"u8.ToArray(), rig.SavedFiles["exception.bin"][..4]);
+        Assert.Equal("DUMP"u8.ToArray(), File.ReadAllBytes(Path.Combine(rig.SavedFiles, "exception.bin"))[..4]);
         Assert.True((await rig.Commands.DeleteFile(FileType.Exception, None)).IsSuccess);
         Assert.True((await rig.Commands.DownloadFileAsync(FileType.Exception, None)).IsFailure);
     }
 
     [Fact]
-    public async Task Dump_IsDecodedWithTheMessageTableOfTheDevicesBuild()
+    public async Task DumpIsDecodedWithTheMessageTableOfTheDevicesBuild()
     {
         await using var rig = new Rig();
         await rig.ConnectAsync();
@@ -118,12 +119,12 @@ public class DeviceDataTests
         var log = File.ReadAllLines(Path.Combine(folder, "debug.txt"));
         Assert.EndsWith("| [M:SYS] Started: FT3000AA firmware 1.1.0, IMEI 350000000000001", log[0]);
         Assert.Contains(" * ", log[1]);
-        var noTables = new MessageTableLocator(Recorder.Create<IDynamicFeaturesChecker>(new Recorder()));
-        Assert.False(await new FtDumpParser(noTables).ParseAsync(rig.SavedFiles[Path.Combine(folder, "debug.bin")], None));
+        var noTables = new MessageTableLocator(new Features(new ConfigurationBuilder().Build()));
+        Assert.False(await new FtDumpParser(noTables).ParseAsync(File.ReadAllBytes(Path.Combine(folder, "debug.bin")), None));
     }
 
     [Fact]
-    public async Task Upload_WithAWrongCrc_IsRefusedByTheDevice()
+    public async Task UploadWithAWrongCrcIsRefusedByTheDevice()
     {
         await using var rig = new Rig();
         await rig.ConnectAsync();
@@ -138,7 +139,7 @@ public class DeviceDataTests
     }
 
     [Fact]
-    public async Task LogFilters_AreSetSavedAndReset()
+    public async Task LogFiltersAreSetSavedAndReset()
     {
         await using var rig = new Rig();
         await rig.ConnectAsync();

@@ -16,7 +16,7 @@ namespace Configurator.Communication.Tests;
 public class FirmwareUpdateTests
 {
     [Fact]
-    public async Task Firmware_FromAContainer_IsUploaded_AndTheDeviceComesBack_UnlessTheContainerRefusesItsImei()
+    public async Task FirmwareFromAContainerIsUploadedAndTheDeviceComesBackUnlessTheContainerRefusesItsImei()
     {
         await using var rig = new Rig();
         await rig.ConnectAsync();
@@ -43,7 +43,7 @@ public class FirmwareUpdateTests
 public class FirmwareBundleTests
 {
     [Fact]
-    public async Task Bundle_ListsItsStepForTheDevice_AndUpdatesTheDtb()
+    public async Task BundleListsItsStepForTheDeviceAndUpdatesTheDtb()
     {
         await using var rig = new Rig();
         await rig.ConnectAsync();
@@ -69,7 +69,7 @@ public class FirmwareBundleTests
 public class PinConfigurationTests
 {
     [Fact]
-    public async Task Pins_AreReadIntoTheLayout_AndAChangeRebootsTheDevice()
+    public async Task PinsAreReadIntoTheLayoutAndAChangeRebootsTheDevice()
     {
         await using var rig = new Rig();
         await rig.ConnectAsync();

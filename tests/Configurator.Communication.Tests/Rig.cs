@@ -21,6 +21,7 @@ using Localization;
 using Localization.Helpers;
 using MetadataGenerator;
 using MetadataGenerator.Helpers;
+using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Logging.Abstractions;
 using Microsoft.Extensions.Options;
 
@@ -28,7 +29,8 @@ namespace Configurator.Communication.Tests;
 
 /// <summary>
 /// One simulated FT device (the product data's FT3000AA, firmware 1.1.0) and the 004 services joined
-/// as the program joins them; the program's own publishers, feature flags and file store are recorders.
+/// as the program joins them, with the start's feature flags (the message tables in one folder) and
+/// file store (one folder); the publishers, which the start prints, are recorders.
 /// </summary>
 internal sealed class Rig : IAsyncDisposable
 {
@@ -39,7 +41,7 @@ internal sealed class Rig : IAsyncDisposable
     public readonly SimulatedDevice Device;
     public readonly CurrentDevice Current = new();
     public readonly Recorder Events;
-    public readonly Dictionary<string, byte[]> SavedFiles = [];
+    public readonly string SavedFiles = Directory.CreateTempSubdirectory().FullName;
     public readonly CommandExecutor Executor;
     public readonly DeviceService Service;
     public readonly CommandsService Commands;
@@ -53,16 +55,17 @@ internal sealed class Rig : IAsyncDisposable
         Device = Factory.AddDevice(Port, FtDevice());
         var publisher = Recorder.Create<IAsynchronousMessagePublisher>(out Events);
         var hub = Recorder.Create<ITerminalHubPublisher>(Events);
-        var features = Recorder.Create<IFeatureInspector>(new Recorder());
+        var messageTables = Directory.CreateTempSubdirectory().FullName;
+        var features = new Features(new ConfigurationBuilder()
+            .AddInMemoryCollection([new("Features:FtFirmwareMessageTablesFolders", messageTables)]).Build());
         var dralavo = new BasicDralavoConfiguration();
         var collector = new MetadataDocumentsCollector(features, Options.Create(new Configurator.Shared.Models.Options.ConfigurationOptions()), dralavo);
         collector.InitFromAssembly(DeviceFamily.ATX, "ATX");
         var translators = new ConfigurationTranslatorFactory(NullLoggerFactory.Instance, collector);
         translators.AddEmbeddedTranslator(DeviceFamily.ATX, "ATX");
 
-        var messageTables = Directory.CreateTempSubdirectory().FullName;
         Device.WriteMessageTable(messageTables);
-        Executor = new CommandExecutor(Current, new FileStore(SavedFiles), new MessageTableLocator(new MessageTableFolder(messageTables)), NullLoggerFactory.Instance,
+        Executor = new CommandExecutor(Current, new FileStore(SavedFiles), new MessageTableLocator(features), NullLoggerFactory.Instance,
             Factory, hub, new FirmwareContainerUnpackerWrapper());
         var localization = new ResxLocalizationProvider(new ResxDocumentsCollector(new SupportedCultures()));
         Status = new StatusUpdateService(Executor, Current, publisher, localization, features);
@@ -111,25 +114,6 @@ internal sealed class Rig : IAsyncDisposable
     {
         Status.StopUpdating();
         await Executor.DisconnectFromDeviceAsync(CancellationToken.None);
-    }
-
-    /// <summary>
-    /// No feature flag set; the message tables in one folder.
-    /// </summary>
-    private sealed class MessageTableFolder(string folder) : IDynamicFeaturesChecker
-    {
-        public T? GetFeature<T>(DynamicFeature feature) => feature == DynamicFeature.FtFirmwareMessageTablesFolders ? (T)(object)folder : default;
-        public bool HasFeatureFlag(DynamicFeature feature) => false;
-        public bool HasFeatureFlag(DynamicFeature feature, DeviceFamily deviceFamily, string firmwareVersion) => false;
-    }
-
-    private sealed class FileStore(Dictionary<string, byte[]> files) : IConfigurationFileStore
-    {
-        public Result Save(string path, byte[] content)
-        {
-            lock (files) files[path] = content;
-            return Result.Ok();
-        }
     }
 }
 

@@ -19,7 +19,7 @@ public class SessionTests
     private static readonly CancellationToken None = CancellationToken.None;
 
     [Fact]
-    public async Task Connect_ReadsAllParameters_ReconnectsAndDisconnects()
+    public async Task ConnectReadsAllParametersReconnectsAndDisconnects()
     {
         await using var rig = new Rig();
 
@@ -35,7 +35,7 @@ public class SessionTests
     }
 
     [Fact]
-    public async Task Identify_NamesTheHardwareOfTheProductData_AndMarksUnknownHardwareNotConfigurable()
+    public async Task IdentifyNamesTheHardwareOfTheProductDataAndMarksUnknownHardwareNotConfigurable()
     {
         await using var rig = new Rig();
         rig.Factory.AddDevice("SIM2", new DeviceSimulator.SimulatedDeviceOptions { HwVersion = "FT9999ZZ", Imei = "350000000000002", SpecId = 1 });
@@ -49,7 +49,7 @@ public class SessionTests
     }
 
     [Fact]
-    public async Task DeviceInfo_IsValidatedAgainstTheExpectedImei()
+    public async Task DeviceInfoIsValidatedAgainstTheExpectedImei()
     {
         await using var rig = new Rig();
         await rig.ConnectAsync();
@@ -62,7 +62,7 @@ public class SessionTests
     }
 
     [Fact]
-    public async Task TextCommand_ReachesTheDevice_AndItsTextIsPublishedToTheTerminal()
+    public async Task TextCommandReachesTheDeviceAndItsTextIsPublishedToTheTerminal()
     {
         await using var rig = new Rig();
         Assert.True((await rig.Service.SendTextCommandToDeviceAsync("getver", None)).IsFailure);
@@ -75,7 +75,7 @@ public class SessionTests
     }
 
     [Fact]
-    public async Task Write_StoresAndSavesParameters_AndReportsTheOnesTheDeviceRefuses()
+    public async Task WriteStoresAndSavesParametersAndReportsTheOnesTheDeviceRefuses()
     {
         await using var rig = new Rig();
         await rig.ConnectAsync();
@@ -92,7 +92,7 @@ public class SessionTests
     }
 
     [Fact]
-    public async Task Reset_RestoresTheDefaults_AndClosesTheSession()
+    public async Task ResetRestoresTheDefaultsAndClosesTheSession()
     {
         await using var rig = new Rig();
         await rig.ConnectAsync();
@@ -106,7 +106,7 @@ public class SessionTests
     }
 
     [Fact]
-    public async Task Dialog_WithoutAnAnswer_TimesOut()
+    public async Task DialogWithoutAnAnswerTimesOut()
     {
         await using var rig = new Rig();
         await rig.ConnectAsync();

@@ -1,6 +1,5 @@
 using System.Text;
 using Configurator.Configuration.CustomDeserializers;
-using Configurator.LayoutModels;
 using Configurator.Shared.Web;
 using Microsoft.Extensions.Logging.Abstractions;
 
@@ -30,8 +29,7 @@ public class ConfigurationFileTests
     [Fact]
     public async Task APackedConfigurationIsWrittenAndLoadedBack()
     {
-        var session = await Session.WithLayoutAsync(Session.FtLayout(
-            new Segment { Component = Session.Number(1000, "60") }, new Segment { Component = Session.Number(1002, "10") }));
+        using var session = await Session.WithLayoutAsync();
         Assert.True((await session.Editing.UpdateParameterAsync(1, 1000, "120", false, false, default)).IsSuccess);
 
         var packed = (await session.Packer.PackAsync(1, onlyModified: true, skipPasswords: true)).Value;

@@ -1,10 +1,7 @@
 using System.Text;
 using Configurator.Configuration.Csv.ListFileFormatters;
-using Configurator.Configuration.Models;
-using Configurator.Device;
 using Configurator.LayoutModels;
 using Configurator.LayoutModels.Enums;
-using Configurator.Shared.Web;
 
 namespace Configurator.Configuration.Tests;
 
@@ -32,7 +29,8 @@ public class ListAndUpdateFileTests
     [Fact]
     public void TheModemFileNeedsAnActiveUserKeyAndTheDtbNameGivesTheVersion()
     {
-        var service = new UpdateFileService(new NoKeys(), new ModemFirmwareFileNameValidator(new CurrentDevice()));
+        using var session = new Session();
+        var service = session.Get<UpdateFileService>();
 
         Assert.Equal(StaticResources.Resources.UserKey_ModemFWUpdateKey, service.GetModemFile("EG915UEUABR03A02M08.zip").Error);
 
@@ -40,22 +38,5 @@ public class ListAndUpdateFileTests
         File.WriteAllText(dtb, "");
         Assert.Equal("fw123", UpdateFileService.GetDtbFile(dtb).Value);
         Assert.True(UpdateFileService.GetDtbFile("fw123.xim").IsFailure);
-    }
-
-    /// <summary>
-    /// A user-key store with no key in it.
-    /// </summary>
-    private sealed class NoKeys : IUserKeysService
-    {
-        public event EventHandler? KeyAdded { add { } remove { } }
-        public event EventHandler? KeyRemoved { add { } remove { } }
-        public Result<UserKey> AddKey(UserKey key) => Result.Fail<UserKey>("not stored");
-        public Result<UserKey[]> GetAllKeys() => Result.Ok(Array.Empty<UserKey>());
-        public Result<UserKey[]> GetAllActiveKeys() => Result.Ok(Array.Empty<UserKey>());
-        public Result<string[]> GetActiveKeyValuesOfType(UserKeyType keyType) => Result.Ok(Array.Empty<string>());
-        public Result<UserKey> GetKey(int id) => Result.Fail<UserKey>("no key");
-        public Result DeleteKey(int id) => Result.Fail("no key");
-        public Result DeleteKeys(int[] ids) => Result.Fail("no key");
-        public Result<UserKey> ParseKey(string keyString) => Result.Fail<UserKey>("no key");
     }
 }

@@ -42,7 +42,7 @@ public class FirmwareContainerUnpackerWrapperTests
     }
 
     [Fact]
-    public void BlueNrg_image_is_validated()
+    public void BlueNrgImageIsValidated()
     {
         var image = BlueNrg(0x6907);
         Assert.Equal(image, Open(image, minify: true, blueNrg: true)!.GetBytes().ToArray());
@@ -50,7 +50,7 @@ public class FirmwareContainerUnpackerWrapperTests
     }
 
     [Fact]
-    public void Xim_image_is_minified_or_kept_whole_when_it_cannot_be()
+    public void XimImageIsMinifiedOrKeptWholeWhenItCannotBe()
     {
         var gfh = TestImages.Gfh((1, 0, [1, 2, 3, 4]), (1, 1, new byte[100]));
         Assert.Equal(TestImages.GfhHeaderSize + 4, Open(gfh, minify: true, blueNrg: false)!.GetSize());
@@ -58,7 +58,7 @@ public class FirmwareContainerUnpackerWrapperTests
     }
 
     [Fact]
-    public void Bundle_container_is_opened_from_the_given_bytes()
+    public void BundleContainerIsOpenedFromTheGivenBytes()
     {
         var bytes = TestImages.Container([1, 2, 3], ["111"], []);
         var container = _unpacker.GetFirmwareFrameContainer(new UpdateParameters("111", "dtb-in-bundle.e.xim", bytes))!;

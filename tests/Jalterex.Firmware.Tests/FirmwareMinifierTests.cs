@@ -10,7 +10,7 @@ public class FirmwareMinifierTests
     private static byte[] Package() => TestImages.Gfh((1, 0, Kept1), (1, 1, Empty), (0, 0, Empty), (1, 0, Kept2));
 
     [Fact]
-    public void Minify_keeps_the_counted_partitions_and_the_output_reads_back()
+    public void MinifyKeepsTheCountedPartitionsAndTheOutputReadsBack()
     {
         using var minifier = FirmwareMinifier.FromByteArray(Package());
         var output = minifier.Minify();
@@ -28,7 +28,7 @@ public class FirmwareMinifierTests
     [InlineData(FirmwareMinifierErrorCode.FileAlreadyMinified)]
     [InlineData(FirmwareMinifierErrorCode.NoAnyValidRegion)]
     [InlineData(FirmwareMinifierErrorCode.OutbufSizeReached)]
-    public void Minify_fails_with_an_InvalidOperationException(FirmwareMinifierErrorCode expected)
+    public void MinifyFailsWithAnInvalidOperationException(FirmwareMinifierErrorCode expected)
     {
         var input = expected == FirmwareMinifierErrorCode.NoAnyValidRegion ? TestImages.Gfh((1, 1, Empty)) : Package();
         if (expected == FirmwareMinifierErrorCode.BadHeaderMagic) input[0] = 0;

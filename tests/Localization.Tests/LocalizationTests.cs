@@ -33,7 +33,7 @@ public class LocalizationTests
     [InlineData("en", "Sleep timeout")]
     [InlineData("de-AT", "Ruhezeit")]
     [InlineData("fr", "Sleep timeout")]
-    public void EmbeddedTranslator_GivesTheFamilyTextsOfTheUiLanguage(string culture, string expected)
+    public void EmbeddedTranslatorGivesTheFamilyTextsOfTheUiLanguage(string culture, string expected)
     {
         var translator = _factory.GetFactory().GetConfigurationTranslator(DeviceFamily.ATX, 1);
 
@@ -42,7 +42,7 @@ public class LocalizationTests
     }
 
     [Fact]
-    public void SpecTranslator_LaysTheSpecResxFilesOverTheFamilyTexts()
+    public void SpecTranslatorLaysTheSpecResxFilesOverTheFamilyTexts()
     {
         var specFolder = Directory.CreateTempSubdirectory().FullName;
         var localization = Directory.CreateDirectory(Path.Combine(specFolder, "localization")).FullName;
@@ -65,11 +65,11 @@ public class LocalizationTests
     }
 
     [Fact]
-    public void GetConfigurationTranslator_ThrowsForAFamilyWithoutTranslations() =>
+    public void GetConfigurationTranslatorThrowsForAFamilyWithoutTranslations() =>
         Assert.Throws<KeyNotFoundException>(() => _factory.GetConfigurationTranslator(DeviceFamily.FMB, 1));
 
     [Fact]
-    public void StaticTranslations_FallBackToTheNeutralStaticResources()
+    public void StaticTranslationsFallBackToTheNeutralStaticResources()
     {
         var provider = new ResxLocalizationProvider(new ResxDocumentsCollector(
             new SupportedCultures { Cultures = [new CultureInfo("en"), new CultureInfo("de")] }));

@@ -21,7 +21,7 @@ public class MetadataGeneratorTests
     private static readonly BasicDralavoConfiguration Dralavo = new();
 
     [Fact]
-    public void InitFromAssembly_LoadsTheEmbeddedFamily_AndFailsForAFamilyWithoutDocuments()
+    public void InitFromAssemblyLoadsTheEmbeddedFamilyAndFailsForAFamilyWithoutDocuments()
     {
         var collector = NewCollector();
 
@@ -32,7 +32,7 @@ public class MetadataGeneratorTests
     }
 
     [Fact]
-    public void InitFromFileSystem_LoadsTheFolder_AndRequiresTheLayout()
+    public void InitFromFileSystemLoadsTheFolderAndRequiresTheLayout()
     {
         var folder = ExtractFamilyDocuments();
         var collector = NewCollector();
@@ -46,7 +46,7 @@ public class MetadataGeneratorTests
     }
 
     [Fact]
-    public void Provide_BuildsTheLayoutOfTheHardwareVersion()
+    public void ProvideBuildsTheLayoutOfTheHardwareVersion()
     {
         var result = NewProvider(new CurrentDevice()).Provide(HwVersion, null);
 
@@ -63,7 +63,7 @@ public class MetadataGeneratorTests
     }
 
     [Fact]
-    public void Provide_TakesTheSoftwareChainUpToTheRequestedVersion()
+    public void ProvideTakesTheSoftwareChainUpToTheRequestedVersion()
     {
         var layout = NewProvider(new CurrentDevice()).Provide(HwVersion, new Version(1, 0, 0, 0)).Value;
 
@@ -72,7 +72,7 @@ public class MetadataGeneratorTests
     }
 
     [Fact]
-    public void Provide_RefusesAnUnknownHardwareVersion()
+    public void ProvideRefusesAnUnknownHardwareVersion()
     {
         var result = NewProvider(new CurrentDevice()).Provide("FT9999ZZ", null);
 
@@ -80,7 +80,7 @@ public class MetadataGeneratorTests
     }
 
     [Fact]
-    public void CleanupLayout_DropsTheParametersTheConnectedDeviceDoesNotReport()
+    public void CleanupLayoutDropsTheParametersTheConnectedDeviceDoesNotReport()
     {
         var device = new CurrentDevice { Connected = true, ParameterResponses = new() { ["1000"] = "60", ["13003"] = "1" } };
 
@@ -92,7 +92,7 @@ public class MetadataGeneratorTests
     [Theory]
     [InlineData(false, 2)]
     [InlineData(true, 3)]
-    public void CleanupLayout_KeepsAMenuItemWhileItsVisibleWhenHolds(bool online, int menuItems)
+    public void CleanupLayoutKeepsAMenuItemWhileItsVisibleWhenHolds(bool online, int menuItems)
     {
         var device = new CurrentDevice { Connected = online, ParameterResponses = AllParameterIds.ToDictionary(id => id.ToString(), _ => "0") };
         var layout = NewProvider(new CurrentDevice()).Provide(HwVersion, null).Value;

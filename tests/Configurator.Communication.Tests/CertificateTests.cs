@@ -7,15 +7,14 @@ using Configurator.LayoutModels.Certificates;
 namespace Configurator.Communication.Tests;
 
 /// <summary>
-/// Certificates on the device stand-in. (The modem update, whose progress events J18 follows, is
-/// gated by a user key that nothing can supply, so its try begins and ends at that check: 006's test.)
+/// Certificates on the device stand-in: validated, uploaded and listed.
 /// </summary>
-public class CertificateAndModemTests
+public class CertificateTests
 {
     private static readonly CancellationToken None = CancellationToken.None;
 
     [Fact]
-    public async Task Certificates_AreValidatedUploaded_AndListedAsPresent()
+    public async Task CertificatesAreValidatedUploadedAndListedAsPresent()
     {
         await using var rig = new Rig();
         await rig.ConnectAsync();
