@@ -114,6 +114,9 @@ public class DeviceService
         }
 
         var response = Result.Ok(configParametersDialog.GetParameters());
+        // The status that the file and update checks read is there from the connect on.
+        if (await _communication.Status.GetInternalStatusAsync(ct) is { IsSuccess: true } status)
+            _currentDevice.CurrentStatuses = status.Value;
         // The port is marked connected only after the parameters were read, so a failure at any
         // earlier step leaves the tracker untouched.
         await _portTracker.SetConnectedAsync(portName);

@@ -519,6 +519,7 @@ namespace Configurator.Device
             _tetraFeatures = deviceInfo.TetraFeatures;
             _hardwareInformation = deviceInfo.HardwareInformation;
             _specId = deviceInfo.SpecId;
+            _currentInfo = deviceInfo;
             _supportXimMinification = deviceInfo.SupportXimMinification;
             _lvcanIsPresent = deviceInfo.LvcanIsPresent;
             // This clears the flag with a plain write rather than Interlocked, because no other

@@ -9,6 +9,7 @@ namespace Configurator.Device.Status;
 /// Each Status id is used only once across these records, and ids are not declared in numeric
 /// order.
 /// </summary>
+[JsonDerivedType(typeof(FtCellularStatus))]
 public record CellularStatus
 {
     [Status(0x07)]

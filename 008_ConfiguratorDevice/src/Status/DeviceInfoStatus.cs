@@ -4,6 +4,7 @@ using Configurator.Device.Status.StatusBytes;
 
 namespace Configurator.Device.Status;
 
+[JsonDerivedType(typeof(FtDeviceInfoStatus))]
 public record DeviceInfoStatus
 {
     [Status(0x0)]

@@ -3,13 +3,18 @@ using Jalterex.Brirenex.ProtoMessages;
 
 namespace Configurator.Device.Status
 {
-    // Sections of the device status that each platform fills with its own values.
+    // Sections of the device status that each platform fills with its own values; the JSON writer
+    // writes the values of the platform's record, as for the sockets.
+    [JsonDerivedType(typeof(FtGnssLocationStatus))]
     public record GnssLocationStatus;
 
+    [JsonDerivedType(typeof(FtGnssStatus))]
     public record GnssStatus;
 
+    [JsonDerivedType(typeof(FtSimSecurityStatus))]
     public record SimSecurityStatus;
 
+    [JsonDerivedType(typeof(FtStorageStatus))]
     public record StorageStatus;
 
     /// <summary>
