@@ -11,8 +11,9 @@ namespace Configurator.Communication.Brirenex;
 /// build time) are not:
 /// 1. the hardware version, the specification id as hex, a configuration checksum as hex (not read)
 ///    and the IMEI, separated by spaces, e.g. "FTC9CP AA00 01162A 350000000000001";
-/// 2. the firmware version, optionally with "_" and its revision, then the build hash, e.g.
-///    "3.07.07_r20993 4f057" (version 3.7.7, revision r20993).
+/// 2. the firmware version, optionally with "_" and its revision, then the build hash and, from a
+///    device that takes minified firmware images, the word "minified", e.g.
+///    "3.07.07_r20993 4f057 minified" (version 3.7.7, revision r20993).
 /// A reply without the IMEI parses with no IMEI. Every device that sends this reply takes the
 /// configuration key requests, so the keyword is supported.
 /// </summary>
@@ -42,6 +43,7 @@ public static class BrirenexInfoResponse
             FirmwareVersion = firmwareVersion,
             FirmwareRevision = firmware.Length > 1 ? firmware[1] : null,
             KeywordSupported = true,
+            SupportXimMinification = fields[1].Trim().Split(' ').Skip(2).Contains("minified"),
         };
     }
 }
