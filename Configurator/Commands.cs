@@ -146,6 +146,9 @@ internal sealed class Commands(IServiceProvider services, TextWriter output, boo
                 });
                 return true;
             case ("disconnect", 0):
+                // The debug terminal ends with the session.
+                await (_terminal?.DisposeAsync() ?? ValueTask.CompletedTask);
+                _terminal = null;
                 Print(await Get<DeviceService>().DisconnectAsync(_ct));
                 return true;
             case ("info", 0):

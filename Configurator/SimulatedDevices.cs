@@ -1,13 +1,18 @@
+using System.Globalization;
 using Communication.Base;
+using Communication.Debug;
 using Configurator.Base;
+using Configurator.Communication.Windows.DebugTerminal;
 using Configurator.Configuration.Mappers;
 using Configurator.LayoutModels.Extensions;
+using Configurator.Messaging;
 using Configurator.ParameterEditor.Models.Parameters;
 using DeviceSimulator;
 using Google.Protobuf;
 using Jalterex.Brirenex.ProtoMessages;
 using MetadataGenerator.Helpers;
 using MetadataGenerator.Models;
+using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 
@@ -17,8 +22,12 @@ namespace Configurator;
 /// With DynamicFeature.SimulateDevice on: the device stand-in (stubs/DeviceSimulator) with one device
 /// on port "SIM1" that fits the product data: its first hardware version, the latest software, and the
 /// parameters (ids, defaults and kinds, as the parameter editor sends them) of the layout that the
-/// metadata generator gives for that hardware, its pins and certificate slots; the message table of its
-/// debug log goes to the first FtFirmwareMessageTablesFolders folder.
+/// metadata generator gives for that hardware, its pins and certificate slots, and the DFU identities
+/// of its main firmware and DTB; the message table of its debug log goes to the first
+/// FtFirmwareMessageTablesFolders folder. What it sees around it comes from the settings
+/// SimulatedDevice:BleDevices (";"-separated, each "&lt;MAC&gt; &lt;device type&gt; &lt;dBm&gt; [name]") and
+/// SimulatedDevice:DallasSensors (";"-separated hex sensor ids, the values of the product data's Dallas
+/// IO items in order).
 /// </summary>
 internal static class SimulatedDevices
 {
@@ -31,6 +40,8 @@ internal static class SimulatedDevices
         var metadata = services.GetRequiredService<ILayoutProvider>().Provide(hardware.Version, null).Value;
         var layout = services.GetRequiredService<ILayoutMapper>().MapLayoutWithMetadata(metadata).Value;
         var logger = services.GetRequiredService<ILoggerFactory>().CreateLogger(typeof(SimulatedDevices));
+        var settings = services.GetRequiredService<IConfiguration>().GetSection("SimulatedDevice");
+        var dallasIoIds = layout.FindAllIoItems().Where(io => io.Name?.StartsWith("Dallas Temperature ID ") == true).Select(io => (uint)io.AvlId);
         var factory = new SimulatedDeviceLinkFactory();
         var device = factory.AddDevice(Port, new SimulatedDeviceOptions
         {
@@ -47,9 +58,20 @@ internal static class SimulatedDevices
             Certificates = layout.CertificateGroups?.SelectMany(group => group.CertificateComponents.Select(component =>
                 new Certificate { Tag = component.Tag, Group = Enum.Parse<CertificateGroup>(group.Group, true) })).ToList() ?? [],
             LogFilters = [new PredefinedLogFilter { Id = 2, Name = "GNSS" }, new PredefinedLogFilter { Id = 3, Name = "MODEM", Enabled = true }],
-            DfuIdentities = [new DfuIdentity { ImgType = DfuIdentityImgType.ImageTypeDtbhostMcu, FwVersion = "1.0.0", Hash = $"dtb-{hardware.FmType}".ToLowerInvariant() }],
-            BleDevices = [new() { Address6Bytes = ByteString.CopyFrom(0x7C, 0xD9, 0xF4, 0, 0x11, 0x22), Name = "sensor", SignalStrengthDBm = -60,
-                DeviceType = STParamScanBLEDevices.Types.BLEDeviceType.BleDeviceEyeSensor }],
+            DfuIdentities =
+            [
+                new DfuIdentity { ImgType = DfuIdentityImgType.ImageTypeMainFwHostMcu, Hash = $"fw-{hardware.FmType}".ToLowerInvariant() },
+                new DfuIdentity { ImgType = DfuIdentityImgType.ImageTypeDtbhostMcu, Hash = $"dtb-{hardware.FmType}".ToLowerInvariant() },
+            ],
+            IoValues = dallasIoIds.Zip(List(settings["DallasSensors"]).Select(id => ulong.Parse(id, NumberStyles.HexNumber))).ToDictionary(),
+            BleDevices = List(settings["BleDevices"]).Select(device => device.Split(' ', 4, StringSplitOptions.RemoveEmptyEntries)).Select(fields =>
+                new STParamScanBLEDevices.Types.BLEShortInfo
+                {
+                    Address6Bytes = ByteString.CopyFrom(Convert.FromHexString(fields[0].Replace(":", ""))),
+                    DeviceType = Enum.Parse<STParamScanBLEDevices.Types.BLEDeviceType>($"BleDevice{fields[1]}", true),
+                    SignalStrengthDBm = int.Parse(fields[2], CultureInfo.InvariantCulture),
+                    Name = fields.ElementAtOrDefault(3) ?? string.Empty,
+                }).ToList(),
             RebootTime = TimeSpan.FromSeconds(1),
         });
         // The message table of the device's firmware build, in the first folder the dump decoder searches.
@@ -60,5 +82,19 @@ internal static class SimulatedDevices
         _ = factory.PublishPorts();
 #endif
         return factory;
+    }
+
+    private static IEnumerable<string> List(string? setting) => (setting ?? string.Empty).Split(';', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+
+    /// <summary>
+    /// The debug terminal on the stand-in: each reader reads a debug port of the stand-in's devices
+    /// through the link seam of DebugPortReader.
+    /// </summary>
+    internal sealed class DebugPorts(IDeviceLinkFactory devices, ITerminalHubPublisher hubPublisher, IMessageTableLocator messageTableLocator,
+        ILoggerFactory loggerFactory) : IDebugPortReaderFactory
+    {
+        public IDebugPortReader Create(string portName, string? oldFilePath, CancellationToken cancellationToken) =>
+            new DebugPortReader(portName, oldFilePath, hubPublisher, messageTableLocator, loggerFactory,
+                ((SimulatedDeviceLinkFactory)devices).CreateDebugLink(), cancellationToken);
     }
 }

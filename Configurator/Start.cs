@@ -147,10 +147,10 @@ internal static class Start
             // The stand-in writes its message table where the dump decoder looks: by default a folder of the data folder.
             if (features.GetFtFirmwareMessageTablesFolders().Length == 0)
                 configuration["Features:FtFirmwareMessageTablesFolders"] = Path.Combine(folder, "message-tables");
-            services.AddSingleton<IDeviceLinkFactory>(SimulatedDevices.Create);
+            services.AddSingleton<IDeviceLinkFactory>(SimulatedDevices.Create).AddSingleton<IDebugPortReaderFactory, SimulatedDevices.DebugPorts>();
         }
         else
-            services.AddSingleton<IDeviceLinkFactory, DeviceLinkFactory>();
+            services.AddSingleton<IDeviceLinkFactory, DeviceLinkFactory>().AddSingleton<IDebugPortReaderFactory, DebugPortReaderFactory>();
         services.AddSingleton<CurrentDevice>();
         services.AddSingleton<IMessageTableLocator, MessageTableLocator>().AddSingleton<IFirmwareContainerUnpacker, FirmwareContainerUnpackerWrapper>();
         services.AddSingleton<ICommunication, CommandExecutor>();
@@ -158,7 +158,6 @@ internal static class Start
         services.AddSingleton<IStatusUpdateService, StatusUpdateService>();
         services.AddSingleton<DeviceService>().AddSingleton<CommandsService>().AddSingleton<FirmwareUpdateService>()
             .AddSingleton<ICertificateService, CertificateService>().AddSingleton<DeviceIdentifier>();
-        services.AddSingleton<IDebugPortReaderFactory, DebugPortReaderFactory>();
 
         // Port discovery reports to the register, which identifies and tracks each device.
         services.AddSingleton<DeviceRegister>().AddSingleton<IDeviceRegister>(sp => sp.GetRequiredService<DeviceRegister>());

@@ -2,7 +2,7 @@
 // (starts, the app's connects, configuration and pin changes, received files, reboots) as debug
 // packets with the ids of its own message table, and keeps them as a log dump file; at each start and
 // reboot it keeps the log so far as its exception dump. Both files begin with the dump header the
-// app's dump decoder reads.
+// app's dump decoder reads. Its debug port (SimulatedDebugLink) streams the packets as they come.
 using System.Buffers.Binary;
 using System.Text;
 using Jalterex.Brirenex.ProtoMessages;
@@ -30,23 +30,56 @@ public sealed partial class SimulatedDevice
         [10] = "[M:CERT] {0} certificate parts installed",
     };
 
+    private const ushort BuildInfoId = 0xFFFF;
+
     private readonly List<byte> _debugLog = [];
+    private string? _messageTableFolder;
 
     /// <summary>
     /// Writes the message table (README "Message-table files", any CPU) of this device's build as
-    /// &lt;folder&gt;/&lt;build version&gt;/log_database.bin and gives its path.
+    /// &lt;folder&gt;/&lt;build version&gt;/log_database.bin and gives its path; a firmware update
+    /// writes the new build's table there too.
     /// </summary>
     public string WriteMessageTable(string folder)
     {
         static byte[] Text(string text) => [.. Encoding.UTF8.GetBytes(text), 0];
-        List<byte> table = [.. "MTAB"u8, 0, 0, 0, 0, .. Text(_options.FirmwareVersion), .. Text(_options.BuildTime)];
+        _messageTableFolder = folder;
+        List<byte> table = [.. "MTAB"u8, 0, 0, 0, 0, .. Text(_firmwareVersion), .. Text(_options.BuildTime)];
         foreach (var (id, text) in Messages)
             table.AddRange([(byte)id, (byte)(id >> 8), .. Text(text)]);
 
-        var path = Path.Combine(folder, _options.FirmwareVersion, "log_database.bin");
+        var path = Path.Combine(folder, _firmwareVersion, "log_database.bin");
         Directory.CreateDirectory(Path.GetDirectoryName(path)!);
         File.WriteAllBytes(path, [.. table]);
         return path;
+    }
+
+    internal int DebugLogLength
+    {
+        get { lock (_gate) return _debugLog.Count; }
+    }
+
+    /// <summary>
+    /// Copies up to <paramref name="count"/> bytes of the debug log from <paramref name="position"/>
+    /// on and moves the position past them.
+    /// </summary>
+    internal int ReadDebugLog(ref int position, byte[] buffer, int offset, int count)
+    {
+        lock (_gate)
+        {
+            var read = Math.Min(count, _debugLog.Count - position);
+            _debugLog.CopyTo(position, buffer, offset, read);
+            position += read;
+            return read;
+        }
+    }
+
+    /// <summary>
+    /// The answer to the build-info request: the build version, build time and CPU id (0, any).
+    /// </summary>
+    internal byte[] BuildInfo()
+    {
+        lock (_gate) return Frame(BuildInfoId, _firmwareVersion, _options.BuildTime, 0);
     }
 
     /// <summary>
@@ -54,16 +87,21 @@ public sealed partial class SimulatedDevice
     /// </summary>
     private void Log(ushort id, params object[] arguments)
     {
+        _debugLog.AddRange(Frame(id, arguments));
+        _files[LogDumpPath] = (FileType.LogFiles, Dump());
+    }
+
+    private byte[] Frame(ushort id, params object[] arguments)
+    {
         var text = Encoding.UTF8.GetBytes(string.Join('\0', arguments));
         var packet = new byte[6 + text.Length];
         BinaryPrimitives.WriteUInt32LittleEndian(packet, (uint)_uptime.ElapsedMilliseconds);
         BinaryPrimitives.WriteUInt16LittleEndian(packet.AsSpan(4), id);
         text.CopyTo(packet, 6);
-        _debugLog.AddRange([0xA5, (byte)packet.Length, (byte)(packet.Length >> 8), .. packet]);
-        _files[LogDumpPath] = (FileType.LogFiles, Dump());
+        return [0xA5, (byte)packet.Length, (byte)(packet.Length >> 8), .. packet];
     }
 
-    private void LogStart() => Log(1, _options.HwVersion, _options.FirmwareVersion, _options.Imei);
+    private void LogStart() => Log(1, _options.HwVersion, _firmwareVersion, _options.Imei);
 
     /// <summary>
     /// Keeps the log so far as the exception dump, as the device does at its first start and at each reboot.
@@ -79,7 +117,7 @@ public sealed partial class SimulatedDevice
         var dump = new byte[DumpHeaderSize + _debugLog.Count];
         "DUMP"u8.CopyTo(dump);
         BinaryPrimitives.WriteUInt16LittleEndian(dump.AsSpan(6), DumpHeaderSize);
-        Encoding.UTF8.GetBytes(_options.FirmwareVersion, dump.AsSpan(64, 48));
+        Encoding.UTF8.GetBytes(_firmwareVersion, dump.AsSpan(64, 48));
         Encoding.UTF8.GetBytes(_options.BuildTime, dump.AsSpan(112, 48));
         _debugLog.CopyTo(dump, DumpHeaderSize);
         return dump;

@@ -286,13 +286,18 @@ public sealed partial class SimulatedDevice
             sim.State = sim.PinEnabled ? ModemSIMState.SimNeedPin : ModemSIMState.SimReady;
     }
 
+    /// <summary>
+    /// Ids 0 and 1 are no filters: 0 comes with every set, 1 also saves the filters as set.
+    /// </summary>
     private RootResponse SetLogFilters(IEnumerable<ulong> enabledIds)
     {
         var ids = enabledIds.ToHashSet();
         foreach (var filter in _logFilters.Values)
             filter.Enabled = ids.Contains(filter.Id);
+        if (ids.Contains(1))
+            _savedLogFilters = _logFilters.ToDictionary(f => f.Key, f => f.Value.Clone());
 
-        var failures = ids.Where(id => !_logFilters.ContainsKey(id)).Select(id => new SetPredefinedLogFiltersResponse.Types.SetPredefinedLogFilterFail
+        var failures = ids.Where(id => id > 1 && !_logFilters.ContainsKey(id)).Select(id => new SetPredefinedLogFiltersResponse.Types.SetPredefinedLogFilterFail
         {
             Id = id,
             ResultCode = new ResultCode { Category = ErrorCategory.EcatLogFilter, ErrorCode = (int)ECAT_LOG_FILTER_Error.FilterDoesNotExist }
@@ -365,8 +370,7 @@ public sealed partial class SimulatedDevice
                      i.ImgType == requested || ((int)requested % 100 == 0 && (int)i.ImgType / 100 == (int)requested / 100)))
         {
             var current = identity.Clone();
-            if ((int)current.ImgType / 100 == 1 && current.FwVersion.Length == 0)
-                current.FwVersion = _options.FirmwareVersion;
+            current.FwVersion = ((int)current.ImgType / 100) switch { 1 => _firmwareVersion, 2 => _dtbVersion, _ => current.FwVersion };
             response.IdentityMetainfo.Add(current);
         }
 
@@ -386,7 +390,7 @@ public sealed partial class SimulatedDevice
 
     private IEnumerable<STParameter> ReadStatusGroup(STParameterGroup group)
     {
-        var dtb = _options.DtbVersion.Split('.').Select(uint.Parse).Concat([0u, 0u, 0u]).ToArray();
+        var dtb = _dtbVersion.Split('.').Select(uint.Parse).Concat([0u, 0u, 0u]).ToArray();
         var dtbFile = _files.FirstOrDefault(f => f.Value.Type == FileType.FwDtb).Key ?? string.Empty;
         return group switch
         {
@@ -394,11 +398,11 @@ public sealed partial class SimulatedDevice
             [
                 new() { DevName = new STParamDeviceName { DeviceName = _options.HwVersion } },
                 new() { ModemInfo = new STParamModemModuleInfo { Imei = _options.Imei, Version = _options.ModemVersion, ModemFwUpdateMethod = STParamModemModuleInfo.Types.ModemFwUpdateMethod.FileTransferOnly, FwUpdateProgressReportSupported = true } },
-                new() { FwVer = new STParamFWVersion { FwVersion = _options.FirmwareVersion } },
+                new() { FwVer = new STParamFWVersion { FwVersion = _firmwareVersion } },
                 new() { DevTime = new STParamDeviceTime { CurrentTs = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds(), UptimeMs = (ulong)_uptime.ElapsedMilliseconds } },
                 new() { Power = new STParamPowerSubsystem { PowerVoltageMv = 12000, BatteryVoltageMv = 4100, BatteryChargePct = 100, ChargerStatus = STParamPowerSubsystem.Types.ChargerStatus.ChargerNotCharging } },
                 new() { Storage = new STParamStorageStatus { Storages = { new STParamStorageStatus.Types.StorageStatus { Status = STParamStorageStatus.Types.StorageStatus.Types.StoragePresence.StoragePresent, FreeSpaceBytes = FreeStorage, TotalSpaceBytes = _options.StorageBytes } } } },
-                new() { McuInfo = new STParamMCUInfo { McuInfo = { new STParamMCUInfo.Types.MCUInfo { Type = MCUType.McuMain, FwVersion = _options.FirmwareVersion, DtbVersion = _options.DtbVersion } } } },
+                new() { McuInfo = new STParamMCUInfo { McuInfo = { new STParamMCUInfo.Types.MCUInfo { Type = MCUType.McuMain, FwVersion = _firmwareVersion, DtbVersion = _dtbVersion } } } },
                 new() { SwFeatures = new STParamSoftwareFeatures
                 {
                     FsFeatures = new STParamFileManagementFeatures { FileManagement = true, FileBrowsing = true, ExceptionDump = true },
@@ -426,7 +430,7 @@ public sealed partial class SimulatedDevice
             ],
             STParameterGroup.StgroupIoElements =>
             [
-                new() { IoElementsBase = new STParamIOElements { IoElements = { _options.IoValues.Select(io => new STParamIOElements.Types.STParamIOValue { Id = io.Key, Uint32Value = io.Value }) } } },
+                new() { IoElementsBase = new STParamIOElements { IoElements = { _options.IoValues.Select(io => new STParamIOElements.Types.STParamIOValue { Id = io.Key, Uint64Value = io.Value }) } } },
             ],
             STParameterGroup.StgroupBle =>
             [

@@ -1,7 +1,8 @@
 // Stand-in for a real device: a simulated device at one port. It reads the app's bytes with the
 // project's own Brirenex deframer, answers with the project's framing and protobuf messages, and
-// keeps its state (parameters, keys, SIMs, files, log filters, certificates, pins, debug log) across links;
-// unsaved changes are lost when it reboots.
+// keeps its state (parameters, keys, SIMs, files, log filters, certificates, pins, debug log, the
+// firmware and DTB it runs) across links; unsaved changes are lost when it reboots.
+using System.Buffers.Binary;
 using System.Diagnostics;
 using System.Text;
 using System.Threading.Channels;
@@ -30,11 +31,15 @@ public sealed partial class SimulatedDevice
     private int _sequence;
     private bool _isUp = true;
     private bool _eventsEnabled;
+    private string _firmwareVersion;
+    private string _dtbVersion;
 
     public SimulatedDevice(string port, SimulatedDeviceOptions options)
     {
         Port = port;
         _options = options;
+        _firmwareVersion = options.FirmwareVersion;
+        _dtbVersion = options.DtbVersion;
         InitState();
         _ = Task.Run(ProcessReceivedAsync);
     }
@@ -125,14 +130,14 @@ public sealed partial class SimulatedDevice
     }
 
     /// <summary>
-    /// The cfg_info reply payload as BrirenexInfoResponse reads it.
+    /// The cfg_info reply payload as BrirenexInfoResponse reads it; the device takes minified firmware images.
     /// </summary>
     private string GetInfo()
     {
         var configuration = new GetParametersResponse { Params = { _savedParams.Values } }.ToByteArray();
         var firmware = _files.Values.FirstOrDefault(f => f.Type == FileType.FwImage).Content ?? [];
         return $"{_options.HwVersion} {_options.SpecId:X4} {Crc16.ComputeChecksum(configuration):X6} {_options.Imei}" +
-               $"|{_options.FirmwareVersion} {Crc16.ComputeChecksum(firmware):x5}";
+               $"|{_firmwareVersion} {Crc16.ComputeChecksum(firmware):x5} minified";
     }
 
     private void Send(Session session, byte channel, IMessage message) => Send(session, channel, message.ToByteArray());
@@ -149,14 +154,22 @@ public sealed partial class SimulatedDevice
 
     /// <summary>
     /// The device goes away shortly after its last answer, stays absent for the reboot time and
-    /// comes back with its saved state.
+    /// comes back with its saved state, running the firmware or DTB image it was given.
     /// </summary>
-    private void ScheduleReboot() => _ = Task.Run(async () =>
+    private void ScheduleReboot(FileType installed = FileType.ByPath, string? version = null) => _ = Task.Run(async () =>
     {
         await Task.Delay(500);
         lock (_gate)
         {
             _isUp = false;
+            if (version is not null && installed == FileType.FwImage)
+            {
+                _firmwareVersion = version;
+                if (_messageTableFolder is not null)
+                    WriteMessageTable(_messageTableFolder);
+            }
+            else if (version is not null)
+                _dtbVersion = version;
             foreach (var link in _sessions.Keys)
                 link.Close();
             _sessions.Clear();
@@ -293,7 +306,7 @@ public sealed partial class SimulatedDevice
         _files[upload.Path] = (upload.Type, upload.Content);
         Log(9, upload.Path, upload.Content.Length);
         if (upload.Type is FileType.FwImage or FileType.FwDtb)
-            ScheduleReboot();
+            ScheduleReboot(upload.Type, ImageVersion(upload.Content));
         else if (upload.Type == FileType.ModemFw && _eventsEnabled)
             _ = Task.Run(() => ReportModemUpdateAsync(session));
     }
@@ -312,6 +325,17 @@ public sealed partial class SimulatedDevice
             });
         }
     }
+
+    /// <summary>
+    /// The version that a firmware or DTB image names (README "Images on the device stand-in"): a GFH
+    /// package carries it in its file record, byte 36 the major, byte 37 the minor and bytes 38-39
+    /// the patch number; any other image, or a zero field, names none.
+    /// </summary>
+    private static string? ImageVersion(byte[] image) =>
+        image.Length >= 40 && (BinaryPrimitives.ReadUInt32LittleEndian(image) & 0xFFFFFF) == 0x4D4D4D &&
+        image.AsSpan(8, 10).SequenceEqual("FILE_INFO\0"u8) && BinaryPrimitives.ReadUInt32LittleEndian(image.AsSpan(36)) != 0
+            ? $"{image[36]}.{image[37]}.{BinaryPrimitives.ReadUInt16LittleEndian(image.AsSpan(38))}"
+            : null;
 
     private sealed class Session : IPayloadHandler
     {

@@ -1,5 +1,5 @@
 // Stand-in for a real device: hands out in-memory links to the simulated devices registered here,
-// one device per port name, in place of serial ports.
+// one device per port name, and to their debug ports, in place of serial ports.
 using System.Collections.Concurrent;
 using Communication.Base;
 using Configurator.Base.Communication;
@@ -36,6 +36,11 @@ public sealed class SimulatedDeviceLinkFactory : IDeviceLinkFactory
 
         return Task.FromResult<IDeviceLink>(link);
     }
+
+    /// <summary>
+    /// A link to the debug port of a device registered here, opened by the port name "&lt;port&gt;-debug".
+    /// </summary>
+    public SimulatedDebugLink CreateDebugLink() => new(port => _devices.GetValueOrDefault(port));
 
     public bool IsLinkPossible(string port, ConnectionType connectionType) =>
         connectionType == ConnectionType.COMPort && _devices.TryGetValue(port, out var device) && device.IsUp;

@@ -39,14 +39,14 @@ public sealed class SimulatedDeviceOptions
     /// <summary>The certificate slots (tag and group), with their status at first start.</summary>
     public IReadOnlyList<Certificate> Certificates { get; init; } = [];
 
-    /// <summary>Image types with their compatibility hash; main firmware images report the running version.</summary>
+    /// <summary>Image types with their compatibility hash; main firmware and DTB images report the running version.</summary>
     public IReadOnlyList<DfuIdentity> DfuIdentities { get; init; } = [];
 
     /// <summary>One PIN per SIM slot; PIN protection starts disabled.</summary>
     public IReadOnlyList<string> SimPins { get; init; } = ["0000", "0000"];
 
-    /// <summary>IO element values by IO id, reported in the IO elements status group.</summary>
-    public IReadOnlyDictionary<uint, uint> IoValues { get; init; } = new Dictionary<uint, uint>();
+    /// <summary>IO element values by IO id (e.g. the ids of connected Dallas sensors), reported in the IO elements status group.</summary>
+    public IReadOnlyDictionary<uint, ulong> IoValues { get; init; } = new Dictionary<uint, ulong>();
 
     /// <summary>BLE devices the device sees around it.</summary>
     public IReadOnlyList<STParamScanBLEDevices.Types.BLEShortInfo> BleDevices { get; init; } = [];

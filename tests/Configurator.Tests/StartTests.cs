@@ -58,7 +58,7 @@ public class StartTests
         Assert.StartsWith("error: ", lines[4]);
         Assert.Equal("ok 1 parameters written 1001=1", lines[5]);
         Assert.Contains("\"deviceImei\":\"350000000000001\"", lines[6]);
-        Assert.StartsWith("ok 36 parameters saved", lines[9]);
+        Assert.StartsWith("ok 38 parameters saved", lines[9]);
         Assert.Contains("\"1001\":\"1\"", lines[10]);
         Assert.Equal("ok", lines[11]);
         Assert.StartsWith("unknown command 'conect'; commands: ports, connect", lines[12]);
