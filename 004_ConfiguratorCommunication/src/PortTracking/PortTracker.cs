@@ -46,8 +46,7 @@ public class PortTracker : IPortTracker
     }
 
     /// <summary>
-    /// A disconnect removes the port instead of clearing IsConnected, except for debug ports, which
-    /// RemovePort keeps.
+    /// The device stays plugged in, so the port stays tracked: only IsConnected is cleared and published.
     /// </summary>
     public async Task SetDisconnectedAsync(string portName)
     {
@@ -57,8 +56,9 @@ public class PortTracker : IPortTracker
             return;
         }
 
-        _log.LogTrace(() => nameof(SetDisconnectedAsync) + '(' + portName + ") -> trying to remove");
-        await TryRemovePortAsync(portName);
+        trackerPortState.IsConnected = false;
+        _log.LogTrace(() => nameof(SetDisconnectedAsync) + '(' + portName + ") -> IsConnected: false");
+        await PublishPortAvailabilityAsync(portName, PortAvailabilityEventType.PortStateUpdated);
     }
 
     /// <summary>
