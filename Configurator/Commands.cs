@@ -53,7 +53,7 @@ internal sealed class Commands(IServiceProvider services, TextWriter output, boo
         ["update"] = "update fw|dtb|modem <file> | update dfu", ["bundle"] = "bundle <zip> [apply]",
         ["certs"] = "certs list | validate <tag> <file> | upload <tag> <file> [<tag> <file> ...]",
         ["logfilters"] = "logfilters get [id ...] | set <id>=on|off ... [save] | save | reset", ["terminal"] = "terminal <port>",
-        ["layout"] = "layout [hw version]", ["menu"] = "menu", ["frame"] = "frame <menu> <frame>", ["search"] = "search <text>",
+        ["layout"] = "layout [hw version] [software version]", ["menu"] = "menu", ["frame"] = "frame <menu> <frame>", ["search"] = "search <text>",
         ["help"] = "help <parameter id>", ["set"] = "set <id> <value>", ["save"] = "save <file>", ["open"] = "open <file>",
         ["geofence"] = "geofence export|import <file>", ["list"] = "list <file> IbeaconList|IbuttonList",
         ["ble"] = "ble save <slot> <mac> <device type> <scenario> [name] | ble delete <slot>", ["about"] = "about",
@@ -71,6 +71,10 @@ internal sealed class Commands(IServiceProvider services, TextWriter output, boo
 
     public async Task RunAsync(TextReader input)
     {
+        // The language chosen in an earlier run, kept in the session's user settings.
+        var language = await Get<InMemoryServerDataService>().GetCurrentLanguageAsync();
+        if (Get<ILocalizationProvider>().IsLanguageSupported(language))
+            SetLanguage(language);
         while (await input.ReadLineAsync() is { } line)
         {
             var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
@@ -209,8 +213,8 @@ internal sealed class Commands(IServiceProvider services, TextWriter output, boo
                 _terminal = Get<IDebugPortReaderFactory>().Create(a[0], null, _ct);
                 Print($"ok terminal {a[0]}, log {_terminal.LogFileName}");
                 return true;
-            case ("layout", 0 or 1):
-                await LayoutAsync(a.Length == 1 ? a[0] : null);
+            case ("layout", <= 2) when a.Length < 2 || Version.TryParse(a[1], out _):
+                await LayoutAsync(a.ElementAtOrDefault(0), a.Length == 2 ? Version.Parse(a[1]) : null);
                 return true;
             case ("menu", 0):
                 await MenuAsync();
@@ -297,10 +301,10 @@ internal sealed class Commands(IServiceProvider services, TextWriter output, boo
     }
 
     /// <summary>
-    /// Builds the layout of the connected device's hardware, or of the given hardware version, from the
-    /// metadata, with the values read from the device.
+    /// Builds the layout of the connected device's hardware, or of the given hardware version (and
+    /// software version, else the latest), from the metadata, with the values read from the device.
     /// </summary>
-    private async Task LayoutAsync(string? hardwareVersion)
+    private async Task LayoutAsync(string? hardwareVersion, Version? softwareVersion)
     {
         var online = Device.Connected && hardwareVersion is null;
         hardwareVersion ??= Device.Connected ? Device.HardwareVersion : Get<IMetadataDocumentsCollector>().GetHardwareInfo().HardwareVersionTypes[0].Version;
@@ -311,7 +315,7 @@ internal sealed class Commands(IServiceProvider services, TextWriter output, boo
             return;
         }
 
-        var metadata = Get<ILayoutProvider>().Provide(hardwareVersion, null, online ? Device.SpecId : 1);
+        var metadata = Get<ILayoutProvider>().Provide(hardwareVersion, softwareVersion, online ? Device.SpecId : 1);
         if (metadata.IsFailure)
         {
             Print($"error: {metadata.Error}");
@@ -340,10 +344,11 @@ internal sealed class Commands(IServiceProvider services, TextWriter output, boo
         }
 
         var repository = Get<LayoutRepositoryService>();
-        foreach (var item in _layout.MenuItems)
+        // The names of the layout's menu items, translated again at a language change.
+        foreach (var item in _layout.Layout!.MenuItems)
         {
             var frames = await repository.GetTranslatedMenuFrameInfosAsync(item.Index);
-            Print($"{item.Index} {item.Name}: {(frames.IsSuccess ? string.Join(", ", frames.Value.Select(f => $"{f.Index} {f.Name}")) : frames.Error)}");
+            Print($"{item.Index} {item.Name}: {(frames.IsSuccess ? string.Join(", ", frames.Value.Select(f => $"{f.Index} {f.TranslatedName}")) : frames.Error)}");
         }
 
         var guide = await repository.GetDeviceGuideAsync(_configurationId);
@@ -618,7 +623,7 @@ internal sealed class Commands(IServiceProvider services, TextWriter output, boo
 
     /// <summary>
     /// Switches the language of the texts (the user setting of the session), if it is one of the
-    /// supported ones.
+    /// supported ones; the current layout, whose texts were fixed when it was built, is translated again.
     /// </summary>
     private async Task LanguageAsync(string name)
     {
@@ -629,11 +634,23 @@ internal sealed class Commands(IServiceProvider services, TextWriter output, boo
             return;
         }
 
-        var culture = CultureInfo.GetCultureInfo(name);
-        localization.CurrentCulture = culture;
-        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = culture;
+        var culture = SetLanguage(name);
         await Get<InMemoryServerDataService>().SetCurrentLanguageAsync(culture.Name);
         await Get<IStatusUpdateService>().TranslateCurrentStatusAsync(_ct);
+        if (await Get<Data.Common.Interfaces.IDataService>().GetLayoutAsync(_configurationId) is { } layout)
+            layout.TranslateWithChildren(Get<Localization.Client.IConfigurationTranslatorFactory>().GetConfigurationTranslator(layout.DeviceFamily, layout.SpecId));
         Print($"ok {culture.Name} ({culture.NativeName})");
+    }
+
+    /// <summary>
+    /// The language of every thread that has none of its own: the commands' own flow keeps none, as a
+    /// culture set in a command would end with it.
+    /// </summary>
+    private CultureInfo SetLanguage(string name)
+    {
+        var culture = CultureInfo.GetCultureInfo(name);
+        Get<ILocalizationProvider>().CurrentCulture = culture;
+        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = culture;
+        return culture;
     }
 }

@@ -63,6 +63,7 @@ internal static class Start
     {
         var builder = Host.CreateApplicationBuilder(new HostApplicationBuilderSettings { Args = args, ContentRootPath = AppContext.BaseDirectory });
         var folder = builder.Configuration["DataFolder"] is { Length: > 0 } configured ? configured : Path.Combine(Path.GetTempPath(), "Configurator");
+        Directory.CreateDirectory(folder);
         builder.Logging.ClearProviders().SetMinimumLevel(LogLevel.Trace).AddNLog(LogFile(Path.Combine(folder, "configurator.log"), builder.Configuration["LogLevel"]));
         AddParts(builder.Services, builder.Configuration, folder);
         return builder.Build();
@@ -118,11 +119,15 @@ internal static class Start
             .AddSingleton<IHardwareVersionTypeProvider, HardwareVersionTypeProvider>();
         services.AddSingleton<IResxDocumentsCollector, ResxDocumentsCollector>().AddSingleton<ILocalizationProvider, ResxLocalizationProvider>();
 
-        // The session's data store (one session for the whole run) and the configuration services.
+        // The session's data store (one session for the whole run) and the configuration services. Its
+        // user settings (the language) are the data folder's UserSettings.json, read at the start and
+        // saved when the host stops.
         services.AddSingleton(sp =>
         {
-            var data = new InMemoryServerDataService(sp.GetRequiredService<IDeviceGuideUpdater>(), new InMemoryDataStoreManager(folder));
-            data.GetOrCreateDataStore(Guid.NewGuid());
+            var stores = new InMemoryDataStoreManager(folder);
+            var data = new InMemoryServerDataService(sp.GetRequiredService<IDeviceGuideUpdater>(), stores);
+            data.GetOrCreateDataStore(Guid.Empty);
+            sp.GetRequiredService<IHostApplicationLifetime>().ApplicationStopping.Register(stores.PersistAllDataStores);
             return data;
         });
         services.AddSingleton<IDataService>(sp => sp.GetRequiredService<InMemoryServerDataService>());

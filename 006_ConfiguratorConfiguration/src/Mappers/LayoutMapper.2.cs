@@ -55,6 +55,7 @@ public partial class LayoutMapper : ILayoutMapper
     [UnconditionalSuppressMessage("Trimming", "IL2091:The type parameter 'T' is passed through \"xmlPath\" param.",
         Justification = "Map can't reach here, because of configured reflection settings")]
     [MapPropertyFromSource(nameof(BtItem.BleName), Use = nameof(MapBtItemName))]
+    [MapProperty(nameof(MetadataGenerator.Models.Base.Io.BtItem.Label), nameof(BtItem.LocalizationKey))]
     [MapperIgnoreTarget(nameof(LayoutModels.Component.DisableIfNoAccess))]
     private partial LayoutModels.Bluetooth.BtItem Map(MetadataGenerator.Models.Base.Io.BtItem source);
 }

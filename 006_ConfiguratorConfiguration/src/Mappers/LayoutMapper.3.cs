@@ -22,8 +22,10 @@ public partial class LayoutMapper : ILayoutMapper
     /// matching properties by name. Renaming a property on either side needs a matching rename or
     /// explicit Mapperly configuration, or the mapping changes.
     /// </summary>
+    [MapProperty(nameof(MetadataGenerator.Models.Base.Io.BtDeviceType.Label), nameof(BtDeviceType.LocalizationKey))]
     private partial BtDeviceType Map(MetadataGenerator.Models.Base.Io.BtDeviceType source);
     
+    [MapProperty(nameof(MetadataGenerator.Models.Base.Io.BtScenarioType.Label), nameof(BtScenarioType.LocalizationKey))]
     private partial BtScenarioType Map(MetadataGenerator.Models.Base.Io.BtScenarioType source);
     
     /// <summary>
