@@ -12,6 +12,7 @@ using Configurator.Configuration;
 using Configurator.Configuration.ConfigurationInfo;
 using Configurator.Configuration.Csv.ListFileFormatters;
 using Configurator.Configuration.CustomDeserializers;
+using Configurator.Configuration.DependencyBuilder;
 using Configurator.Configuration.Models;
 using Configurator.Data;
 using Configurator.Device;
@@ -24,6 +25,7 @@ using Configurator.LayoutModels.Extensions;
 using Configurator.Messaging;
 using Configurator.Messaging.Models;
 using Configurator.ParameterEditor.Models.Parameters;
+using Configurator.ParameterEditor.Models.Response;
 using Configurator.Shared.Web;
 using Configurator.Shared.Web.Configuration;
 using Configurator.Shared.Web.FirmwareBundleUpdate;
@@ -44,18 +46,18 @@ internal sealed class Commands(IServiceProvider services, TextWriter output, boo
     private static readonly Dictionary<string, string> Usage = new()
     {
         ["ports"] = "ports", ["connect"] = "connect <port>", ["reconnect"] = "reconnect", ["disconnect"] = "disconnect",
-        ["info"] = "info [imei]", ["send"] = "send <text>", ["read"] = "read", ["write"] = "write", ["reset"] = "reset",
+        ["info"] = "info [imei]", ["send"] = "send <text>", ["read"] = "read", ["write"] = "write", ["reset"] = "reset | reset <parameter id> ...",
         ["pins"] = "pins [a-b-c]",
-        ["password"] = "password enter <pw> | set <pw> [primary|recovery] | change <old> <new> | remove | check <pw> | unlock <code> | info",
+        ["password"] = "password enter <pw> | set <pw> [primary|recovery] | change <old> <new> [primary|recovery] | remove [primary|recovery] | check|validate <pw> [primary|recovery] | unlock <code> | info",
         ["sim"] = "sim enable|disable|enter <sim> <pin> | change <sim> <pin> <new pin> | toggle <sim>", ["status"] = "status",
         ["ble-scan"] = "ble-scan",
         ["files"] = "files list | upload <local file> <device path> | download <device path> <local file> | delete <device path>|exception | info <device path> | dump <folder> | exception <file>",
-        ["update"] = "update fw|dtb|modem <file> | update dfu", ["bundle"] = "bundle <zip> [apply]",
+        ["update"] = "update fw|dtb|modem <file> | update dfu", ["bundle"] = "bundle <zip> [apply [<chosen step> ...]]",
         ["certs"] = "certs list | validate <tag> <file> | upload <tag> <file> [<tag> <file> ...]",
         ["logfilters"] = "logfilters get [id ...] | set <id>=on|off ... [save] | save | reset", ["terminal"] = "terminal <port>",
-        ["layout"] = "layout [hw version]", ["menu"] = "menu", ["frame"] = "frame <menu> <frame>", ["search"] = "search <text>",
-        ["help"] = "help <parameter id>", ["set"] = "set <id> <value>", ["save"] = "save <file>", ["open"] = "open <file>",
-        ["geofence"] = "geofence export|import <file>", ["list"] = "list <file> IbeaconList|IbuttonList",
+        ["layout"] = "layout [hw version]", ["menu"] = "menu | menu guide <step>", ["frame"] = "frame <menu> <frame>", ["search"] = "search <text> | search ids <text>",
+        ["help"] = "help <parameter id>|<geofence id> | help block <name>", ["set"] = "set <id> <value>", ["save"] = "save <file>", ["open"] = "open <file>",
+        ["geofence"] = "geofence export|import <file> | zone <id> | zones | delete <id> ... | set <parameter id>|<geofence id> <value>", ["list"] = "list <file> IbeaconList|IbuttonList",
         ["ble"] = "ble save <slot> <mac> <device type> <scenario> [name] | ble delete <slot>", ["about"] = "about",
         ["language"] = "language <culture>", ["keys"] = "keys add <text>", ["quit"] = "quit",
     };
@@ -169,6 +171,10 @@ internal sealed class Commands(IServiceProvider services, TextWriter output, boo
             case ("reset", 0):
                 Print(await Get<DeviceService>().ResetConfigurationAsync(_ct));
                 return true;
+            case ("reset", > 0) when a.All(id => int.TryParse(id, out _)):
+                var defaults = await Get<ParametersEditingService>().ResetParametersAsync(_configurationId, a.Select(int.Parse).ToList(), _ct);
+                Print(defaults, () => Json(defaults.Value));
+                return true;
             case ("pins", 0 or 1):
                 await PinsAsync(a);
                 return true;
@@ -195,8 +201,8 @@ internal sealed class Commands(IServiceProvider services, TextWriter output, boo
                 return true;
             case ("update", 2):
                 return await UpdateAsync(a[0], a[1]);
-            case ("bundle", 1 or 2) when a.Length == 1 || a[1] == "apply":
-                await BundleAsync(a[0], a.Length == 2);
+            case ("bundle", > 0) when a.Length == 1 || a[1] == "apply" && a.Skip(2).All(step => int.TryParse(step, out _)):
+                await BundleAsync(a[0], a.Length > 1 ? a.Skip(2).Select(int.Parse).ToArray() : null);
                 return true;
             case ("certs", > 0):
                 return await CertificatesAsync(a);
@@ -215,10 +221,19 @@ internal sealed class Commands(IServiceProvider services, TextWriter output, boo
             case ("menu", 0):
                 await MenuAsync();
                 return true;
+            case ("menu", 2) when a[0] == "guide" && int.TryParse(a[1], out var step):
+                var completed = await Get<LayoutRepositoryService>().SetGuideStepAsCompletedAsync(_configurationId, step);
+                var guide = await Get<LayoutRepositoryService>().GetDeviceGuideAsync(_configurationId);
+                Print(completed.IsFailure ? completed : guide, () => Print($"device guide: {JsonSerializer.Serialize(guide.Value, Publisher.JsonOptions)}"));
+                return true;
             case ("frame", 2) when int.TryParse(a[0], out var menuIndex) && int.TryParse(a[1], out var frameIndex):
                 var frame = await Get<LayoutRepositoryService>().GetFrameItemFromDbAsync(menuIndex, frameIndex);
                 Print(frame, () => Print(string.Join(Environment.NewLine, frame.Value.FindAllComponents()
                     .Select(c => $"{c.ParameterId} {c.Label} = {c.ParameterValue}{(c.IsDisabled ? " (hidden)" : "")}"))));
+                return true;
+            case ("search", > 1) when a[0] == "ids":
+                var ids = await Get<SearchService>().SearchAvlIdsAsync(_configurationId, Rest(line, 2));
+                Print(ids, () => Print(string.Join(Environment.NewLine, ids.Value.Select(r => $"{r.AvlId} {r.ParameterName}").DefaultIfEmpty("nothing found"))));
                 return true;
             case ("search", > 0):
                 var found = await Get<SearchService>().SearchAsync(_configurationId, Rest(line, 1));
@@ -227,9 +242,15 @@ internal sealed class Commands(IServiceProvider services, TextWriter output, boo
             case ("help", 0):
                 Print(string.Join(Environment.NewLine, Usage.Values));
                 return true;
-            case ("help", 1) when int.TryParse(a[0], out var parameterId):
-                var help = await Get<HelpService>().GetParameterHelpAsync(parameterId);
+            case ("help", 1):
+                var help = int.TryParse(a[0], out var parameterId)
+                    ? await Get<HelpService>().GetParameterHelpAsync(parameterId)
+                    : await Get<HelpService>().GetParameterHelpAsync(a[0]);
                 Print(help, () => Json(help.Value));
+                return true;
+            case ("help", > 1) when a[0] == "block":
+                var blockHelp = await Get<HelpService>().GetBlockHelpAsync(Rest(line, 2));
+                Print(blockHelp, () => Json(blockHelp.Value));
                 return true;
             case ("set", >= 1) when int.TryParse(a[0], out var id):
                 var set = await Get<ParametersEditingService>().UpdateParameterAsync(_configurationId, id, Rest(line, 2), false, false, _ct);
@@ -245,6 +266,17 @@ internal sealed class Commands(IServiceProvider services, TextWriter output, boo
                 });
                 return true;
             case ("open", 1):
+                // The file's hardware and software versions are checked against the layout first; a
+                // mismatch is a warning, and the file opens.
+                await using (var file = File.OpenRead(a[0]))
+                {
+                    var compatible = await Get<ParametersEditingService>().CheckConfigFileCompatibilityAsync(_configurationId, file, Path.GetFileName(a[0]));
+                    if (compatible.IsFailure)
+                        Print($"{(compatible.ErrorType == ErrorType.Warning ? "warning" : "error")}: {compatible.Error}");
+                    if (compatible.IsFailure && compatible.ErrorType != ErrorType.Warning)
+                        return true;
+                }
+
                 await using (var file = File.OpenRead(a[0]))
                 {
                     var opened = await Get<ParametersEditingService>().LoadParametersFromPath(_configurationId, file, Path.GetFileName(a[0]));
@@ -266,10 +298,14 @@ internal sealed class Commands(IServiceProvider services, TextWriter output, boo
                     Print(imported, () => Json(imported.Value));
                 }
                 return true;
+            case ("geofence", > 0):
+                return await GeofenceAsync(a, line);
             case ("list", 2) when Enum.TryParse<LayoutModels.Enums.FileType>(a[1], true, out var listType):
                 await using (var file = File.OpenRead(a[0]))
                 {
-                    var formatted = ListFormatterFactory.Create(new TypedFileTransfer { FileType = listType }).Format(file);
+                    // The layout's list component of that type gives the format (its data types or pattern).
+                    var component = _layout?.Layout?.FindAllComponents().OfType<TypedFileTransfer>().FirstOrDefault(c => c.FileType == listType);
+                    var formatted = ListFormatterFactory.Create(component ?? new TypedFileTransfer { FileType = listType }).Format(file);
                     Print(formatted.IsError
                         ? $"error: {formatted.Error!.Title} {string.Join(' ', formatted.Error.Paragraphs)}"
                         : string.Join(Environment.NewLine, formatted.Result!.Prepend($"ok {formatted.Result!.Length} items")));
@@ -328,6 +364,10 @@ internal sealed class Commands(IServiceProvider services, TextWriter output, boo
             Device.Layout = _layout.Layout;
             Print($"ok layout {_layout.Id}: {_layout.HwVersion} {_layout.FmType} version {_layout.Version} ({_layout.Title}), " +
                   $"{_layout.MenuItems.Count} menu items, {_layout.InitialValues.Parameters.Count} parameters");
+            _layout.Warnings.ForEach(warning => Print($"warning: {warning}"));
+            _layout.Alerts.ForEach(alert => Print($"alert {alert.Type}: {alert.Title} {alert.Description}"));
+            foreach (var banner in _layout.ParameterSaveBanners)
+                Print($"banner {banner.BannerType}: {banner.Description}");
         });
     }
 
@@ -351,7 +391,8 @@ internal sealed class Commands(IServiceProvider services, TextWriter output, boo
     }
 
     /// <summary>
-    /// Sends the modified parameters, each with the type of its layout component.
+    /// Sends the modified parameters, each with the type of its layout component, then sets or removes
+    /// the passwords as the editing service reports; once all went through, nothing counts as modified.
     /// </summary>
     private async Task WriteAsync()
     {
@@ -365,8 +406,29 @@ internal sealed class Commands(IServiceProvider services, TextWriter output, boo
         var types = Device.Layout.FindAllComponents().GroupBy(c => c.ParameterId).ToDictionary(g => g.Key, g => g.First().ParameterType);
         var parameters = modified.Value.Parameters
             .Select(p => new ParameterObjectWithType { Id = p.ParameterId, Value = p.NewParameterValue, ParameterType = types.GetValueOrDefault(p.ParameterId) }).ToList();
-        var stored = await Get<ICommunication>().Configuration.StoreConfigurationAsync(parameters, _ct);
+        var stored = parameters.Count == 0 ? Result.Ok() : await Get<ICommunication>().Configuration.StoreConfigurationAsync(parameters, _ct);
         Print(stored, () => Print($"ok {parameters.Count} parameters written{string.Concat(parameters.Select(p => $" {p.Id}={p.Value}"))}"));
+        if (stored.IsFailure)
+            return;
+
+        foreach (var (state, keyType, id) in new[]
+                 {
+                     (modified.Value.ConfigurationPasswordState, ConfigurationKeyType.Primary, Device.Layout.Keyword),
+                     (modified.Value.RecoveryConfigurationPasswordState, ConfigurationKeyType.Recovery, Device.Layout.RecoveryKeyword),
+                 }.Where(password => password.Item1 != ConfigurationPasswordState.NoChange))
+        {
+            var password = (await Get<Data.Common.Interfaces.IDataService>().GetParameterContextAsync(_configurationId, id))?.ParameterValue;
+            var result = string.IsNullOrEmpty(password)
+                ? await Get<ICommunication>().Security.RemoveKeyword(keyType, _ct)
+                : await Get<CommandsService>().SetDevicePassword(password, keyType, _ct);
+            Print(result, () => Print($"ok {keyType} password {(string.IsNullOrEmpty(password) ? "removed" : "set")}"));
+            if (result.IsFailure)
+                return;
+        }
+
+        var moderator = Get<IDtModerator<int>>();
+        moderator.LoadParameterContexts((await Get<Data.Common.Interfaces.IDataService>().GetParameterContextsAsync(_configurationId))!, []);
+        await moderator.SaveDependencyTreeChanges();
     }
 
     private async Task PinsAsync(string[] a)
@@ -400,16 +462,22 @@ internal sealed class Commands(IServiceProvider services, TextWriter output, boo
             case ("set", 2 or 3) when a.Length == 2 || Enum.TryParse<ConfigurationKeyType>(a[2], true, out _):
                 Print(await Get<CommandsService>().SetDevicePassword(a[1], a.Length == 3 ? Enum.Parse<ConfigurationKeyType>(a[2], true) : ConfigurationKeyType.Primary, _ct));
                 return true;
-            case ("change", 3):
-                var changed = await security.ChangeKeyword(a[1], a[2], ConfigurationKeyType.Primary, _ct);
+            case ("change", 3 or 4) when KeyType(a, 3) is { } keyType:
+                var changed = await security.ChangeKeyword(a[1], a[2], keyType, _ct);
                 Print(changed, () => Json(changed.Value));
                 return true;
-            case ("remove", 1):
-                var removed = await security.RemoveKeyword(ConfigurationKeyType.Primary, _ct);
+            case ("remove", 1 or 2) when KeyType(a, 1) is { } keyType:
+                var removed = await security.RemoveKeyword(keyType, _ct);
                 Print(removed, () => Json(removed.Value));
                 return true;
-            case ("check", 2):
-                Print(await security.CheckKeyword(ConfigurationKeyType.Primary, a[1], _ct));
+            case ("check", 2 or 3) when KeyType(a, 2) is { } keyType:
+                Print(await security.CheckKeyword(keyType, a[1], _ct));
+                return true;
+            case ("validate", 2 or 3) when KeyType(a, 2) is { } keyType:
+                // Against the edited password when it was changed, else against the device's.
+                var layout = _layout?.Layout;
+                Print(layout is null ? Result.Fail("no layout (layout [hw version])")
+                    : await Get<ParametersEditingService>().ValidatePasswordAsync(_configurationId, keyType == ConfigurationKeyType.Primary ? layout.Keyword : layout.RecoveryKeyword, a[1], _ct));
                 return true;
             case ("unlock", 2):
                 var unlocked = await Get<DeviceService>().EnterUnlockCodeAsync(Device.Port, a[1], _ct);
@@ -423,6 +491,11 @@ internal sealed class Commands(IServiceProvider services, TextWriter output, boo
                 return false;
         }
     }
+
+    /// <summary>The key type named at position <paramref name="at"/> of the arguments, primary when none is.</summary>
+    private static ConfigurationKeyType? KeyType(string[] a, int at) =>
+        a.Length <= at ? ConfigurationKeyType.Primary
+        : a[at] is "primary" or "recovery" ? Enum.Parse<ConfigurationKeyType>(a[at], true) : null;
 
     private async Task<bool> SimAsync(string[] a)
     {
@@ -533,19 +606,61 @@ internal sealed class Commands(IServiceProvider services, TextWriter output, boo
         };
     }
 
-    private async Task BundleAsync(string path, bool apply)
+    /// <summary>
+    /// Lists the bundle's steps, numbered: a step that changes the version will update, one whose version
+    /// is unchanged may be chosen; applying updates the first kind and the chosen ones of the second.
+    /// </summary>
+    private async Task BundleAsync(string path, int[]? chosen)
     {
         var firmware = Get<FirmwareUpdateService>();
         Result<FirmwareBundleUpdateInfo> info;
         await using (var file = File.OpenRead(path))
             info = await firmware.GetFirmwareBundleUpdateInfoAsync(file, _ct);
-        Print(info, () => Print(string.Join(Environment.NewLine, info.Value.UpdateSteps.Select(s => $"{s.McuType} {s.FileType} {s.FileName} {s.CurrentVersion} -> {s.NewVersion}").DefaultIfEmpty("nothing to update"))));
-        if (info.IsFailure || !apply)
+        Print(info, () => Print(string.Join(Environment.NewLine, info.Value.UpdateSteps.Select((s, i) =>
+            $"{i + 1} {s.McuType} {s.FileType} {s.FileName} {s.CurrentVersion} -> {s.NewVersion} {(s.CanChooseToUpdate ? "may be chosen" : "will update")}").DefaultIfEmpty("nothing to update"))));
+        if (info.IsFailure || chosen is null)
             return;
 
+        var preference = new FirmwareBundleUpdateInfo(info.Value.UpdateSteps.Where((s, i) => s.CanChooseToUpdate && chosen.Contains(i + 1)).Select(s => s with { ShouldUpdate = true }).ToList());
         await using var bundle = File.OpenRead(path);
-        var result = await firmware.UpdateFirmwareBundleAsync(bundle, info.Value, _ct);
+        var result = await firmware.UpdateFirmwareBundleAsync(bundle, preference, _ct);
         Print(result.Type == FirmwareUpdateResultType.Ok ? "ok" : $"error: {result.Type} {result.ErrorDetails}");
+    }
+
+    /// <summary>
+    /// The geozones of the layout's geofence, and its parameters.
+    /// </summary>
+    private async Task<bool> GeofenceAsync(string[] a, string line)
+    {
+        var geofence = Get<GeofenceService>();
+        switch (a[0], a.Length)
+        {
+            case ("zone", 2) when int.TryParse(a[1], out var zoneId):
+                var zone = await geofence.GetGeozoneByIdAsync(zoneId, _ct);
+                Print(zone, () => Print($"{zone.Value.Id} {zone.Value.GeozoneName}: " +
+                    string.Join(' ', zone.Value.FindAllComponents().Select(c => $"{(c.ParameterId > 0 ? c.ParameterId : c.GeofenceParameterId)}={c.ParameterValue}"))));
+                return true;
+            case ("zones", 1):
+                var table = await geofence.GetGeozoneTableAsync();
+                Print(table, () => Print(string.Join(Environment.NewLine, table.Value.Rows
+                    .Select(row => $"{row.GeozoneId} {row.Name}{(row.IsDisabled ? " (disabled)" : "")}: {string.Join(' ', row.Attributes.Select(x => $"{x.Name}={x.Value}"))}")
+                    .DefaultIfEmpty($"no geozone (at most {table.Value.MaxRowsCount})"))));
+                return true;
+            case ("delete", > 1) when a.Skip(1).All(id => int.TryParse(id, out _)):
+                var zoneIds = a.Skip(1).Select(int.Parse).ToArray();
+                Print(zoneIds.Length == 1 ? await geofence.DeleteGeozoneAsync(zoneIds[0]) : await geofence.DeleteGeozonesAsync(zoneIds));
+                return true;
+            case ("set", >= 2):
+                // A geofence with parameters (like its CSV import) edits them by their parameter ids, the
+                // other kind by their geofence ids.
+                var set = int.TryParse(a[1], out var id)
+                    ? await Get<ParametersEditingService>().UpdateParameterAsync(_configurationId, id, Rest(line, 3), false, false, _ct)
+                    : await Get<GeofenceParameterEditing>().UpdateGeoParameterAsync(a[1], Rest(line, 3), _ct);
+                Print(set, () => Json(set.Value));
+                return true;
+            default:
+                return false;
+        }
     }
 
     private async Task<bool> CertificatesAsync(string[] a)

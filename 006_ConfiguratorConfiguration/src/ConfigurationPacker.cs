@@ -139,11 +139,11 @@ public class ConfigurationPacker
                         paramContext => paramContext.ParameterProperties.ParameterValue);
         }
 
-        // Full exports include everything, so parametersToExclude is ignored here and
-        // skipPasswords has no effect unless modifiedOnly is set.
+        // Full exports include every parameter except the excluded ones.
         return
             listOfParameters
                 .Values
+                .Where(x => !parametersToExclude.Contains(x.ParameterProperties.ParameterId))
                 .ToDictionary(x => x.ParameterProperties.ParameterId,
                     x => x.ParameterProperties.ParameterValue);
     }

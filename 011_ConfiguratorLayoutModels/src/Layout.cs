@@ -31,6 +31,10 @@ public class Layout : ILayoutElement
     public DeviceStatusWindow DeviceStatusWindow { get; set; } = new();
     public DevicePinConfiguration? PinConfiguration { get; set; }
     public List<CertificateGroup>? CertificateGroups { get; set; }
+    /// <summary>
+    /// The device guide's steps as the metadata gives them.
+    /// </summary>
+    public List<DeviceGuide.DeviceGuideModel> GuideSteps { get; set; } = [];
 
     [JsonIgnore]
     public IEnumerable<ILayoutElement> ChildElements => MenuItems;

@@ -55,7 +55,7 @@ public class DeviceGuideCreator : IDeviceGuideCreator
         Shared.Web.IConfigurationTranslator translator) {
         List<DeviceGuideStep> guideSteps = new();
 
-        var guideModel = DeviceGuideModelsFactory.Create(layout.HwVersion);
+        var guideModel = DeviceGuideModelsFactory.Create(layout.HwVersion, layout.GuideSteps);
 
         var index = 0;
         foreach (var model in guideModel.DeviceGuideModels) {

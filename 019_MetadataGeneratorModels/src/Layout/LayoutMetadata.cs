@@ -16,6 +16,12 @@ public class LayoutMetadata : ILayoutElement
     [XmlElement("MenuItem")]
     public List<MenuItem> MenuItems { get; set; } = [];
 
+    /// <summary>
+    /// The steps of the device guide, in order.
+    /// </summary>
+    [XmlElement("GuideStep")]
+    public List<GuideStep> GuideSteps { get; set; } = [];
+
     [XmlAttribute]
     public string Version { get; set; }
 
@@ -120,6 +126,22 @@ public class LayoutMetadata : ILayoutElement
 
         MenuItems = MenuItems.OrderBy(menuItem => menuItem.SortIndex).ToList();
     }
+}
+
+/// <summary>
+/// A step of the device guide: the parameter it points to (and checks, for ParameterCheck), its text's
+/// localization key and its kind (a GuideStepType name: Necessary, Optional or ParameterCheck).
+/// </summary>
+public class GuideStep
+{
+    [XmlAttribute]
+    public int ParameterId { get; set; }
+
+    [XmlAttribute]
+    public string LocalizationKey { get; set; }
+
+    [XmlAttribute]
+    public string GuideType { get; set; }
 }
 
 /// <summary>
