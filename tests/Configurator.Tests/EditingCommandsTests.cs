@@ -153,16 +153,17 @@ public class EditingCommandsTests
         using (var zip = ZipFile.Open(bundle, ZipArchiveMode.Create))
         {
             using (var manifest = new StreamWriter(zip.CreateEntry("manifest.json").Open()))
-                manifest.Write("""{"schema_version":"1","files":[{"type":"dtb","subType":"hostMcu","id":{"appId":"tapp","spec":1},"version":"1.0.0","ident":[{"id":"dtb-ft3000"}],"filename":"dtb.bin"}]}""");
-            using (var dtb = new StreamWriter(zip.CreateEntry("dtb.bin").Open()))
-                dtb.Write("device tree");
+                manifest.Write("""{"schema_version":"1","files":[{"type":"mainFw","subType":"hostMcu","id":{"appId":"tapp","spec":1},"version":"1.1.0","ident":[{"id":"fw-ft3000"}],"filename":"fw.bin"},{"type":"dtb","subType":"hostMcu","id":{"appId":"tapp","spec":1},"version":"1.0.0","ident":[{"id":"dtb-ft3000"}],"filename":"dtb.bin"}]}""");
+            foreach (var name in new[] { "fw.bin", "dtb.bin" })
+                using (var image = new StreamWriter(zip.CreateEntry(name).Open()))
+                    image.Write(name);
         }
 
-        var lines = await RunAsync($"connect SIM1\nbundle {bundle} apply\nbundle {bundle} apply 1\n");
+        var lines = await RunAsync($"connect SIM1\nbundle {bundle} apply\nbundle {bundle} apply 2\n");
 
-        Assert.Equal("1 TappMcu DeviceTreeBlob dtb.bin 1.0.0 -> 1.0.0 may be chosen", lines[1]);
-        Assert.StartsWith("error: NothingToUpdate", lines[2]);
-        Assert.Equal("ok", lines[4]);
+        Assert.Equal(["1 TappMcu Binary fw.bin 1.1.0 -> 1.1.0 may be chosen", "2 TappMcu DeviceTreeBlob dtb.bin 1.0.0 -> 1.0.0 may be chosen"], lines[1..3]);
+        Assert.StartsWith("error: NothingToUpdate", lines[3]);
+        Assert.Equal("ok", lines[6]);
     }
 
     [Fact]
