@@ -11,7 +11,7 @@ public class DeviceRegisterTests
     [Fact]
     public async Task TheConnectedDeviceIsTrackedAgainOnceItsSessionAnswersAfterAReboot()
     {
-        using var host = Start.Build(["--Features:SimulateDevice=true", $"--DataFolder={Directory.CreateTempSubdirectory().FullName}"]);
+        using var host = StartSession.Host(StartSession.NewFolder());
         var output = new StringWriter();
         await new Commands(host.Services, output).RunAsync(new StringReader("connect SIM1\nlayout\n"));
         var communication = host.Services.GetRequiredService<ICommunication>();

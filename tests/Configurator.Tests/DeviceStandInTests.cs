@@ -8,6 +8,8 @@ using Configurator.Device.Status;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
 
+using static Configurator.Tests.StartSession;
+
 namespace Configurator.Tests;
 
 /// <summary>
@@ -15,18 +17,6 @@ namespace Configurator.Tests;
 /// </summary>
 public class DeviceStandInTests
 {
-    internal static IHost Host(string folder, params string[] settings) =>
-        Start.Build(["--Features:SimulateDevice=true", $"--DataFolder={folder}", .. settings]);
-
-    internal static async Task<string[]> RunAsync(IHost host, string input)
-    {
-        var output = new StringWriter();
-        await new Commands(host.Services, output).RunAsync(new StringReader(input));
-        return output.ToString().Split(Environment.NewLine);
-    }
-
-    internal static string NewFolder() => Directory.CreateTempSubdirectory().FullName;
-
     [Fact]
     public async Task StatusAndItsEventShowTheValuesOfThePlatformRecords()
     {
@@ -189,12 +179,12 @@ public class FirmwareUpdateOnTheStandInTests
     [Fact]
     public async Task FirmwareUpdateRightAfterConnectSendsTheMinifiedImageAndTheDeviceRunsItsVersion()
     {
-        var folder = DeviceStandInTests.NewFolder();
-        using var host = DeviceStandInTests.Host(folder);
+        var folder = NewFolder();
+        using var host = Host(folder);
         var image = DeviceStandInTests.Gfh("1.2.0", (1, 0, 3000), (2, 1, 5000));
         await File.WriteAllBytesAsync(Path.Combine(folder, "fw.xim"), DeviceStandInTests.Container("1.2.0", image));
 
-        var lines = await DeviceStandInTests.RunAsync(host, $"connect SIM1\nupdate fw {folder}/fw.xim\nreconnect\ninfo\nfiles download /FwImage {folder}/received\n");
+        var lines = await RunAsync(host, $"connect SIM1\nupdate fw {folder}/fw.xim\nreconnect\ninfo\nfiles download /FwImage {folder}/received\n");
 
         Assert.DoesNotContain(lines, line => line.StartsWith("error"));
         Assert.Contains("\"firmwareVersion\":\"1.2.0\"", lines[^3]);
@@ -207,8 +197,8 @@ public class DtbAndBundleOnTheStandInTests
     [Fact]
     public async Task TheDeviceRunsTheDtbAndTheBundleItWasGiven()
     {
-        var folder = DeviceStandInTests.NewFolder();
-        using var host = DeviceStandInTests.Host(folder);
+        var folder = NewFolder();
+        using var host = Host(folder);
         await File.WriteAllBytesAsync(Path.Combine(folder, "dtb.e.xim"), DeviceStandInTests.Container("1.3.0", DeviceStandInTests.Gfh("1.3.0", (1, 0, 100))));
         using (var zip = ZipFile.Open(Path.Combine(folder, "bundle.zip"), ZipArchiveMode.Create))
         {
@@ -223,7 +213,7 @@ public class DtbAndBundleOnTheStandInTests
                     await entry.WriteAsync(DeviceStandInTests.Gfh(version, (1, 0, 100)));
         }
 
-        var lines = await DeviceStandInTests.RunAsync(host, $"connect SIM1\nupdate dtb {folder}/dtb.e.xim\nreconnect\nupdate dfu\nbundle {folder}/bundle.zip apply\nreconnect\nupdate dfu\n");
+        var lines = await RunAsync(host, $"connect SIM1\nupdate dtb {folder}/dtb.e.xim\nreconnect\nupdate dfu\nbundle {folder}/bundle.zip apply\nreconnect\nupdate dfu\n");
 
         Assert.DoesNotContain(lines, line => line.StartsWith("error"));
         Assert.Equal(["ImageTypeMainFwHostMcu 1.1.0 fw-ft3000", "ImageTypeDtbhostMcu 1.3.0 dtb-ft3000"], lines.SkipWhile(line => line != "ok 39 parameters").Skip(1).Take(2));

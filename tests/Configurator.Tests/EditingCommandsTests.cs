@@ -8,15 +8,13 @@ namespace Configurator.Tests;
 /// </summary>
 public class EditingCommandsTests
 {
-    private static readonly string Folder = Directory.CreateTempSubdirectory().FullName;
+    private static readonly string Folder = StartSession.NewFolder();
 
     /// <summary>Runs the commands in one session of the start on the device stand-in; the output lines.</summary>
     private static async Task<string[]> RunAsync(string commands, params string[] settings)
     {
-        using var host = Start.Build(["--Features:SimulateDevice=true", $"--DataFolder={Directory.CreateTempSubdirectory().FullName}", .. settings]);
-        var output = new StringWriter();
-        await new Commands(host.Services, output).RunAsync(new StringReader(commands));
-        return output.ToString().Split(Environment.NewLine).Where(line => !line.StartsWith("event ")).ToArray();
+        using var host = StartSession.Host(StartSession.NewFolder(), settings);
+        return (await StartSession.RunAsync(host, commands)).Where(line => !line.StartsWith("event ")).ToArray();
     }
 
     private static string File(string name, string text)

@@ -10,16 +10,11 @@ namespace Configurator.Tests;
 [Collection(nameof(LanguageTests))]
 public class LanguageTests : IDisposable
 {
-    private readonly string _folder = Directory.CreateTempSubdirectory().FullName;
+    private readonly string _folder = StartSession.NewFolder();
 
-    private IHost Host() => Start.Build(["--Features:SimulateDevice=true", $"--DataFolder={_folder}"]);
+    private IHost Host() => StartSession.Host(_folder);
 
-    private static async Task<string> RunAsync(IHost host, string input)
-    {
-        var output = new StringWriter();
-        await new Commands(host.Services, output).RunAsync(new StringReader(input));
-        return output.ToString();
-    }
+    private static async Task<string> RunAsync(IHost host, string input) => string.Join(Environment.NewLine, await StartSession.RunAsync(host, input));
 
     public void Dispose() => CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = null;
 

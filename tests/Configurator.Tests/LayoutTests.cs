@@ -4,10 +4,8 @@ public class LayoutTests
 {
     private static async Task<string> RunAsync(string input)
     {
-        using var host = Start.Build(["--Features:SimulateDevice=true", $"--DataFolder={Directory.CreateTempSubdirectory().FullName}"]);
-        var output = new StringWriter();
-        await new Commands(host.Services, output).RunAsync(new StringReader(input));
-        return output.ToString();
+        using var host = StartSession.Host(StartSession.NewFolder());
+        return string.Join(Environment.NewLine, await StartSession.RunAsync(host, input));
     }
 
     [Fact]

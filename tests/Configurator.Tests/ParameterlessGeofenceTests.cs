@@ -8,15 +8,13 @@ public class ParameterlessGeofenceTests
     [Fact]
     public async Task AGeofenceParameterIsSetAndExplainedByItsGeofenceIdAndTheExportShowsIt()
     {
-        var folder = Directory.CreateTempSubdirectory().FullName;
+        var folder = StartSession.NewFolder();
         var csv = Path.Combine(folder, "zones.csv");
-        using var host = Start.Build([$"--DataFolder={folder}"]);
-        var output = new StringWriter();
+        using var host = StartSession.Host(folder);
 
-        await new Commands(host.Services, output).RunAsync(new StringReader(
-            $"layout FT3000AB\ngeofence zone 0\ngeofence set Enable-0 1\ngeofence set Priority-0 High\nhelp Priority-0\ngeofence export {csv}\n"));
+        var lines = await StartSession.RunAsync(host,
+            $"layout FT3000AB\ngeofence zone 0\ngeofence set Enable-0 1\ngeofence set Priority-0 High\nhelp Priority-0\ngeofence export {csv}\n");
 
-        var lines = output.ToString().Split(Environment.NewLine);
         Assert.StartsWith("0 : Priority-0=None GenerateEvent-0=No event", lines[1]);
         Assert.Contains("\"updatedGeofenceParameters\":{\"Priority-0\":\"High\"}", lines[3]);
         Assert.Contains("\"text\":\"High (SMS parameter value = High);\"", lines[4]);

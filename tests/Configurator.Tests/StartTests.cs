@@ -21,7 +21,7 @@ namespace Configurator.Tests;
 /// </summary>
 public class StartTests
 {
-    private static IHost Host() => Start.Build(["--Features:SimulateDevice=true", $"--DataFolder={Directory.CreateTempSubdirectory().FullName}"]);
+    private static IHost Host() => StartSession.Host(StartSession.NewFolder());
 
     [Fact]
     public void EveryJobsEntryPointIsComposed()
