@@ -183,20 +183,6 @@ public class PortTracker : IPortTracker
         return addSuccessful;
     }
 
-    private async Task TryRemovePortAsync(string? portName)
-    {
-        EnsureArg.IsNotNullOrEmpty(portName, nameof(portName));
-
-        if (!TryGetPortState(portName, out var trackerPortState))
-        {
-            _log.LogTrace(() => nameof(TryRemovePortAsync) + '(' + portName + ") -> not found");
-            return;
-        }
-
-        _log.LogTrace(() => nameof(TryRemovePortAsync) + '(' + portName + ") -> trying to remove");
-        await RemovePort(portName);
-    }
-
     private bool TryGetPortState(string portName, out PortStatus trackerPortState)
     {
         return _portStates.TryGetValue(portName, out trackerPortState!);
