@@ -104,8 +104,15 @@ internal sealed class Commands(IServiceProvider services, TextWriter output, boo
             }
         }
 
+        await StopTerminalAsync();
+    }
+
+    /// <summary>Ends the debug terminal, if one runs.</summary>
+    private async Task StopTerminalAsync()
+    {
         if (_terminal is not null)
             await _terminal.DisposeAsync();
+        _terminal = null;
     }
 
     private void Print(string line)
@@ -153,8 +160,7 @@ internal sealed class Commands(IServiceProvider services, TextWriter output, boo
                 return true;
             case ("disconnect", 0):
                 // The debug terminal ends with the session.
-                await (_terminal?.DisposeAsync() ?? ValueTask.CompletedTask);
-                _terminal = null;
+                await StopTerminalAsync();
                 Print(await Get<DeviceService>().DisconnectAsync(_ct));
                 return true;
             case ("info", 0):
@@ -216,9 +222,7 @@ internal sealed class Commands(IServiceProvider services, TextWriter output, boo
             case ("logfilters", > 0):
                 return await LogFiltersAsync(a);
             case ("terminal", 1):
-                if (_terminal is not null)
-                    await _terminal.DisposeAsync();
-                _terminal = null;
+                await StopTerminalAsync();
                 _terminal = Get<IDebugPortReaderFactory>().Create(a[0], null, _ct);
                 Print($"ok terminal {a[0]}, log {_terminal.LogFileName}");
                 return true;
