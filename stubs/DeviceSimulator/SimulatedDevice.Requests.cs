@@ -123,6 +123,8 @@ public sealed partial class SimulatedDevice
                 if (!_keys.ContainsKey(request.CfgsecSetKey.KeyNo))
                     return Nack(ErrorCategory.EcatGeneric, InvalidArgument);
                 _keys[request.CfgsecSetKey.KeyNo] = request.CfgsecSetKey.Key;
+                // The session that sets a key was authorised to set it, so it stays authorised.
+                session.Authorised = true;
                 return Ack();
             case RootRequest.RequestOneofCase.CfgsecCheckKey:
                 return AckIf(_keys.TryGetValue(request.CfgsecCheckKey.KeyNo, out var key) && key.Length > 0 &&

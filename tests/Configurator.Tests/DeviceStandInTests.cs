@@ -43,7 +43,7 @@ public class DeviceStandInTests
         var lines = await RunAsync(host, "connect SIM1\nlayout\nstatus\n");
 
         Assert.Equal("dallas sensors: [{\"ioId\":3020,\"avlId\":76,\"value\":\"28FF641E0316045A\",\"name\":\"Dallas Temperature ID 1\"}," +
-                     "{\"ioId\":3030,\"avlId\":77,\"value\":\"28FF2A3B0416041C\",\"name\":\"Dallas Temperature ID 2\"}]", lines[5]);
+                     "{\"ioId\":3030,\"avlId\":77,\"value\":\"28FF2A3B0416041C\",\"name\":\"Dallas Temperature ID 2\"}]", lines[6]);
     }
 
     [Fact]
@@ -72,7 +72,7 @@ public class DeviceStandInTests
         var lines = await RunAsync(host, "connect SIM1\nlogfilters set 2=on save\nlogfilters set 3=off\nlayout\npins AIN1-DIN2-AIN2\nreconnect\nlogfilters get\n");
 
         Assert.Equal(["2:GNSS=on 3:MODEM=on", "2:GNSS=on 3:MODEM=off"], lines[1..3]);
-        Assert.Equal(["ok", "ok 39 parameters", "2:GNSS=on 3:MODEM=on"], lines[5..8]);
+        Assert.Equal(["ok", "ok 42 parameters", "2:GNSS=on 3:MODEM=on"], lines[6..9]);
     }
 
     [Fact]
@@ -216,7 +216,7 @@ public class DtbAndBundleOnTheStandInTests
         var lines = await RunAsync(host, $"connect SIM1\nupdate dtb {folder}/dtb.e.xim\nreconnect\nupdate dfu\nbundle {folder}/bundle.zip apply\nreconnect\nupdate dfu\n");
 
         Assert.DoesNotContain(lines, line => line.StartsWith("error"));
-        Assert.Equal(["ImageTypeMainFwHostMcu 1.1.0 fw-ft3000", "ImageTypeDtbhostMcu 1.3.0 dtb-ft3000"], lines.SkipWhile(line => line != "ok 39 parameters").Skip(1).Take(2));
+        Assert.Equal(["ImageTypeMainFwHostMcu 1.1.0 fw-ft3000", "ImageTypeDtbhostMcu 1.3.0 dtb-ft3000"], lines.SkipWhile(line => line != "ok 42 parameters").Skip(1).Take(2));
         Assert.Equal(["1 TappMcu Binary fw.bin 1.1.0 -> 1.4.0 will update", "2 TappMcu DeviceTreeBlob dtb.bin 1.3.0 -> 1.5.0 will update"], lines.SkipWhile(line => !line.StartsWith("1 TappMcu")).Take(2));
         Assert.Equal(["ImageTypeMainFwHostMcu 1.4.0 fw-ft3000", "ImageTypeDtbhostMcu 1.5.0 dtb-ft3000"], lines[^3..^1]);
     }

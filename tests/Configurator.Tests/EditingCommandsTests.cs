@@ -45,13 +45,25 @@ public class EditingCommandsTests
     }
 
     [Fact]
+    public async Task BothPasswordsAreWrittenInOneWriteAndTheSessionGoesOn()
+    {
+        var lines = await RunAsync("connect SIM1\nlayout\nset 10 Secret12\nset 11 Rec12345\nwrite\npassword validate Rec12345 recovery\npassword check Rec12345 recovery\nread\n",
+            "--Features:CommBoxesPreConfiguration=true");
+
+        var written = Array.IndexOf(lines, "ok Primary password set");
+        Assert.Equal(["ok Primary password set", "ok Recovery password set", "ok", "ok"], lines[written..(written + 4)]);
+        Assert.StartsWith("1000=60", lines[written + 4]);
+    }
+
+    [Fact]
     public async Task SaveLeavesTheKeywordOutOfTheFile()
     {
         var file = Path.Combine(Folder, "keyword.cfg");
 
-        await RunAsync($"layout FT3000AA\nset 10 Secret12\nsave {file}\n");
+        await RunAsync($"layout FT3000AA\nset 10 Secret12\nset 11 Rec12345\nsave {file}\n");
 
         Assert.DoesNotContain(";10:", System.IO.File.ReadAllText(file));
+        Assert.DoesNotContain(";11:", System.IO.File.ReadAllText(file));
         Assert.Contains(";1003:internet;", System.IO.File.ReadAllText(file));
     }
 
@@ -103,9 +115,9 @@ public class EditingCommandsTests
     [Fact]
     public async Task AnEnteredPasswordIsCheckedAgainstTheEditedOne()
     {
-        var lines = await RunAsync("layout\nset 10 Secret12\npassword validate Secret12\npassword validate Other123\npassword validate Secret12 recovery\n");
+        var lines = await RunAsync("layout\nset 10 Secret12\nset 11 Rec12345\npassword validate Secret12\npassword validate Other123\npassword validate Rec12345 recovery\npassword validate Secret12 recovery\n");
 
-        Assert.Equal(["ok", "error: Incorrect password.", "error: Parameter 0 does not exist."], lines[2..5]);
+        Assert.Equal(["ok", "error: Incorrect password.", "ok", "error: Incorrect password."], lines[3..7]);
     }
 
     [Fact]
@@ -129,9 +141,14 @@ public class EditingCommandsTests
     [Fact]
     public async Task HelpAnswersForABlock()
     {
-        var lines = await RunAsync("layout\nhelp block SystemSettings\n");
+        var lines = await RunAsync("layout\nhelp block MovementDetection\nhelp block SystemSettings\nlanguage de\nhelp block movementdetection\n");
 
-        Assert.Contains("No information is available for this block name (SystemSettings)", lines[1]);
+        Assert.Contains("\"text\":\"Movement detection\"", lines[1]);
+        Assert.Contains("\"text\":\"When the device counts as moving and as stopped.\"", lines[1]);
+        Assert.Contains("\"text\":\"How long the device must stand still before a movement stops.\"", lines[1]);
+        Assert.Contains("\"text\":\"Minimum = 1, Maximum = 60, Default = \\u00222\\u0022;\"", lines[1]);
+        Assert.Contains("No information is available for this block name (SystemSettings)", lines[2]);
+        Assert.Contains("\"text\":\"Verz\\u00F6gerung des Bewegungsbeginns\"", lines[4]);
     }
 
     [Fact]

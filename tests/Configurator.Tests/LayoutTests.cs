@@ -30,6 +30,7 @@ public class LayoutTests
 
         Assert.StartsWith("ok layout 1: FT3000AA FT3000 version 1.0.0.0 (01.00.00)", lines[0]);
         Assert.Equal("13003 FOTA WEB = 1", lines[4]);
+        Assert.Contains("1011 Movement stop delay = 60", lines);
         Assert.Equal("error: Software version not found.", lines[^3]);
         Assert.Equal("usage: layout [hw version] [software version]", lines[^2]);
     }

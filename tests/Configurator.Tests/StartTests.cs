@@ -54,14 +54,14 @@ public class StartTests
         Assert.StartsWith("ok FT3000AA firmware 1.1.0 IMEI 350000000000001", lines[0]);
         Assert.Contains("1000=60 1001=0", lines[1]);
         Assert.StartsWith("ok layout 1: FT3000AA", lines[2]);
-        Assert.Contains("\"parameterId\":1002", lines[4]);
-        Assert.StartsWith("error: ", lines[5]);
-        Assert.Equal("ok 1 parameters written 1001=1", lines[6]);
-        Assert.Contains("\"deviceImei\":\"350000000000001\"", lines[7]);
-        Assert.StartsWith("ok 38 parameters saved", lines[10]);
-        Assert.Contains("\"1001\":\"1\"", lines[11]);
-        Assert.Equal("ok", lines[12]);
-        Assert.StartsWith("unknown command 'conect'; commands: ports, connect", lines[13]);
-        Assert.Equal([""], lines[14..]);
+        Assert.Contains("\"parameterId\":1002", lines[5]);
+        Assert.StartsWith("error: ", lines[6]);
+        Assert.Equal("ok 1 parameters written 1001=1", lines[7]);
+        Assert.Contains("\"deviceImei\":\"350000000000001\"", lines[8]);
+        Assert.StartsWith("ok 40 parameters saved", lines[11]);
+        Assert.Contains("\"1001\":\"1\"", lines[12]);
+        Assert.Equal("ok", lines[13]);
+        Assert.StartsWith("unknown command 'conect'; commands: ports, connect", lines[14]);
+        Assert.Equal([""], lines[15..]);
     }
 }

@@ -52,12 +52,12 @@ public class MetadataGeneratorTests
 
         Assert.True(result.IsSuccess, result.Error);
         var layout = result.Value;
-        Assert.Equal(("1.1.0.0", DeviceFamily.ATX, "FT3000", 10), (layout.Version, layout.DeviceFamily, layout.FmType, layout.Keyword));
+        Assert.Equal(("1.1.0.0", DeviceFamily.ATX, "FT3000", 10, 11), (layout.Version, layout.DeviceFamily, layout.FmType, layout.Keyword, layout.RecoveryKeyword));
         var frame = Assert.Single(layout.MenuItems[0].Frames);
         var segments = frame.Blocks.SelectMany(block => block.Segments).ToList();
         Assert.Equal(AllParameterIds, ParameterIds(layout));
         Assert.Equal(["0", "1", "2"], segments[1].Component.CollectionConfig.CollectionItems.Select(item => item.Value));
-        Assert.Equal(10, segments.Single(segment => segment.PasswordBox != null).PasswordBox.ParameterId);
+        Assert.Equal([10, 11], segments.Where(segment => segment.PasswordBox != null).Select(segment => segment.PasswordBox.ParameterId));
         var list = Assert.Single(segments.Single(segment => segment.GroupBox != null).GroupBox.Components);
         Assert.Equal([1004, 1005, 1006], list.ListConfig.GetListParameterIds());
     }

@@ -390,7 +390,7 @@ namespace Configurator.Configuration.Mappers
             dest.MaxConverted = dest.GetConverted(src.ValueConverter, src.Max);
         }
 
-        private static double? ParseStringToDoubleInvariant(string value)
+        private static double? ParseStringToDoubleInvariant(string? value)
         {
             if (!string.IsNullOrEmpty(value))
             {
