@@ -6,20 +6,21 @@ namespace Communication.Base.Payload.Tests;
 
 public class LinkListenerTests
 {
-    private sealed class FakeLink(params byte[][] chunks) : ILink
+    // Holds no data until the test enqueues it, as a link's data comes after its caller has subscribed.
+    private sealed class FakeLink : ILink
     {
-        private readonly ConcurrentQueue<byte[]> _chunks = new(chunks);
+        public ConcurrentQueue<byte[]> Chunks { get; } = new();
 
         public async Task<bool> WaitForDataAsync(int delayBetweenChecksMs, CancellationToken ct)
         {
-            while (_chunks.IsEmpty && !ct.IsCancellationRequested)
+            while (Chunks.IsEmpty && !ct.IsCancellationRequested)
                 await Task.Delay(delayBetweenChecksMs);
-            return !_chunks.IsEmpty;
+            return !Chunks.IsEmpty;
         }
 
         public Task<int> ReadAsync(byte[] array, int offset, int count, CancellationToken ct)
         {
-            _chunks.TryDequeue(out var chunk);
+            Chunks.TryDequeue(out var chunk);
             chunk.CopyTo(array, offset);
             return Task.FromResult(chunk.Length);
         }
@@ -37,8 +38,11 @@ public class LinkListenerTests
     public async Task LinkBytesReachTheHandlerAndComeBackAsPayloads()
     {
         var payloads = new ConcurrentQueue<(byte, byte[])>();
-        var listener = new LinkListener(new FakeLink([3, 1, 2], [], [4, 9]), handler => new ChannelPrefixHandler(handler));
+        var link = new FakeLink();
+        var listener = new LinkListener(link, handler => new ChannelPrefixHandler(handler));
         listener.OnPayloadReceived += (channel, bytes) => payloads.Enqueue((channel, bytes.ToArray()));
+        foreach (var chunk in new byte[][] { [3, 1, 2], [], [4, 9] })
+            link.Chunks.Enqueue(chunk);
 
         for (var i = 0; i < 200 && payloads.Count < 2; i++)
             await Task.Delay(10);
