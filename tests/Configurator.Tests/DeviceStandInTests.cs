@@ -1,10 +1,10 @@
 using System.Buffers.Binary;
 using System.IO.Compression;
-using System.Text;
 using System.Text.Json;
 using System.Threading.Channels;
 using Configurator.Device;
 using Configurator.Device.Status;
+using Jalterex.Firmware.Tests;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
 
@@ -117,48 +117,11 @@ public class DeviceStandInTests
     /// </summary>
     internal static byte[] Gfh(string version, params (ushort Kind, uint Crc, int Size)[] partitions)
     {
-        const int headerSize = 996;
-        var bytes = new byte[headerSize + partitions.Sum(p => p.Size)];
-        BinaryPrimitives.WriteUInt32LittleEndian(bytes, 0x4D4D4D);
-        "FILE_INFO\0"u8.CopyTo(bytes.AsSpan(8));
-        BinaryPrimitives.WriteUInt32LittleEndian(bytes.AsSpan(32), (uint)bytes.Length);
+        var bytes = TestImages.Gfh([.. partitions.Select((p, i) => (p.Kind, p.Crc, Enumerable.Repeat((byte)(i + 1), p.Size).ToArray()))]);
         var parts = version.Split('.').Select(ushort.Parse).ToArray();
         (bytes[36], bytes[37]) = ((byte)parts[0], (byte)parts[1]);
         BinaryPrimitives.WriteUInt16LittleEndian(bytes.AsSpan(38), parts[2]);
-        BinaryPrimitives.WriteUInt32LittleEndian(bytes.AsSpan(40), headerSize);
-        var offset = headerSize;
-        for (var i = 0; i < partitions.Length; i++)
-        {
-            var entry = bytes.AsSpan(476 + i * 32);
-            BinaryPrimitives.WriteUInt16LittleEndian(entry, partitions[i].Kind);
-            BinaryPrimitives.WriteUInt32LittleEndian(entry[4..], (uint)offset);
-            BinaryPrimitives.WriteUInt32LittleEndian(entry[8..], (uint)partitions[i].Size);
-            BinaryPrimitives.WriteUInt32LittleEndian(entry[12..], partitions[i].Crc);
-            bytes.AsSpan(offset, partitions[i].Size).Fill((byte)(i + 1));
-            offset += partitions[i].Size;
-        }
-
         return bytes;
-    }
-
-    /// <summary>
-    /// A firmware container (README "Firmware container") of the image, for any device and firmware.
-    /// </summary>
-    internal static byte[] Container(string version, byte[] image)
-    {
-        using var stream = new MemoryStream();
-        using (var writer = new BinaryWriter(stream, Encoding.UTF8))
-        {
-            writer.Write("XIMC"u8);
-            writer.Write(version);
-            writer.Write(1);
-            writer.Write(1);
-            writer.Write(image.Length);
-            writer.Write(image);
-            Array.ForEach([0, 0, 0, 0], writer.Write);
-        }
-
-        return stream.ToArray();
     }
 
     /// <summary>
@@ -182,7 +145,7 @@ public class FirmwareUpdateOnTheStandInTests
         var folder = NewFolder();
         using var host = Host(folder);
         var image = DeviceStandInTests.Gfh("1.2.0", (1, 0, 3000), (2, 1, 5000));
-        await File.WriteAllBytesAsync(Path.Combine(folder, "fw.xim"), DeviceStandInTests.Container("1.2.0", image));
+        await File.WriteAllBytesAsync(Path.Combine(folder, "fw.xim"), TestImages.Container(image, [], []));
 
         var lines = await RunAsync(host, $"connect SIM1\nupdate fw {folder}/fw.xim\nreconnect\ninfo\nfiles download /FwImage {folder}/received\n");
 
@@ -199,7 +162,7 @@ public class DtbAndBundleOnTheStandInTests
     {
         var folder = NewFolder();
         using var host = Host(folder);
-        await File.WriteAllBytesAsync(Path.Combine(folder, "dtb.e.xim"), DeviceStandInTests.Container("1.3.0", DeviceStandInTests.Gfh("1.3.0", (1, 0, 100))));
+        await File.WriteAllBytesAsync(Path.Combine(folder, "dtb.e.xim"), TestImages.Container(DeviceStandInTests.Gfh("1.3.0", (1, 0, 100)), [], []));
         using (var zip = ZipFile.Open(Path.Combine(folder, "bundle.zip"), ZipArchiveMode.Create))
         {
             await using (var manifest = new StreamWriter(zip.CreateEntry("manifest.json").Open()))

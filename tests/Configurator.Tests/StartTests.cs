@@ -44,13 +44,11 @@ public class StartTests
     public async Task APipedSessionRunsFromConnectToDisconnect()
     {
         using var host = Host();
-        var output = new StringWriter();
         var file = Path.Combine(Directory.CreateTempSubdirectory().FullName, "x.cfg");
 
-        await new Commands(host.Services, output).RunAsync(new StringReader(
-            $"connect SIM1\nread\nlayout\nset 1001 1\nset 1000 9999\nwrite\nstatus\nsave {file}\nopen {file}\ndisconnect\nconect\nquit\nread\n"));
+        var lines = await StartSession.RunAsync(host,
+            $"connect SIM1\nread\nlayout\nset 1001 1\nset 1000 9999\nwrite\nstatus\nsave {file}\nopen {file}\ndisconnect\nconect\nquit\nread\n");
 
-        var lines = output.ToString().Split(Environment.NewLine);
         Assert.StartsWith("ok FT3000AA firmware 1.1.0 IMEI 350000000000001", lines[0]);
         Assert.Contains("1000=60 1001=0", lines[1]);
         Assert.StartsWith("ok layout 1: FT3000AA", lines[2]);
