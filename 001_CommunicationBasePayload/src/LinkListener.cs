@@ -64,12 +64,18 @@ public class LinkListener : EventBasedPayloadHandler, IAsyncDisposable, IDisposa
         GC.SuppressFinalize(this);
     }
 
-    public ValueTask DisposeAsync()
+    public async ValueTask DisposeAsync()
     {
         Dispose();
         GC.SuppressFinalize(this);
         // Awaiting the result completes only once the listening loop has ended.
-        return new ValueTask(_linkListenerTask);
+        try
+        {
+            await _linkListenerTask.ConfigureAwait(false);
+        }
+        catch (OperationCanceledException)
+        {
+        }
     }
 
     private async Task ListenToLinkInputLoop()
