@@ -62,7 +62,7 @@ public static class MessageTableExtensions
     {
         var dt = ParseDateTime(buildTime);
         // Unparseable input is returned unchanged instead of being formatted.
-        return dt > DateTime.MinValue ? dt.ToString(BuildTimeFormat) : buildTime;
+        return dt > DateTime.MinValue ? new DateTimeOffset(DateTime.SpecifyKind(dt, DateTimeKind.Utc)).ToString(BuildTimeFormat, CultureInfo.InvariantCulture) : buildTime;
     }
 
     private static readonly Regex WhitespaceRegex = new(@"\s+", RegexOptions.Compiled);
