@@ -25,16 +25,15 @@ namespace Configurator.Base
 
         public void Send(T data)
         {
-            // An observer unsubscribing inside OnNext modifies the list and makes the enumeration
-            // throw.
-            foreach (var observer in _observers) {
+            // A copy is walked, so an observer may unsubscribe inside OnNext.
+            foreach (var observer in _observers.ToArray()) {
                 observer.OnNext(data);
             }
         }
 
         public void Stop()
         {
-            foreach (var observer in _observers) {
+            foreach (var observer in _observers.ToArray()) {
                 observer.OnCompleted();
             }
             // Clearing after OnCompleted means later Sends reach nobody until new observers
