@@ -159,9 +159,11 @@ public class CertificateService : ICertificateService
 
         // Extra validation only for crt
         var certBytes = new byte[certificate.Stream.Length];
-        // A single Read call is trusted to fill the whole buffer of Stream.Length bytes; a shorter
-        // read leaves trailing zeros that make the certificate fail to parse.
-        certificate.Stream.Read(certBytes, 0, certBytes.Length);
+        // Reads repeatedly until the buffer of Stream.Length bytes is full or the stream ends.
+        var totalRead = 0;
+        int bytesRead;
+        while (totalRead < certBytes.Length && (bytesRead = certificate.Stream.Read(certBytes, totalRead, certBytes.Length - totalRead)) > 0)
+            totalRead += bytesRead;
         // Rewinds after reading so the later merge copies the whole file instead of nothing.
         certificate.Stream.Seek(0, SeekOrigin.Begin);
 
