@@ -226,6 +226,15 @@ public sealed partial class CommandExecutor : ICommunication
                 {
                     break;
                 }
+
+                try
+                {
+                    await Task.Delay(MillisecondsBetweenDeviceChecks, ct);
+                }
+                catch (OperationCanceledException)
+                {
+                    break;
+                }
             }
         }
 
