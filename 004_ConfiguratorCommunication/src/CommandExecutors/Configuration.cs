@@ -71,13 +71,18 @@ internal class Configuration : IConfigurationCommands
 
         _logger.LogInformation("{ParameterCount} parameters will be saved using {DialogCount} {DialogName} dialog(s)", cfgParameters.Length, dialogs.Length, nameof(SetParamsDialog));
 
-        // All chunks are sent concurrently; each one's result is read from its FailedParams rather
-        // than from the returned Result.
-        await Task.WhenAll(dialogs.Select(s => _communication.ProcessDialog(s, cancellationToken)));
+        // All chunks are sent concurrently; each one's result is read from its FailedParams and
+        // from the returned Result.
+        var chunkResults = await Task.WhenAll(dialogs.Select(s => _communication.ProcessDialog(s, cancellationToken)));
         var failedParams = dialogs.SelectMany(s => s.FailedParams).ToList();
         if (failedParams.Count > 0)
         {
             return Result.Fail(CreateStoringParamsErrorMessage(failedParams, changedParameters));
+        }
+
+        if (chunkResults.Any(r => r.IsFailure))
+        {
+            return chunkResults.First(r => r.IsFailure);
         }
 
         // Save is attempted only when every chunk was accepted without failed parameters.
