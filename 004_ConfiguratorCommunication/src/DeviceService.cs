@@ -73,18 +73,17 @@ public class DeviceService
 
         var createSessionResult = await _communication.ConnectToDeviceAsync(ignoreInitialization: false, ct);
 
-        // This check comes before the session result is examined, so a device that reports a
-        // keyword without authorization clears the stored primary password and throws even when
-        // session creation failed.
+        if (!createSessionResult.IsSuccess)
+        {
+            return Result.Fail<List<ResponseValueT<string, string>>>(createSessionResult.Error);
+        }
+
+        // A device that reports a keyword without authorization clears the stored primary password
+        // and throws, so the user is asked for it.
         if (deviceInfo.KeywordSupported && !deviceInfo.Authorized)
         {
             _currentDevice.SetPrimaryPassword(null);
             throw new UnauthorizedAccessException();
-        }
-
-        if (!createSessionResult.IsSuccess)
-        {
-            return Result.Fail<List<ResponseValueT<string, string>>>(createSessionResult.Error);
         }
 
         // The primary keyword takes precedence; the recovery keyword is tried only when no primary
