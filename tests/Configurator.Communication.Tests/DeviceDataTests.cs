@@ -69,6 +69,8 @@ public class DeviceDataTests
         var status = Assert.IsType<FtDeviceStatus>(rig.Current.CurrentStatuses);
         Assert.Equal("1.0.0", status.ModemInformation!.Version);
         Assert.True(status.SwFeatures!.FileSystemFeatures!.ExceptionDumpSupported);
+        // The stand-in reports no constellation mask, so every system, IRNSS too, counts as enabled.
+        Assert.Equal(0, Assert.IsType<FtGnssStatus>(status.GnssStatusInformation).IrnssInUseCount);
         Assert.Equal(Rig.Imei, published.DeviceInfo!.Imei);
     }
 

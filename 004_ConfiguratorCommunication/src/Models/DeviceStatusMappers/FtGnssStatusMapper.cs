@@ -13,7 +13,7 @@ public class FtGnssStatusMapper : FtGenericStatusMapper<FtGnssStatus, Action<FtG
     /// <summary>
     /// Bits 0 to 5 all set, so every satellite system listed below is treated as enabled.
     /// </summary>
-    private const uint DefaultEnabledConstellations = 0b011111;
+    private const uint DefaultEnabledConstellations = 0b111111;
     
     private static readonly Dictionary<STParameter.ParamOneofCase, Action<FtGnssStatus, STParameter>> StatusMappingsTable = new()
     {
