@@ -267,8 +267,9 @@ internal sealed class DebugPortWriter
         {
             streamFile.Close();
             await streamFile.DisposeAsync();
-            // This clears only the local copy; the StreamFile field still holds the disposed
-            // stream, which CanWrite then rejects in WriteMessage.
+            // Clears both the local copy and the StreamFile field, so that no disposed stream is
+            // kept and a later open of the same path is not skipped.
+            StreamFile = null;
             streamFile = null;
         }
         catch (IOException e)
