@@ -60,10 +60,6 @@ internal class SerialPortWriter
         
         _logger.LogTrace(() => $"{port.PortName}: Writing {bytes.Length} bytes.");
 
-        // This overrides the parameter, so the input buffer is always discarded and any unread
-        // reply data is lost on every write.
-        discardInBufferBeforeWrite = true;
-        
         try
         {
             // Bytes left over from an earlier write are dropped before the new command is sent.
