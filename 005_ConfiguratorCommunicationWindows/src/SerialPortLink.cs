@@ -99,7 +99,14 @@ namespace Configurator.Communication.Windows
 				}
 				catch (Exception)
 				{
-					await Task.Delay(100, ct);
+					try
+					{
+						await Task.Delay(100, ct);
+					}
+					catch (OperationCanceledException)
+					{
+						break;
+					}
 				}
 			}
 		}
