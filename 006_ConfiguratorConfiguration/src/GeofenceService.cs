@@ -473,9 +473,9 @@ public class GeofenceService
         ManualGeofence geofence,
         CancellationToken ct)
     {
-        // String-keyed components are selected here, but their numeric ParameterId values are the
-        // ones passed to the reset.
-        var configParameterIds = geofence.FindAllComponents(comp => !string.IsNullOrEmpty(comp.GetParameterId<string>()))
+        // Components with positive integer ids are selected here, and those ParameterId values are
+        // the ones passed to the reset.
+        var configParameterIds = geofence.FindAllComponents(comp => comp.ParameterId > 0)
             .Select(comp => comp.ParameterId).ToArray();
 
         return await _regularParamEditor.ResetParametersAsync(ConfigurationConstants.ConfigurationId, configParameterIds, ct);
