@@ -51,7 +51,7 @@ public static class GenericAfterMaps
         else
         {
             componentsToModify = container.FindAllComponents()
-            .Where((Component c) => c.CollectionConfig != null && (c.LocalizationKey == @switch.DynamicSwitchId));
+            .Where((Component c) => c.CollectionConfig != null && (c.LocalizationKey == @switch.DynamicSwitchId || c.GeofenceId == @switch.DynamicSwitchId));
         }
 
 
