@@ -66,8 +66,8 @@ public class ParametersEditingService : ParameterEditing<int>, IParametersEditin
         ConfigurationPasswordState recoveryPasswordState = HandleModifiedPassword(recoveryPasswordParameter);
 
         var currentDevice = CurrentDevice;
-        // Changed passwords are added back to the modified list only for an initialized, connected
-        // device. Adding an entry that is already in the list makes it appear twice.
+        // Changed passwords are taken out of the modified list and added back only for an
+        // initialized, connected device.
         if (currentDevice is { Initialized: true, Connected: true })
         {
             if (passwordParameter != null && passwordState != ConfigurationPasswordState.NoChange)
@@ -394,7 +394,9 @@ public class ParametersEditingService : ParameterEditing<int>, IParametersEditin
 
     private static ParameterContext FindModifiedPassword(List<ParameterContext> modifiedParameters, int passwordId)
     {
-        return modifiedParameters.Find(parameter => parameter.ParameterProperties.ParameterId == passwordId);
+        ParameterContext passwordParameter = modifiedParameters.Find(parameter => parameter.ParameterProperties.ParameterId == passwordId);
+        modifiedParameters.Remove(passwordParameter);
+        return passwordParameter;
     }
 
     private ConfigurationPasswordState HandleModifiedPassword(ParameterContext passwordParameter)
