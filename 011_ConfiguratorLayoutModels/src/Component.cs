@@ -453,8 +453,8 @@ public class Component : Localized, ILayoutElement, Disablable.IDisablable, IDep
             var lastOpeningIndex = mainTooltip.LastIndexOf('<');
 
             // Inserts the column descriptions just before the last tag. This assumes that tag is a
-            // closing tag preceded by at least one character.
-            return mainTooltip.Insert(lastOpeningIndex - 1, tooltips);
+            // closing tag.
+            return mainTooltip.Insert(lastOpeningIndex, tooltips);
         }
 
         if (mainTooltip.StartsWith("<p>"))
