@@ -31,6 +31,11 @@ public class ManualGeofenceParameterResolver : RelativeParameterResolver
             geozoneId++;
         }
 
+        if (geofence.GeofenceTable == null)
+        {
+            return;
+        }
+
         // Table rows restart at 0 so row N resolves against the same keys as zone N.
         geozoneId = 0;
         //Generate key for parameters from the table
