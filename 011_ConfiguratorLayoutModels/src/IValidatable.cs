@@ -73,7 +73,7 @@ namespace Configurator.LayoutModels
                 // A key such as "7:1,2" yields "7" twice, once for each value, so duplicates are
                 // possible.
                 foreach (var dependency in SplitDependencyString(key))
-                    yield return dependency.Value;
+                    yield return dependency.ParameterName;
             }
         }
 

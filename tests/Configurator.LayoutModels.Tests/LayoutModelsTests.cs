@@ -60,6 +60,15 @@ public class LayoutModelsTests
     }
 
     [Fact]
+    public void ValidationTableKeysNameTheParametersTheRulesDependOn()
+    {
+        var data = new ValidationData("", "", []);
+        IValidatable component = new Component { ValidationTable = new() { [IValidatable.DefaultValidationKey] = data, ["7:1,2"] = data } };
+
+        Assert.Equal([7, 7], component.GetValidationDependentIds());
+    }
+
+    [Fact]
     public void LayoutTreeIsWalkedDownToItsParts()
     {
         var component = new Component { ParameterId = 5 };
