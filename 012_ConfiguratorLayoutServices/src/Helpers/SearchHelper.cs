@@ -168,7 +168,8 @@ public static class SearchHelper
         foreach (RowBase row in rowBases)
         {
             // Find the component with a LocalizationKey that is neither empty nor all digits as the "main" component for display as description for all results added, the taken description is the first description
-            Component primaryComponent = row.Components.First(c => !StringHelpers.IsAllDigitsOrEmpty(c.LocalizationKey));
+            // If no such component exists, the first component of the row is used instead
+            Component primaryComponent = row.Components.FirstOrDefault(c => !StringHelpers.IsAllDigitsOrEmpty(c.LocalizationKey)) ?? row.Components.First();
             
             foreach (Component component in row.Components.Where(c => MatchesSearch(c, searchTerm)))
             {
