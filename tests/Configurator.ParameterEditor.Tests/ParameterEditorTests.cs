@@ -92,6 +92,16 @@ public class ParameterEditorTests
         Assert.True(ParameterValidatorsFacade.Validate(metadata, ref value, ValidatorOptions.None).IsSuccess);
     }
 
+    [Fact]
+    public void ARegexRuleAfterASemicolonAndSpaceChecksTheText()
+    {
+        var metadata = new ParameterMetadata { ParameterType = ParameterType.String, RenderType = "Length(1-5); Regex^[0-9]+$" };
+        string digits = "123", letters = "12a";
+
+        Assert.True(ParameterValidatorsFacade.Validate(metadata, ref digits, ValidatorOptions.None).IsSuccess);
+        Assert.True(ParameterValidatorsFacade.Validate(metadata, ref letters, ValidatorOptions.None).IsFailure);
+    }
+
     [Theory]
     [InlineData("Int32ToHexConverter", "000000FF", "255")]
     [InlineData("UshortToTimeStringConverter", "14:30", "1430")]

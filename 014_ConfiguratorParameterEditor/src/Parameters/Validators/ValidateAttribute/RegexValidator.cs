@@ -18,9 +18,9 @@ internal class RegexValidator : AttributeValidator
 
         StringBuilder builder = new StringBuilder();
 
-        // Strips exactly five characters, so the rule must begin with the keyword with no leading
-        // spaces, e.g. "Regex^[0-9]+$".
-        string regex = attributeValue.Substring("Regex".Length);
+        // Skips leading spaces, then strips the keyword that the rule begins with,
+        // e.g. "Regex^[0-9]+$".
+        string regex = attributeValue.TrimStart().Substring("Regex".Length);
 
         if (!Regex.IsMatch(value, regex))
         {
