@@ -32,4 +32,16 @@ public class TranslatorTests
             Assert.Equal("Settings", translator.GetString("Title"));
         }
     }
+
+    [Fact]
+    public void AMergedKeyThatDiffersOnlyInCaseTakesTheSpecificText()
+    {
+        var primary = new LanguageDictionary("en", [new("Title", "Settings"), new("Save", "Save")]);
+        var specific = new LanguageDictionary("en", [new("title", "Device settings"), new("Port", "Port")]);
+
+        var merged = primary.CreateMergedWith(specific);
+
+        Assert.Equal(["Port", "Save", "Title"], merged.Keys.Order());
+        Assert.Equal("Device settings", merged["TITLE"]);
+    }
 }

@@ -85,10 +85,10 @@ public class LanguageDictionary : IReadOnlyDictionary<string, string>
 			}
 		}
 
-		// Keys only the specific dictionary has are appended. Except uses the default comparer,
-		// but a key differing only in case was already taken above, so the result holds no
+		// Keys only the specific dictionary has are appended. Except compares ignoring case,
+		// and a key differing only in case was already taken above, so the result holds no
 		// duplicates.
-		foreach (var key in specDictionary.Keys.Except(_dictionary.Keys))
+		foreach (var key in specDictionary.Keys.Except(_dictionary.Keys, StringComparer.OrdinalIgnoreCase))
 		{
 			resultingEntries.Add(new KeyValuePair<string, string>(key, specDictionary[key]));
 		}
