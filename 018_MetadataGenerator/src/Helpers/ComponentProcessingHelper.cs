@@ -235,7 +235,7 @@ namespace MetadataGenerator.Helpers
 
                 if (remoPack.Guids.Contains(innerComponent.Guid) ||
                     remoPack.ParameterIds.Contains(innerComponent.ParameterId) ||
-                    remoPack.AvlIds.Contains(innerComponent.AvlId))
+                    (innerComponent.AvlId != 0 && remoPack.AvlIds.Contains(innerComponent.AvlId)))
                 {
                     propertyInfo.SetValue(parentComponent, null);
                 }
