@@ -205,6 +205,16 @@ public static class FilteringHelpers
                 }
                 if (lastFilter.AreOverridesEqual(filter))
                 {
+                    // An empty hardware list is unrestricted, so it covers the other list.
+                    if (string.IsNullOrWhiteSpace(lastFilter.HwVersions))
+                    {
+                        return;
+                    }
+                    if (string.IsNullOrWhiteSpace(filter.HwVersions))
+                    {
+                        lastFilter.HwVersions = filter.HwVersions;
+                        return;
+                    }
                     // Parse results are ignored; the safe concat is relied on to tolerate unparsed
                     // output.
                     HwVersionParser.TryParse(lastFilter.HwVersions, out var hwVersions1);
