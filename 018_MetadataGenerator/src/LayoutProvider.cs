@@ -246,7 +246,7 @@ public class LayoutProvider : ILayoutProvider
         {
             softwareVersion = environmentVersion;
         }
-        else if (softwareVersion > environmentVersion)
+        else if (environmentVersion != null && softwareVersion > environmentVersion)
         {
             Log.LogInformation("Software version `{SoftwareVersion}` changing to environment version `{EnvironmentVersion}` due environment restrictions",
                 softwareVersion, environmentVersion);
