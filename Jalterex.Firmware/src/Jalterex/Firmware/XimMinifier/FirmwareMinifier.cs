@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;
-using A;
 
 namespace Jalterex.Firmware.XimMinifier
 {

@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading.Tasks;
 
-namespace A;
+namespace Jalterex.Firmware;
 
 internal partial class PinnedBuffer : IDisposable
 {

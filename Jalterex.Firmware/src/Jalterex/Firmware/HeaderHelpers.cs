@@ -3,7 +3,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Text;
 
-namespace A;
+namespace Jalterex.Firmware;
 
 /// <summary>
 /// Layout constants and bit helpers shared by the firmware header, block and file record

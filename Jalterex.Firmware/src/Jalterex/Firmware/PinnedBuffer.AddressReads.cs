@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
-namespace A;
+namespace Jalterex.Firmware;
 
 internal partial class PinnedBuffer
 {
