@@ -1,86 +1,57 @@
+using System.Text.Json.Serialization;
+
 namespace Configurator.LayoutModels.Enums;
 
 /// <summary>
-/// Component type
+/// JSON holds names, but integer input maps by position, so reordering changes what numbers read
+/// as.
 /// </summary>
+[JsonConverter(typeof(JsonStringEnumConverter))]
 public enum ComponentType
 {
+    Collection,
+    DropDownList,
+    Lls,
+    FileTransfer,
+    CertificateFileTransfer,
+    IOItem,
+    CanItem,
+    List,
+    NumberInput,
+    PasswordBox,
+    TableControl,
+    TextBox,
+    TextBoxMasked,
+    MultiCollection,
+    Switch,
+    LlsCalibration,
+    Bluetooth,
+    Geozones,
+    CustomButton,
+    ScheduleTable,
+    Label,
     /// <summary>
-    /// Single pick list
+    /// None is 21 and Unknown 24; an unset value is Collection (0).
     /// </summary>
-    SinglePickList = 0,
-
+    None,
+    DataMask,
+    ValueMonitor,
+    Unknown,
+    TypedFileTransfer,
+    TimePicker,
+    InlineComponents,
+    // Base matches the metadata's value, which the layout mapping copies by number.
+    Base,
+    DropDownCollection,
+    ContentRow,
+    IoContainer,
+    AccordionIoContainer,
+    RepeatableIoElementComplexContainer,
+    DividerLineHorizontal,
     /// <summary>
-    /// IO collection contains both multicollection and indicators from different IO collections.
-    /// Probably will not be used with AVL collections since it's unclear which bit flag values correlate to which indicator.
+    /// A single pick collection shown as a drop-down.
     /// </summary>
-    MultiCollection = 1,
-
-    /// <summary>
-    /// A single indicator referencing a single signal output.
-    /// </summary>
-    Indicator = 2,
-
-    /// <summary>
-    /// A graph for analog data
-    /// </summary>
-    LineGraph = 3,
-
-    /// <summary>
-    /// A collection containing several different IO collection elements.
-    /// IoCollection contains both "SinglePickList[]", "Indicators[]" and "MultiCollectionsParam[]".
-    /// </summary>
-    IoCollection = 4,
-
-    /// <summary>
-    /// A single progress bar
-    /// </summary>
-    ProgressBar = 5,
-
-    /// <summary>
-    /// A collection of progress bars
-    /// </summary>
-    ProgressBarCollection = 6,
-
-    /// <summary>
-    /// iButton Identifier
-    /// </summary>
-    IButtonIdentifier = 7,
-
-    /// <summary>
-    /// A single number picker
-    /// </summary>
-    NumberPicker = 8,
-
-    /// <summary>
-    /// A custom table
-    /// </summary>
-    CustomTable = 9,
-
-    /// <summary>
-    /// A bit operation table
-    /// </summary>
-    BitOperationTable = 12,
-
-    /// <summary>
-    /// Generic table, containing a mixture of rows
-    /// </summary>
-    GenericTable = 13,
-
-    /// <summary>
-    /// User macro table
-    /// </summary>
-    UserMacroTable = 14,
-
-    /// <summary>
-    /// Impulse counter
-    /// </summary>
-    ImpulseCounter = 16,
-
-    /// <summary>
-    /// Megahub, Updated impulse counter
-    /// </summary>
-    BigImpulseCounter = 17
+    DropDown = DropDownCollection
 }
 
 /// <summary>
@@ -89,10 +60,9 @@ public enum ComponentType
 public static class ComponentTypeExtensions
 {
     /// <summary>
-    /// Checks if this instance is one of the collection types, i.e. SinglePickList or MultiCollection.
+    /// Checks if this instance is one of the collection types: a single pick collection (shown as a
+    /// drop-down collection) or a multi collection.
     /// </summary>
-    /// <param name="componentType"></param>
-    /// <returns></returns>
     public static bool IsCollection(this ComponentType componentType)
-        => componentType is ComponentType.SinglePickList or ComponentType.MultiCollection;
+        => componentType is ComponentType.Collection or ComponentType.DropDownCollection or ComponentType.MultiCollection;
 }
