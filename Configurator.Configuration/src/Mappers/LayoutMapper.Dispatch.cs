@@ -2,7 +2,7 @@ using MetadataGenerator.Models.Layout;
 
 namespace Configurator.Configuration.Mappers;
 
-// The overloads that the Map(Layout) dispatch (LayoutMapper.7) calls for the element kinds that
+// The overloads that the Map(Layout) dispatch (LayoutMapper.LayoutElements) calls for the element kinds that
 // carry no data: each becomes its empty counterpart in Configurator.LayoutModels.Base.
 public partial class LayoutMapper
 {

@@ -3,7 +3,7 @@ using System.Text.Json.Serialization;
 namespace Configurator.LayoutModels.Base;
 
 // Counterparts of the layout element kinds that only the configuration mapper's Map(Layout)
-// dispatch names (Configurator.Configuration LayoutMapper.7, MetadataGenerator.Models.Layout); no layout of this product
+// dispatch names (Configurator.Configuration LayoutMapper.LayoutElements, MetadataGenerator.Models.Layout); no layout of this product
 // holds them, so they carry no data beyond a state's name.
 
 public abstract class DispatchedLayoutElement : ILayoutElement

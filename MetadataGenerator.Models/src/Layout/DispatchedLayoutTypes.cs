@@ -1,7 +1,7 @@
 namespace MetadataGenerator.Models.Layout;
 
-// Layout element kinds that only the editor mapper's Map(Layout) dispatch names (006
-// LayoutMapper.7); no metadata document of this product holds them, so they carry no members.
+// Layout element kinds that only the editor mapper's Map(Layout) dispatch names (Configurator.Configuration
+// LayoutMapper.LayoutElements); no metadata document of this product holds them, so they carry no members.
 
 public class MainMenu;
 public class RadioButtons;
