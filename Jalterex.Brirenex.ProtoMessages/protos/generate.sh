@@ -14,7 +14,7 @@ case "$(uname -s)-$(uname -m)" in
   *) tool=linux_x64/protoc ;;
 esac
 protoc="${PROTOC:-${NUGET_PACKAGES:-$HOME/.nuget/packages}/grpc.tools/2.85.0/tools/$tool}"
-[ -x "$protoc" ] || { echo "protoc not found at $protoc: run dotnet restore on the 022 project" >&2; exit 1; }
+[ -x "$protoc" ] || { echo "protoc not found at $protoc: run dotnet restore on the Jalterex.Brirenex.ProtoMessages project" >&2; exit 1; }
 
 tmp=$(mktemp -d)
 trap 'rm -rf "$tmp"' EXIT

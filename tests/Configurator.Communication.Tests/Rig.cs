@@ -28,7 +28,7 @@ using Microsoft.Extensions.Options;
 namespace Configurator.Communication.Tests;
 
 /// <summary>
-/// One simulated FT device (the product data's FT3000AA, firmware 1.1.0) and the 004 services joined
+/// One simulated FT device (the product data's FT3000AA, firmware 1.1.0) and the Configurator.Communication services joined
 /// as the program joins them, with the start's feature flags (the message tables in one folder) and
 /// file store (one folder); the publishers, which the start prints, are recorders.
 /// </summary>
