@@ -298,7 +298,7 @@ public sealed class BrirenexCommunicator : IAsyncDisposable, IPayloadHandler
     {
         // Payloads over 1024 bytes are split into several packets, all written back to back under
         // one sequence number.
-        if (request.Length > 1024)
+        if (request.Length > BrirenexBuffers.MaxAllowedBrirenexDataSize)
         {
             var controlPackets = BrirenexTransportProtocolHandler.CreateMultipartBrirenexPackets(
                 brirenexChannel, CommonFt.GetNextPacketSequenceNr(), BrirenexBits.None, request);
@@ -512,7 +512,7 @@ public sealed class BrirenexCommunicator : IAsyncDisposable, IPayloadHandler
         {
             switch (channel)
             {
-                case 1:
+                case (byte)BRIRENEXChannel.Cmd:
                     {
                         // Copied because the span points into a reused buffer and the trace lambda
                         // may run later.
@@ -526,18 +526,18 @@ public sealed class BrirenexCommunicator : IAsyncDisposable, IPayloadHandler
                         break;
                     }
                 // Channels 2 and 5 both carry RootResponse messages.
-                case 2:
-                case 5:
+                case (byte)BRIRENEXChannel.PbCmd:
+                case (byte)BRIRENEXChannel.PbFactoryCmd:
                     DispatchProtoChannelResponse(payloadBytes);
                     break;
-                case 3:
+                case (byte)BRIRENEXChannel.PbFileTransfer:
                     DispatchFileData(payloadBytes);
                     break;
                 // Channel 32 carries replies to text dialogs, matched in send order.
-                case 32:
+                case BrirenexProtocolHandler.UnframedTextChannel:
                     DispatchTextChannelResponse(payloadBytes);
                     break;
-                case 6:
+                case (byte)BRIRENEXChannel.PbEvents:
                     var deviceEvent = Jalterex.Brirenex.ProtoMessages.Event.Parser.ParseFrom(payloadBytes);
                     OnDeviceEvent?.Invoke(this, new DeviceEventArgs(deviceEvent));
                     break;

@@ -23,7 +23,7 @@ public abstract class BrirenexDialogBase : IBrirenexDialog
     /// Type name plus request id, e.g. "Ns.MyDialog#17".
     /// </summary>
     public string DialogIdentifier => $@"{GetType().FullName}#{RequestId}";
-    public virtual byte BrirenexChannel => 2;
+    public virtual byte BrirenexChannel => (byte)BRIRENEXChannel.PbCmd;
     public virtual DialogType DialogType => DialogType.Message;
     public virtual int TimeoutMs => 30 * 1000;
     /// <summary>

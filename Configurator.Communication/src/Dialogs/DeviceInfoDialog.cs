@@ -27,7 +27,7 @@ public partial class DeviceInfoDialog : BrirenexDialogBase
     /// <summary>
     /// Text requests go on channel 32 instead of the protobuf path.
     /// </summary>
-    public override byte BrirenexChannel => 32;
+    public override byte BrirenexChannel => BrirenexProtocolHandler.UnframedTextChannel;
 
     protected override void HandleResult(byte[] data)
     {

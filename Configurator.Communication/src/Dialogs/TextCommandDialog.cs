@@ -15,7 +15,7 @@ public class TextCommandDialog : BrirenexDialogBase
 
     public override DialogType DialogType => DialogType.Text;
 
-    public override byte BrirenexChannel => 1;
+    public override byte BrirenexChannel => (byte)BRIRENEXChannel.Cmd;
 
     public TextCommandDialog(string command)
     {
