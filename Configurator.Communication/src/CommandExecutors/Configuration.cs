@@ -11,6 +11,7 @@ using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
 using Configurator.Base;
+using Configurator.Communication.Brirenex;
 using Configurator.Communication.Dialogs;
 using Configurator.Communication.Helpers;
 using Jalterex.Brirenex.ProtoMessages;
@@ -65,7 +66,7 @@ internal class Configuration : IConfigurationCommands
 
         // Parameters are packed into requests of at most 512 serialized bytes each; for example,
         // 1,300 bytes of parameters produce at least three dialogs.
-        var dialogs = ProtobufHelpers.SplitToMultipleMessagesByMaxSerializedSize(() => new RootRequest { SetParams = new() }, rootRequest => rootRequest.SetParams.Params, cfgParameters, 512)
+        var dialogs = ProtobufHelpers.SplitToMultipleMessagesByMaxSerializedSize(() => new RootRequest { SetParams = new() }, rootRequest => rootRequest.SetParams.Params, cfgParameters, BrirenexConstants.MaxParametersWriteMessageSize)
             .Select(s => new SetParamsDialog(s))
             .ToArray();
 

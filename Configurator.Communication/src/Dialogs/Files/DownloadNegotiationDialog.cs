@@ -21,8 +21,8 @@ public class DownloadNegotiationDialog : BrirenexDialogSingleResponse
                 FilePath = filePathOnDevice,
                 TransferParams = new FileTransferParameters
                 {
-                    ChunkSize = 1024,
-                    BytesAck = 8192
+                    ChunkSize = BrirenexConstants.PreferredFileTransferChunkSize,
+                    BytesAck = BrirenexConstants.PreferredFileTransferBytesBeforeAck
                 }
             }
         };

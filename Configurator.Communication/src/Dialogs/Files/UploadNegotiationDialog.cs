@@ -17,8 +17,8 @@ public class UploadNegotiationDialog : BrirenexDialogSingleResponse
     /// </summary>
     public FileTransferParameters TransferParameters { get; private set; } = new()
     {
-        ChunkSize = 1024,
-        BytesAck = 8192
+        ChunkSize = BrirenexConstants.PreferredFileTransferChunkSize,
+        BytesAck = BrirenexConstants.PreferredFileTransferBytesBeforeAck
     };
 
     /// <summary>
