@@ -9,13 +9,13 @@ public static class LocalizationExtensions
     public static string Localize(this NACKResponse nack)
     {
         ArgumentNullException.ThrowIfNull(nack);
-        return Localize((ErrorCategory)nack.Category, nack.ErrorCode, null);
+        return Localize(nack.Category, nack.ErrorCode, null);
     }
 
     public static string Localize(this ResultCode resultCode, string? deviceErrorMessage = null)
     {
         ArgumentNullException.ThrowIfNull(resultCode);
-        return Localize((ErrorCategory)resultCode.Category, resultCode.ErrorCode, deviceErrorMessage);
+        return Localize(resultCode.Category, resultCode.ErrorCode, deviceErrorMessage);
     }
 
     /// <summary>
