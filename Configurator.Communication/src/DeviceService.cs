@@ -398,7 +398,7 @@ public class DeviceService
             return Array.Empty<SensorStatus>();
         }
 
-        var query = _currentDevice.Layout
+        return _currentDevice.Layout
             .FindAllIoItems()
             .Where(item => !string.IsNullOrEmpty(item.Name) && item.Name.StartsWith("Dallas Temperature ID "))
             .Join(
@@ -415,8 +415,6 @@ public class DeviceService
             )
             .Where(x => x.Value != "0")
             .ToArray();
-
-        return query;
     }
 
     public async Task<Result<DevicePinConfiguration>> GetPinConfigurationAsync(CancellationToken ct)

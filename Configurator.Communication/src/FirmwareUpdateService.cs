@@ -359,8 +359,7 @@ public class FirmwareUpdateService
 			return false;
 		}
 
-		var isImageIdSame = firmwareFile.Ident.Any(fileIdentity => fileIdentity.Id == deviceCompatibility.Hash);
-		return isImageIdSame;
+		return firmwareFile.Ident.Any(fileIdentity => fileIdentity.Id == deviceCompatibility.Hash);
 	}
 
 	/// <summary>

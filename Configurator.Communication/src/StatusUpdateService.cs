@@ -322,8 +322,7 @@ namespace Configurator.Communication
                     (ValueConvertersFacade.ConvertTo(ioItem.ValueConverter, ioValue.Value) + " " + ioItem.Units).TrimEnd());
 
             // ToDictionary throws if two matching layout items share an IoId.
-            var statusJson = JsonSerializer.Serialize(ioElementValues.ToDictionary(kv => kv.Key, kv => kv.Value), SerializerOptions.WebSerializerOptions);
-            return statusJson;
+            return JsonSerializer.Serialize(ioElementValues.ToDictionary(kv => kv.Key, kv => kv.Value), SerializerOptions.WebSerializerOptions);
         }
 
         private void CancelStatusUpdate()

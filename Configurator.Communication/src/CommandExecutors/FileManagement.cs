@@ -95,9 +95,7 @@ internal class FileManagement : IFileCommands
 
          // The transfer uses the parameters the device agreed to during negotiation.
          var uploadDialog = new BrirenexFileUploadDialog(uploadParamsDialog.TransferParameters, fileBytes, null);
-         var uploadResult = await _communication.ProcessDialog(uploadDialog, ct);
-
-         return uploadResult;
+         return await _communication.ProcessDialog(uploadDialog, ct);
       }
       finally
       {

@@ -314,7 +314,7 @@ internal class Security : ISecurityCommands
     public async Task<Result<SimOperationInfo>> PerformSimPinOperationAsync(int simId, SimPinOperationCode operationCode,
             string? currentPin, string? newPin, CancellationToken cancellationToken)
     {
-        var result = operationCode switch
+        return operationCode switch
         {
             SimPinOperationCode.ToggleActiveSim =>
                 await RunSimOperation(new SimChangeActiveDialog(simId), cancellationToken),
@@ -329,7 +329,6 @@ internal class Security : ISecurityCommands
             _ => throw new ArgumentOutOfRangeException(nameof(operationCode), operationCode,
                 $"SIM PIN operation {operationCode} is not defined")
         };
-        return result;
     }
 
     

@@ -39,10 +39,6 @@ public class FileDeleteByTypeDialog : BrirenexDialogSingleResponse
             return;
         }
 
-        string error;
-
-        error = string.Format(Resources.DeviceFileDeleteByTypeErrorFmt, _fileType, data.FileDelete.Status);
-
-        InteractionResult = Result.Fail(error);
+        InteractionResult = Result.Fail(string.Format(Resources.DeviceFileDeleteByTypeErrorFmt, _fileType, data.FileDelete.Status));
     }
 }
