@@ -92,11 +92,11 @@ namespace Configurator.Communication.Brirenex
 
         private static void ProcessRepeatedField(FieldDescriptor fieldDescriptor, IMessage current, Stack<IMessage> stack)
         {
-            if (fieldDescriptor.Accessor.GetValue(current) is IList item)
+            if (fieldDescriptor.Accessor.GetValue(current) is IList repeatedField)
             {
-                foreach (var repeatedField in item)
+                foreach (var item in repeatedField)
                 {
-                    if (repeatedField is IMessage repeatedMessage)
+                    if (item is IMessage repeatedMessage)
                     {
                         stack.Push(repeatedMessage);
                     }

@@ -187,18 +187,18 @@ internal class FileManagement : IFileCommands
       // The message table must be loaded before any parser in the background tasks uses it.
       await _messageTableLocator.InitAsync(ct);
       
-      var deviceFlePathResult = await GetDevicePaths(ct);
-      if (deviceFlePathResult.IsFailure)
+      var devicePathsResult = await GetDevicePaths(ct);
+      if (devicePathsResult.IsFailure)
       {
-         return Result.Fail(deviceFlePathResult.Error, deviceFlePathResult.ErrorTitle);
+         return Result.Fail(devicePathsResult.Error, devicePathsResult.ErrorTitle);
       }
 
       var dumpFileConvertToTextTasks = new List<Task<bool>>();
       var totalDownloaded = 0;
       // A failed file is skipped, so one bad file does not abort the rest.
-      for (var fileIndex = 0; fileIndex < deviceFlePathResult.Value.Count; fileIndex++)
+      for (var fileIndex = 0; fileIndex < devicePathsResult.Value.Count; fileIndex++)
       {
-         var filePath = deviceFlePathResult.Value[fileIndex];
+         var filePath = devicePathsResult.Value[fileIndex];
 
          if (fileChunkTransferStatusDelegate != null)
          {
@@ -209,7 +209,7 @@ internal class FileManagement : IFileCommands
          if (fileTransferStatusDelegate != null)
          {
             // One-based index, so the third of five files reports 3/5.
-            await fileTransferStatusDelegate(new FileTransferStatus(fileIndex + 1, deviceFlePathResult.Value.Count), ct);
+            await fileTransferStatusDelegate(new FileTransferStatus(fileIndex + 1, devicePathsResult.Value.Count), ct);
          }
 
          var pathToDestinationDumpFile = Path.Combine(directoryPath, filePath.RelativePathToFile);

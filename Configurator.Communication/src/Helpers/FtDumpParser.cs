@@ -88,8 +88,8 @@ public sealed class FtDumpParser
 
         try
         {
-            var sb = string.Join(Environment.NewLine, ParsedLines);
-            await File.WriteAllTextAsync(pathToTextFile, sb, ct);
+            var text = string.Join(Environment.NewLine, ParsedLines);
+            await File.WriteAllTextAsync(pathToTextFile, text, ct);
 
             // Use world (server) time as birthtime:
             var birthTime = ParsedLines

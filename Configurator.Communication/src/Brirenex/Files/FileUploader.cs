@@ -111,14 +111,14 @@ public sealed class FileUploader : IFileTransmitter
                 }
             };
 
-            var b = BrirenexTransportProtocolHandler.CreateBrirenexPacket(
+            var packet = BrirenexTransportProtocolHandler.CreateBrirenexPacket(
                 fileRequest.BrirenexChannel,
                 CommonFt.GetNextPacketSequenceNr(),
                 BrirenexBits.None,
                 fileData.ToByteArray());
-            _deviceLink.Write(b, 0, b.Length);
+            _deviceLink.Write(packet, 0, packet.Length);
 
-            Log.LogDebug($"Chunk No {chunkNo}, bytes transferred {b.Length}");
+            Log.LogDebug($"Chunk No {chunkNo}, bytes transferred {packet.Length}");
 
             fileRequest.ReportProgress(chunkNo);
 
