@@ -175,8 +175,7 @@ namespace Configurator.Communication.Windows
 			if (uniqueIdPart == null) return null;
 			var splittedUniquePart = uniqueIdPart.Split("&");
 			var selectedParts = splittedUniquePart.Take(3);
-			string uniqueId = string.Join('&', selectedParts);
-			return uniqueId;
+			return string.Join('&', selectedParts);
 		}
 
 		private record DiscoveredPort(string Port, string? UniqueId, bool IsDebug);

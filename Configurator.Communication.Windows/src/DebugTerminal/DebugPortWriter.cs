@@ -267,10 +267,9 @@ internal sealed class DebugPortWriter
         {
             streamFile.Close();
             await streamFile.DisposeAsync();
-            // Clears both the local copy and the StreamFile field, so that no disposed stream is
-            // kept and a later open of the same path is not skipped.
+            // Clears the StreamFile field, so that no disposed stream is kept and a later open of the
+            // same path is not skipped.
             StreamFile = null;
-            streamFile = null;
         }
         catch (IOException e)
         {

@@ -121,8 +121,7 @@ public sealed class SerialPortLink : IDebugTerminalLink
                     // take at least 4 × 300 = 1200 ms.
                     await Task.Delay(OpenPortAttemptIntervalMs, ct).ConfigureAwait(false);
 
-                    var attempternum = attempt;
-                    log.LogDebug($"[Attempt: {attempternum} out of {MaxNumberOfRetries}] opening port {address}.");
+                    log.LogDebug($"[Attempt: {attempt} out of {MaxNumberOfRetries}] opening port {address}.");
 
                     port.Open();
                     log.LogDebug($"Port {address} opened");

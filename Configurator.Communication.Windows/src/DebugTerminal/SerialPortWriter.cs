@@ -22,8 +22,7 @@ internal class SerialPortWriter
     
     public async Task<bool> FmbWriteAsync(SerialPort port, byte[] array, int offset, int count, CancellationToken ct)
     {
-        // The slice length works out to count: offset + count - offset.
-        var res = await WriteAsync(port, array.AsMemory(offset, offset + count - offset), true, ct);
+        var res = await WriteAsync(port, array.AsMemory(offset, count), true, ct);
         if (res.IsSuccess)
         {
             _logger.LogTrace(() => LogFormatting.FormatForLog(array, offset, count));
