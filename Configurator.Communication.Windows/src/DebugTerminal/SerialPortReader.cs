@@ -60,10 +60,10 @@ internal sealed class SerialPortReader
     
     private async Task<int> TryReadWithTimeoutAsync(Stream stream, byte[] array, int offset, int count, int timeoutMs, CancellationToken ct)
     {
-        var trwt = new TaskRunnerWithTimeout(timeoutMs);
+        var taskRunner = new TaskRunnerWithTimeout(timeoutMs);
         try
         {
-            return await trwt.RunAsync(async token =>
+            return await taskRunner.RunAsync(async token =>
             {
                 // The timeout and the caller's cancellation both reach the stream read through the
                 // token that TaskRunnerWithTimeout passes in.
