@@ -46,7 +46,7 @@ public static class MessageTableExtensions
         // Runs of whitespace collapse to one space, so "Jan  5 2024" can match "MMM d yyyy".
         var normalized = WhitespaceRegex.Replace(buildTime, " ").Trim();
 
-        var dt = DateTime.TryParseExact(
+        return DateTime.TryParseExact(
             normalized,
             BuildTimeFormats,
             CultureInfo.InvariantCulture,
@@ -54,8 +54,6 @@ public static class MessageTableExtensions
             out var parsed)
             ? parsed
             : DateTime.MinValue;
-
-        return dt;
     }
 
     public static string GetFormattedDateTime(string buildTime)
