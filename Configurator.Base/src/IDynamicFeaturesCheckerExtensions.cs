@@ -40,7 +40,6 @@ public static class IDynamicFeaturesCheckerExtensions
     public static List<ExternalConfigurationInfo> GetLocalExperimentalConfigurations(this IDynamicFeaturesChecker featuresChecker)
     {
         // A fresh empty list is returned when the feature is absent, so callers may add to it.
-        var localConfigurations = featuresChecker.GetFeature<List<ExternalConfigurationInfo>>(DynamicFeature.ExperimentalConfigurations) ?? new List<ExternalConfigurationInfo>();
-        return localConfigurations;
+        return featuresChecker.GetFeature<List<ExternalConfigurationInfo>>(DynamicFeature.ExperimentalConfigurations) ?? new List<ExternalConfigurationInfo>();
     }
 }
