@@ -153,7 +153,7 @@ namespace Jalterex.Firmware.XimMinifier
 
             // The partition table is read straight from the buffer at the address computed above;
             // each entry that passes the filter below adds its Size.
-            PackageConstants.TableEntry[] array = PinnedBuffer.ReadStructs<PackageConstants.TableEntry>(offset, 32, 16).ToArray();
+            PackageConstants.TableEntry[] array = PinnedBuffer.ReadStructs<PackageConstants.TableEntry>(offset, PackageConstants.TableEntry.EntrySize, 16).ToArray();
 
             foreach (PackageConstants.TableEntry partitionInfo in array)
             {
