@@ -65,7 +65,7 @@ public class GeofenceService
         CancellationToken ct,
         bool resetModified = true)
     {
-        var layout = await _dataService.GetLayoutAsync(1);
+        var layout = await _dataService.GetLayoutAsync(ConfigurationConstants.ConfigurationId);
 
         if (layout == null)
             return Result.Fail<byte[]>(Resources.GetLayoutFail);
@@ -114,7 +114,7 @@ public class GeofenceService
         CancellationToken ct,
         bool doNotMarkModified = false)
     {
-        var layout = await _dataService.GetLayoutAsync(1);
+        var layout = await _dataService.GetLayoutAsync(ConfigurationConstants.ConfigurationId);
         if (layout == null)
             return Result.Fail<DtResponse>(Resources.GetLayoutFail);
 
@@ -160,7 +160,7 @@ public class GeofenceService
 
     public async Task<Result<CreatedManualGeozone>> GetGeozoneByIdAsync(int geozoneId, CancellationToken ct)
     {
-        var layout = await _dataService.GetLayoutAsync(1);
+        var layout = await _dataService.GetLayoutAsync(ConfigurationConstants.ConfigurationId);
         if (layout == null)
             return Result.Fail<CreatedManualGeozone>(Resources.GetLayoutFail);
 
@@ -210,7 +210,7 @@ public class GeofenceService
 
     public async Task<Result<Configurator.LayoutModels.Geofence.Table.GeofenceTable>> GetGeozoneTableAsync()
     {
-        var layout = await _dataService.GetLayoutAsync(1);
+        var layout = await _dataService.GetLayoutAsync(ConfigurationConstants.ConfigurationId);
         if (layout == null)
             return Result.Fail<Configurator.LayoutModels.Geofence.Table.GeofenceTable>(Resources.GetLayoutFail);
 
@@ -225,7 +225,7 @@ public class GeofenceService
         {
             _componentsUpdater.UpdateLayoutElementWithLatestValues(
                 geofence.GeofenceTable,
-                await _dataService.GetParameterContextsAsync(1)
+                await _dataService.GetParameterContextsAsync(ConfigurationConstants.ConfigurationId)
                     ?? new Dictionary<int, ParameterContext>());
         }
         else
@@ -243,7 +243,7 @@ public class GeofenceService
 
     public async Task<Result> DeleteGeozoneAsync(int geozoneId)
     {
-        var layout = await _dataService.GetLayoutAsync(1);
+        var layout = await _dataService.GetLayoutAsync(ConfigurationConstants.ConfigurationId);
         if (layout == null)
             return Result.Fail(Resources.GetLayoutFail);
 
@@ -256,7 +256,7 @@ public class GeofenceService
 
     public async Task<Result> DeleteGeozonesAsync(int[] geozoneIds)
     {
-        var layout = await _dataService.GetLayoutAsync(1);
+        var layout = await _dataService.GetLayoutAsync(ConfigurationConstants.ConfigurationId);
         if (layout == null)
             return Result.Fail(Resources.GetLayoutFail);
 

@@ -58,7 +58,7 @@ public class HelpService
     public async Task<Result<FEElement>> GetBlockHelpAsync(string blockName)
     {
         // Always loads layout 1, whatever configuration the parameter belongs to.
-        var layout = await _dataService.GetLayoutAsync(1);
+        var layout = await _dataService.GetLayoutAsync(ConfigurationConstants.ConfigurationId);
         if (layout == null)
         {
             return Result.Fail<FEElement>(Localized.GetLayoutFail);
@@ -121,7 +121,7 @@ public class HelpService
     /// </summary>
     async Task<Result<FEElement>> GetParameterHelpAsync<T>(ParameterContext parameter)
     {
-        var layout = await _dataService.GetLayoutAsync(1);
+        var layout = await _dataService.GetLayoutAsync(ConfigurationConstants.ConfigurationId);
         if (layout == null)
         {
             return Result.Fail<FEElement>(Localized.GetLayoutFail);
