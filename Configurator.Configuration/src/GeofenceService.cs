@@ -360,12 +360,9 @@ public class GeofenceService
 
     private IGeofenceParameterImporter GetParameterImporter(BaseManualGeofence geofence, Layout layout)
     {
-        IGeofenceParameterImporter fileManager =
-            geofence is ManualGeofence
+        return geofence is ManualGeofence
             ? new ParameterfulGeofenceParameterImporter(_regularParamEditor, _dataService, geofence, layout)
             : new ParameterlessGeofenceParameterImporter(_geofenceParamEditor, this, geofence, layout);
-
-        return fileManager;
     }
 
     /// <summary>

@@ -180,11 +180,8 @@ public class HelpService
 
         // then select the last column, which contains the description
 
-        var columns = table.Columns;
         // Assumes the table has at least one column; an empty column list throws here.
-        var column = columns[^1];
-
-        return column;
+        return table.Columns[^1];
     }
 
     /// <summary>

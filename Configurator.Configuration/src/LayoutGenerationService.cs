@@ -231,7 +231,7 @@ public class LayoutGenerationService
 
     private GeneratedLayout GetLayoutGenerationResultFromLayout(Layout layout, DtResponse dtResponse, DeviceOptions deviceOptions, FileOptions fileOptions)
     {
-        GeneratedLayout layoutGenerationResult = new()
+        return new GeneratedLayout
         {
             SpecId = layout.SpecId,
             FmType = layout.FmType,
@@ -259,8 +259,6 @@ public class LayoutGenerationService
             ParameterSaveBanners = BannerGenerator.GetParameterSavingBanners(layout.DeviceFamily),
             ParameterConfiguration = new ParameterConfiguration(layout.Keyword, layout.RecoveryKeyword)
         };
-
-        return layoutGenerationResult;
     }
 
     private static List<InitialBindableListValues> GenerateInitialListValues(Layout layout)

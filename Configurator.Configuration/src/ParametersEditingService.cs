@@ -65,10 +65,9 @@ public class ParametersEditingService : ParameterEditing<int>, IParametersEditin
             layout.RecoveryKeyword == 0 ? null : FindModifiedPassword(modifiedParameters, layout.RecoveryKeyword);
         ConfigurationPasswordState recoveryPasswordState = HandleModifiedPassword(recoveryPasswordParameter);
 
-        var currentDevice = CurrentDevice;
         // Changed passwords are taken out of the modified list and added back only for an
         // initialized, connected device.
-        if (currentDevice is { Initialized: true, Connected: true })
+        if (CurrentDevice is { Initialized: true, Connected: true })
         {
             if (passwordParameter != null && passwordState != ConfigurationPasswordState.NoChange)
             {
