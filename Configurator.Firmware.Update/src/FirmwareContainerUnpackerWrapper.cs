@@ -9,8 +9,7 @@ public class FirmwareContainerUnpackerWrapper : IFirmwareContainerUnpacker
     /// <inheritdoc />
     public IFirmwareContainer? GetFirmwareFrameContainer(FirmwareConfiguration configuration)
     {
-        var container = FirmwareContainerUnpacker.GetFirmwareFrameContainer(configuration);
-        return container;
+        return FirmwareContainerUnpacker.GetFirmwareFrameContainer(configuration);
     }
 
     /// <inheritdoc />

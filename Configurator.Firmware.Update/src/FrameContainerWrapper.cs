@@ -18,16 +18,14 @@ public class FrameContainerWrapper : IFirmwareContainer
     {
         // An empty firmware list means the package places no restriction, so every version is
         // allowed.
-        var result = this._frameContainer.Firmwares.Count == 0 || this._frameContainer.Firmwares.Contains(firmwareVersion);
-        return result;
+        return this._frameContainer.Firmwares.Count == 0 || this._frameContainer.Firmwares.Contains(firmwareVersion);
     }
 
     /// <inheritdoc />
     public bool IsImeiAllowed(string imei)
     {
         // An empty device list likewise allows every IMEI.
-        var result = this._frameContainer.Devices.Count == 0 || this._frameContainer.Devices.Contains(imei);
-        return result;
+        return this._frameContainer.Devices.Count == 0 || this._frameContainer.Devices.Contains(imei);
     }
 
     /// <inheritdoc />
