@@ -141,17 +141,17 @@ public class GeofenceService
 
         var parameterImporter = GetParameterImporter(geofence, layout);
 
-        var tuneResult = await parameterImporter.ImportAsync(resetResult.Value, importResult.Value);
+        var parameterImportResult = await parameterImporter.ImportAsync(resetResult.Value, importResult.Value);
 
-        if (tuneResult.IsFailure)
-            return tuneResult;
+        if (parameterImportResult.IsFailure)
+            return parameterImportResult;
 
         // Importing marks the changed parameters as modified; with this flag set those marks are
         // cleared again so the import looks like unchanged state.
         if (doNotMarkModified)
             ResetModifiedParameters();
 
-        return tuneResult;
+        return parameterImportResult;
     }
 
     #endregion
@@ -424,13 +424,13 @@ public class GeofenceService
 
     private static void ReplaceDependenceToLocalReferences(Component component, Component[] localComponents)
     {
-        IDependable component2DependOn = component;
-        if (component2DependOn == null || !component2DependOn.IsDependent())
+        IDependable dependable = component;
+        if (dependable == null || !dependable.IsDependent())
             return;
 
         // A dependency name is matched by prefix against each local geofence parameter id, and the
         // first match wins. Names with no local match keep pointing where they did.
-        foreach (var dependentName in component2DependOn.GetDependentNames().Distinct())
+        foreach (var dependentName in dependable.GetDependentNames().Distinct())
         {
             var localDependableComponent =
                 localComponents.FirstOrDefault(comp => comp.GeofenceParameterId?.StartsWith(dependentName) == true);
@@ -439,11 +439,11 @@ public class GeofenceService
 
             // Both the visibility expression and its id list are rewritten with the same
             // replacement so the two stay consistent; a null value stays null.
-            component2DependOn.VisibilityDependOn =
-                component2DependOn.VisibilityDependOn?.Replace(dependentName,
+            dependable.VisibilityDependOn =
+                dependable.VisibilityDependOn?.Replace(dependentName,
                     localDependableComponent.GeofenceParameterId);
-            component2DependOn.VisibilityDependOnId =
-                component2DependOn.VisibilityDependOnId?.Replace(dependentName,
+            dependable.VisibilityDependOnId =
+                dependable.VisibilityDependOnId?.Replace(dependentName,
                     localDependableComponent.GeofenceParameterId);
         }
     }

@@ -102,22 +102,22 @@ public class LayoutGenerationService
         // Parameters are collected from the layout before translation and before the dependency
         // trees are built, because both later steps work on the contexts and dependables gathered
         // here.
-        ParameterCollector variables = _layoutManagement.UpdateLayout(mappedLayout, parameterConfigurationTranslator, deviceOptions?.OnlineDevice, externalParameters);
+        ParameterCollector parameterCollector = _layoutManagement.UpdateLayout(mappedLayout, parameterConfigurationTranslator, deviceOptions?.OnlineDevice, externalParameters);
 
         // Translation runs after UpdateLayout so that elements it added or changed are translated
         // too.
         mappedLayout.TranslateWithChildren(parameterConfigurationTranslator);
 
-        Result<DtResponse> dtResppnseResult = await GenerateDependencyTrees(mappedLayout, variables, externalParameters, deviceOptions?.OnlineDevice, loadDeviceSettingsFilter);
+        Result<DtResponse> dtResponseResult = await GenerateDependencyTrees(mappedLayout, parameterCollector, externalParameters, deviceOptions?.OnlineDevice, loadDeviceSettingsFilter);
 
-        if (dtResppnseResult.IsFailure)
+        if (dtResponseResult.IsFailure)
         {
-            return Result.Fail<GeneratedLayout>(dtResppnseResult);
+            return Result.Fail<GeneratedLayout>(dtResponseResult);
         }
 
         // The result is built from the dependency-tree response before saving, and saving then
         // fills in its Id.
-        GeneratedLayout generatedLayout = GetLayoutGenerationResultFromLayout(mappedLayout, dtResppnseResult.Value, deviceOptions, fileOptions);
+        GeneratedLayout generatedLayout = GetLayoutGenerationResultFromLayout(mappedLayout, dtResponseResult.Value, deviceOptions, fileOptions);
         // Saving reads the current contexts from both moderators, so it must follow
         // dependency-tree generation or it would store stale values.
         await SaveConfigurationAsync(generatedLayout, fileOptions);

@@ -18,7 +18,7 @@ public static class RelativeParameterResolverFacade
         // Only manual geofences and generic tables are supported; any other container throws.
         return container switch
         {
-            ManualGeofence om => new ManualGeofenceParameterResolver(om),
+            ManualGeofence manualGeofence => new ManualGeofenceParameterResolver(manualGeofence),
             GenericTable gt => new GenericTableParameterResolver(gt),
             _ => throw new NotSupportedException($"Container of type {container.GetType()} is not supported.")
         };
