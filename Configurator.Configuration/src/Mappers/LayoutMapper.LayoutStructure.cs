@@ -598,19 +598,19 @@ public partial class LayoutMapper : ILayoutMapper
     [UserMapping(Default = true)]
     private LayoutModels.Table.Column MapToColumn(MetadataGenerator.Models.Base.Table.Column src)
     {
-        var clmn = Map(src);
+        var column = Map(src);
         // When Label is null, the column's mapped Name is used as the key instead.
-        clmn.LocalizationKey = src.Label ?? clmn.Name;
+        column.LocalizationKey = src.Label ?? column.Name;
         // set index
         var index = 0;
         // Every component in a column gets its position and the column's key, so each cell can be
         // localized through its column.
-        foreach (var component in clmn.Components)
+        foreach (var component in column.Components)
         {
             component.Index = index++;
-            component.ColumnLocalizationKey = clmn.LocalizationKey;
+            component.ColumnLocalizationKey = column.LocalizationKey;
         }
-        return clmn;
+        return column;
     }
 
     /// <summary>
