@@ -42,10 +42,10 @@ public class LanguageDictionary : IReadOnlyDictionary<string, string>
 		// Entries whose key or value is not a string are dropped. Keys compare ignoring case, so
 		// two keys differing only in case throw on construction.
 		_dictionary = dictionaryEntries
-			.Where(dictEnty => dictEnty.Key is string && dictEnty.Value is string)
+			.Where(entry => entry.Key is string && entry.Value is string)
 			.ToDictionary(
-				dictEnty => (string)dictEnty.Key,
-				dictEnty => (string)(dictEnty.Value ?? ""),
+				entry => (string)entry.Key,
+				entry => (string)(entry.Value ?? ""),
 				StringComparer.OrdinalIgnoreCase
 			);
 	}
