@@ -160,10 +160,10 @@ namespace Configurator.LayoutModels
         {
             var dependencyStrings = GetDependencyExpression().Split(new[] { AndOperator, OrOperator, NotOperator, "(", ")" },
                 StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
-            foreach (var tmp in dependencyStrings)
+            foreach (var term in dependencyStrings)
             {
-                var forParameter = tmp.Split(':');
-                yield return (forParameter[0], forParameter.Length > 1 ? forParameter[1] : String.Empty);
+                var parts = term.Split(':');
+                yield return (parts[0], parts.Length > 1 ? parts[1] : String.Empty);
             }
         }
     }

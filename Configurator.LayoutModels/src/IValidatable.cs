@@ -133,9 +133,9 @@ namespace Configurator.LayoutModels
 
             var parameters = validationDependsOn.Split("],", StringSplitOptions.TrimEntries);
 
-            foreach (var tmp in parameters)
+            foreach (var entry in parameters)
             {
-                var parts = tmp.Trim('[', ']').Split('=', StringSplitOptions.TrimEntries);
+                var parts = entry.Trim('[', ']').Split('=', StringSplitOptions.TrimEntries);
                 if (parts.Length == 2)
                 {
                     var forParameter = parts[0];
