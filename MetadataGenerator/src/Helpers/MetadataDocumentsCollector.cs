@@ -608,9 +608,9 @@ namespace MetadataGenerator.Helpers
         {
             // ToArray copies the matching keys before removal so the enumeration is not changed
             // while iterating. Removal applies to any source, including Custom.
-            foreach (var wh in _knownSpecManifests.Keys.Where(wh => wh.SpecDesignator == specDesignator.ToString()).ToArray())
+            foreach (var spec in _knownSpecManifests.Keys.Where(spec => spec.SpecDesignator == specDesignator.ToString()).ToArray())
             {
-                _knownSpecManifests.TryRemove(wh, out _);
+                _knownSpecManifests.TryRemove(spec, out _);
             }
         }
 
