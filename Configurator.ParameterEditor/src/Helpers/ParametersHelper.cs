@@ -36,7 +36,7 @@ public static class ParametersHelper
         /// Takes the ID through the int form of the raw parameter, then widens it to ulong for
         /// comparison with the device keys.
         /// </summary>
-        public ulong Id => (ulong)((RawParameter<int>)_parameter).Id;
+        public ulong Id => (ulong)_parameter.Id;
 
         public string DisplayString => $"Id={Id}";
     }
