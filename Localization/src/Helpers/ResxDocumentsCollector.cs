@@ -47,11 +47,10 @@ public class ResxDocumentsCollector : IResxDocumentsCollector
 
     public LanguageInfoEx GetCurrentLanguageInfo()
     {
-        var info = new LanguageInfoEx
+        return new LanguageInfoEx
         {
             Culture = TranslatorBase.CurrentCulture
         };
-        return info;
     }
 
     public List<Translation> ParseStaticTranslations()
