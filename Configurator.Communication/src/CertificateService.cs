@@ -159,11 +159,9 @@ public class CertificateService : ICertificateService
 
         // Extra validation only for crt
         var certBytes = new byte[certificate.Stream.Length];
-        // Reads repeatedly until the buffer of Stream.Length bytes is full or the stream ends.
-        var totalRead = 0;
-        int bytesRead;
-        while (totalRead < certBytes.Length && (bytesRead = certificate.Stream.Read(certBytes, totalRead, certBytes.Length - totalRead)) > 0)
-            totalRead += bytesRead;
+        // Reads until the buffer of Stream.Length bytes is full or the stream ends, however few bytes
+        // each read returns.
+        certificate.Stream.ReadAtLeast(certBytes, certBytes.Length, throwOnEndOfStream: false);
         // Rewinds after reading so the later merge copies the whole file instead of nothing.
         certificate.Stream.Seek(0, SeekOrigin.Begin);
 
