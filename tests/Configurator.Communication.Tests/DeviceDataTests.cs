@@ -123,6 +123,36 @@ public class DeviceDataTests
         Assert.Contains(" * ", log[1]);
         var noTables = new MessageTableLocator(new Features(new ConfigurationBuilder().Build()));
         Assert.False(await new FtDumpParser(noTables).ParseAsync(File.ReadAllBytes(Path.Combine(folder, "debug.bin")), None));
+
+        // The same parser used again gives only the second dump's lines; a dump cut short in its
+        // header is refused.
+        var tables = Directory.CreateTempSubdirectory().FullName;
+        rig.Device.WriteMessageTable(tables);
+        var parser = new FtDumpParser(new MessageTableLocator(new Features(new ConfigurationBuilder()
+            .AddInMemoryCollection([new("Features:FtFirmwareMessageTablesFolders", tables)]).Build())));
+        var dump = File.ReadAllBytes(Path.Combine(folder, "debug.bin"));
+        Assert.True(await parser.ParseAsync(dump, None));
+        Assert.True(await parser.ParseAsync(dump, None));
+        Assert.Equal(log.Length, parser.ParsedLines.Count);
+        Assert.False(await parser.ParseAsync(new byte[20], None));
+    }
+
+    [Fact]
+    public void DumpLinesBeforeATimeFixAreTimedBackFromItAndAMarkerWithoutDigitsGivesNoTime()
+    {
+        var fix = new DateTime(2026, 1, 1, 12, 0, 10);
+        List<FtDumpParser.LogLine> lines =
+        [
+            new() { DeviceUptimeMs = 15000, Line = "a" },
+            new() { DeviceUptimeMs = 18000, Line = "b" },
+            new() { DeviceUptimeMs = 20000, Line = "c", WorldTime = fix, IsTimeFix = true },
+        ];
+
+        FtDumpParser.AdjustWorldTimesByTimeFixes(lines);
+
+        Assert.Equal([fix.AddSeconds(-5), fix.AddSeconds(-2), fix], lines.Select(line => line.WorldTime));
+        var parser = new FtDumpParser(new MessageTableLocator(new Features(new ConfigurationBuilder().Build())));
+        Assert.Equal(DateTime.MinValue, parser.GetWorldTimeFromLogMessage("[M:TETRA] PINGER REQ imei: 1 time:"));
     }
 
     [Fact]

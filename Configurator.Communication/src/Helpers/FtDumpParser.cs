@@ -36,6 +36,9 @@ public sealed class FtDumpParser
 
     public async Task<bool> ParseAsync(ReadOnlyMemory<byte> dumpBytes, CancellationToken ct)
     {
+        // Each parse starts with no lines of an earlier one.
+        ParsedLines.Clear();
+
         // The header must be read first: it gives the message table to resolve and the byte count
         // to skip before packet data starts.
         var messageTableInfo = TryGetMessageTableInfo(dumpBytes.Span, out var headerSize);
@@ -226,9 +229,9 @@ public sealed class FtDumpParser
     private DateTime GetFromUnixEpochTime(string line, int pos)
     {
         var chars = line.ToCharArray();
-        var endPos = pos;
-        // endPos ends on the last consecutive ASCII digit; with no digit at pos the one-char slice
-        // fails TryParse. E.g. "time:1700000000 x" reads "1700000000".
+        var endPos = pos - 1;
+        // endPos ends on the last consecutive ASCII digit; with no digit at pos (or the line ending
+        // there) the slice is empty and fails TryParse. E.g. "time:1700000000 x" reads "1700000000".
         for (var idx = pos; idx < chars.Length && char.IsAsciiDigit(chars[idx]); idx++)
             endPos = idx;
         var str = new string(chars[pos..(endPos + 1)]);
@@ -253,9 +256,8 @@ public sealed class FtDumpParser
         const int sdkVersionOffset = 64;
         const int sdkVersionLength = 48;
         const int firmwareBuildTimeLength = 48;
-        // Only the header size field must be present to read; the version and build time fields
-        // further on are not length checked here.
-        const int minDumpLength = headerSizeFieldOffset + headerSizeFieldLength;
+        // The header size field and the version and build time fields must all be present to read.
+        const int minDumpLength = sdkVersionOffset + sdkVersionLength + firmwareBuildTimeLength;
 
         headerSize = 0;
 
@@ -369,9 +371,9 @@ public sealed class FtDumpParser
             if (logLines[backIdx].HasWorldTime)
                 break; // World time is known, stop ajusting the world time
 
-            // Steps are measured from the neighbouring later line, so a drop in uptime going
-            // backwards ends the walk. E.g. fix 12:00:10 at uptime 20000, a line at 18000 gets
-            // 12:00:08.
+            // Steps are measured from the neighbouring later line and add up, so a drop in uptime
+            // going backwards ends the walk. E.g. fix 12:00:10 at uptime 20000, a line at 18000 gets
+            // 12:00:08 and one before it at 15000 gets 12:00:05.
             var msBeforeLastFixTime = lastUptime - (int)logLines[backIdx].DeviceUptimeMs;
             if (msBeforeLastFixTime < 0)
                 break; // Uptime not ascending, stop adjusting
@@ -382,6 +384,7 @@ public sealed class FtDumpParser
                 WorldTime = fixedWorldTimeBack,
             };
 
+            fixedWorldTime = fixedWorldTimeBack;
             lastUptime = (int)logLines[backIdx].DeviceUptimeMs;
         }
     }
