@@ -10,7 +10,7 @@ namespace Configurator.Communication.Brirenex.Files;
 /// </summary>
 public class BrirenexFileUploadDialog : BrirenexFileDialog
 {
-    public override string DialogIdentifier => "BrirenexFileDownloadDialog";
+    public override string DialogIdentifier => "BrirenexFileUploadDialog";
 
     public ReadOnlyMemory<byte> FileBody { get; }
 
