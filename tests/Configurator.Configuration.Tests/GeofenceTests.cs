@@ -23,5 +23,10 @@ public class GeofenceTests
 
         Assert.True((await session.Geofence.ImportGeofenceCsvAsync(Csv(Header.Replace(",1\n", ",2\n") + "1,1,None,No Event,Circle,5,0:0\n"), default)).IsFailure);
         Assert.Equal("250", session.Value(4004));
+
+        // Errors are skipped: a value out of range is brought into it, and the row is imported.
+        imported = await session.Geofence.ImportGeofenceCsvAsync(Csv(Header + "1,1,Low,No Event,Circle,999999999,0:0\n"), default);
+        Assert.True(imported.IsSuccess, imported.Error);
+        Assert.Equal(("1", "100000"), (session.Value(4002), session.Value(4004)));
     }
 }

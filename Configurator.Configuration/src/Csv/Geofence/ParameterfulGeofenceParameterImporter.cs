@@ -86,7 +86,7 @@ internal class ParameterfulGeofenceParameterImporter(
     protected override async Task<Result<DtResponse>> UpdateParametersAsync(RawParameter<int>[] parameters, bool skipErrors, CancellationToken ct)
         => await _parameterEditor.UpdateParametersAsync(
             ConfigurationConstants.ConfigurationId,
-            [.. parameters], false, false, false, false, ct);
+            [.. parameters], skipErrors, skipErrors, false, false, ct);
 
     /// <inheritdoc />
     protected override string GetParameterValue(Component component, string csvValue)
