@@ -34,6 +34,25 @@ public class DebugPortReaderTests
         File.Delete(Path.Combine(Path.GetTempPath(), name));
     }
 
+    [Fact]
+    public async Task APortThatDoesNotOpenLeavesNoLogFileOpenAndAnUnpluggedPortIsReported()
+    {
+        var name = $"dbg{Guid.NewGuid():N}";
+        Assert.Throws<InvalidOperationException>(() => new DebugPortReader($"/dev/{name}", null, new Hub(), new Locator(), NullLoggerFactory.Instance, new DeviceLink { Connected = false }, CancellationToken.None));
+        // Opening the log file for sole use succeeds only once the reader has closed it.
+        new FileStream(Path.Combine(Path.GetTempPath(), name), FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
+        File.Delete(Path.Combine(Path.GetTempPath(), name));
+
+        var link = new DeviceLink();
+        var reader = new DebugPortReader($"/dev/{name}", null, new Hub(), new Locator(), NullLoggerFactory.Instance, link, CancellationToken.None);
+        var inaccessible = new TaskCompletionSource<string>();
+        reader.OnPortInaccessible += (_, port) => inaccessible.TrySetResult(port);
+        link.Unplugged = true;
+        Assert.Equal($"/dev/{name}", await inaccessible.Task.WaitAsync(TimeSpan.FromSeconds(5)));
+        await reader.DisposeAsync();
+        File.Delete(Path.Combine(Path.GetTempPath(), name));
+    }
+
     private static byte[] Frame(ushort id, string arguments)
     {
         var packet = new byte[] { 0, 0, 0, 0, (byte)id, (byte)(id >> 8) }.Concat(Encoding.UTF8.GetBytes(arguments)).ToArray();
@@ -48,8 +67,10 @@ public class DebugPortReaderTests
         private readonly ConcurrentQueue<byte[]> _pending = new();
 
         public SerialPort SerialPort => null!;
-        public bool Connected => true;
-        public Task<Result> OpenAsync(string address, CancellationToken ct) => throw new InvalidOperationException("already open");
+        public bool Connected { get; init; } = true;
+        public bool Unplugged { get; set; }
+        public Task<Result> OpenAsync(string address, CancellationToken ct) =>
+            Connected ? throw new InvalidOperationException("already open") : Task.FromResult(Result.Fail("no such port"));
 
         public void Close()
         {
@@ -58,7 +79,7 @@ public class DebugPortReaderTests
         public async Task<bool> WaitForDataAsync(int delayBetweenChecksMs, CancellationToken ct)
         {
             await Task.Delay(delayBetweenChecksMs);
-            return !_pending.IsEmpty;
+            return Unplugged ? throw new IOException("unplugged") : !_pending.IsEmpty;
         }
 
         public Task<int> ReadAsync(byte[] array, int offset, int count, CancellationToken ct)

@@ -70,9 +70,13 @@ public sealed class DebugPortReader : IDebugPortReader, IAsyncDisposable
 
 
         // Blocks on the async start so that a reader is never handed out without an open port;
-        // failure has already run StopLoggingAsync, so nothing is left running when this throws.
+        // failure has already run StopLoggingAsync, and the log file is closed here, so nothing is
+        // left running or open when this throws.
         if (!StartReadingAsync().GetAwaiter().GetResult())
+        {
+            _writer.TerminateAsync().GetAwaiter().GetResult();
             throw new InvalidOperationException("Device not connected");
+        }
     }
 
 
@@ -163,8 +167,8 @@ public sealed class DebugPortReader : IDebugPortReader, IAsyncDisposable
         {
             var packetListenerCanceledToken = await CreateTokenAndDisposePreviousAsync();
 
-            // Fire-and-forget: the polling loop runs until the token is cancelled, and any
-            // exception it throws is never observed.
+            // Fire-and-forget: the polling loop runs until the token is cancelled or the port
+            // fails while it waits for data, which it reports as inaccessible.
             _ = ReadPortAndDispatchReceivedBytesAsync();
 
             // Started after the loop is launched, so bytes that arrive while the listener
@@ -276,9 +280,19 @@ public sealed class DebugPortReader : IDebugPortReader, IAsyncDisposable
 
         while (!_tokenSource.IsCancellationRequested)
         {
-            // Polls every 50 ms while idle instead of using the DataReceived event.
-            if (!await _serialPortLink.WaitForDataAsync(50, ct).ConfigureAwait(false))
-                continue;
+            // Polls every 50 ms while idle instead of using the DataReceived event. A port that
+            // fails here (for example unplugged) ends the loop.
+            try
+            {
+                if (!await _serialPortLink.WaitForDataAsync(50, ct).ConfigureAwait(false))
+                    continue;
+            }
+            catch (Exception ex)
+            {
+                _log.LogError(ex, "[{Reader}]", ToString());
+                OnPortInaccessible?.Invoke(this, PortName);
+                return;
+            }
 
             var bytesRead = await ReadReceivedBytesAsync(ct).ConfigureAwait(false);
             DispatchReceivedBytes(bytesRead);
