@@ -6,6 +6,8 @@ using Configurator.Shared.Models.Options;
 using Configurator.Shared.Web.Configuration;
 using Configurator.StaticResources;
 using MetadataGenerator.Helpers;
+using MetadataGenerator.Models.Base;
+using MetadataGenerator.Models.BaseExtension;
 using MetadataGenerator.Models.Layout;
 using Microsoft.Extensions.Options;
 
@@ -101,6 +103,20 @@ public class MetadataGeneratorTests
         new LayoutCleanHelper(device, Dralavo, new NoFeatures()).CleanupLayout(layout);
 
         Assert.Equal(menuItems, layout.MenuItems.Count);
+    }
+
+    [Fact]
+    public void PlaceholderInAContainerOfAnAddedItemGetsItsItem()
+    {
+        var groupBox = new GroupBox { Components = [new Placeholder { Guid = "b" }] };
+        var added = new Item { Guid = "a", Components = [groupBox] };
+        var filler = new Item { Guid = "b", Components = [new TextBox()] };
+        var softwares = new List<Software> { new() { Add = new AddItems { Items = [added, filler] } } };
+
+        ComponentFilter.ReplaceSoftwarePlaceholdersWithItems([], softwares);
+
+        Assert.Same(filler.Components, Assert.IsType<NestedComponent>(Assert.Single(groupBox.Components)).Components);
+        Assert.Equal([added], softwares[0].Add.Items);
     }
 
     private static MetadataDocumentsCollector NewCollector() =>

@@ -393,8 +393,12 @@ public static class ComponentFilter
             if (components[i] is IComponentContainer container)
             {
                 // Nested containers are handled before the current component is checked as a
-                // placeholder.
-                List<string> guidsToRemove = InsertItemsToItsPlaceholders(container.GetAllComponents().ToList(), itemsToInsert);
+                // placeholder. They are handled on a copy of their children, which is then
+                // written back so that swapped placeholders reach the container.
+                List<Component> children = container.GetAllComponents().ToList();
+                List<string> guidsToRemove = InsertItemsToItsPlaceholders(children, itemsToInsert);
+                container.RemoveComponents(_ => true);
+                container.AddComponents(children);
                 guidListToRemove.AddRange(guidsToRemove);
             }
 
@@ -408,7 +412,7 @@ public static class ComponentFilter
                 {
                     guidListToRemove.Add(itemForAdding.Guid);
                     // The placeholder is swapped in the list that was passed in. For containers,
-                    // that list is the ToList() snapshot of GetAllComponents().
+                    // that list is a copy of GetAllComponents() that the caller writes back.
                     components[i] = new NestedComponent { Components = itemForAdding.Components };
                 }
             }
