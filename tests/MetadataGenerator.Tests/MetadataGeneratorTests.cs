@@ -119,6 +119,18 @@ public class MetadataGeneratorTests
         Assert.Equal([added], softwares[0].Add.Items);
     }
 
+    [Fact]
+    public void PlaceholderInAContainerOfAViewConfigurationGetsItsItem()
+    {
+        var groupBox = new GroupBox { Components = [new Placeholder { Guid = "b" }] };
+        var filler = new Item { Guid = "b", Components = [new TextBox()] };
+
+        ComponentFilter.ReplaceSoftwarePlaceholdersWithItems([new ViewConfiguration { Components = [groupBox] }],
+            [new Software { Add = new AddItems { Items = [filler] } }]);
+
+        Assert.Same(filler.Components, Assert.IsType<NestedComponent>(Assert.Single(groupBox.Components)).Components);
+    }
+
     private static MetadataDocumentsCollector NewCollector() =>
         new(new NoFeatures(), Options.Create(new ConfigurationOptions()), Dralavo);
 

@@ -433,8 +433,13 @@ public static class ComponentFilter
                 if (component is IComponentContainer container)
                 {
                     // Only containers directly inside a view configuration are searched. Top-level
-                    // components that are not view configurations are skipped here.
-                    guidListToRemove.AddRange(InsertItemsToItsPlaceholders(container.GetAllComponents().ToList(), itemsToInsert));
+                    // components that are not view configurations are skipped here. The copy of
+                    // the children is written back so that swapped placeholders reach the
+                    // container.
+                    List<Component> children = container.GetAllComponents().ToList();
+                    guidListToRemove.AddRange(InsertItemsToItsPlaceholders(children, itemsToInsert));
+                    container.RemoveComponents(_ => true);
+                    container.AddComponents(children);
                 }
             }
         }
