@@ -7,6 +7,7 @@ using Configurator.Shared.Web.Configuration;
 using Configurator.StaticResources;
 using MetadataGenerator.Helpers;
 using MetadataGenerator.Models.Base;
+using MetadataGenerator.Models.Base.Io;
 using MetadataGenerator.Models.BaseExtension;
 using MetadataGenerator.Models.Layout;
 using Microsoft.Extensions.Options;
@@ -129,6 +130,18 @@ public class MetadataGeneratorTests
             [new Software { Add = new AddItems { Items = [filler] } }]);
 
         Assert.Same(filler.Components, Assert.IsType<NestedComponent>(Assert.Single(groupBox.Components)).Components);
+    }
+
+    [Fact]
+    public void UnreferencedCustomIoItemInAContainerIsRemoved()
+    {
+        var table = new CustomIoTable { CustomIoItemName = "Used" };
+        var used = new IOItem { CustomIoItemName = "Used" };
+        var groupBox = new GroupBox { Components = [table, used, new IOItem { CustomIoItemName = "Unused" }] };
+
+        ComponentFilter.RemoveNotMatchingCustomIoItems([groupBox]);
+
+        Assert.Equal<Component>([table, used], groupBox.Components);
     }
 
     private static MetadataDocumentsCollector NewCollector() =>

@@ -484,8 +484,12 @@ public static class ComponentFilter
         {
             if (component is IComponentContainer container)
             {
-                // Recursion runs on the ToList() snapshot of each container's children.
-                RemoveCustomIos(container.GetAllComponents().ToList(), IoNames);
+                // Recursion runs on a copy of each container's children, which is then written
+                // back so that the removals reach the container.
+                List<Component> children = container.GetAllComponents().ToList();
+                RemoveCustomIos(children, IoNames);
+                container.RemoveComponents(_ => true);
+                container.AddComponents(children);
             }
         }
     }
