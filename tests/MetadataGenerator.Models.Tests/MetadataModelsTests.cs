@@ -11,6 +11,7 @@ using MetadataGenerator.Models.Collections;
 using MetadataGenerator.Models.Filtering;
 using MetadataGenerator.Models.Hardware;
 using MetadataGenerator.Models.Layout;
+using MetadataGenerator.Models.Layout.GenericTable;
 
 namespace MetadataGenerator.Models.Tests;
 
@@ -139,6 +140,22 @@ public class MetadataModelsTests
     }
 
     [Fact]
+    public void IoTableKeepsItsRowIndexColumn()
+    {
+        var table = Read<GenericTable>("""
+            <GenericTable HasRowIndexColumn="true">
+              <Rows><IoRow AvlId="1"/><IoRow AvlId="2"/></Rows>
+            </GenericTable>
+            """);
+        var parser = new Parser(new IOItem { AvlId = 1, Name = "Ignition" }, new IOItem { AvlId = 2, Name = "Movement" });
+
+        table.Fill(new LayoutContext { UiItemsParser = parser }, new ContainerContext());
+
+        Assert.Equal(["#", "GenericIoColumn_name"], table.Columns.Columns.Select(column => column.Label));
+        Assert.Equal([["1", "Ignition"], ["2", "Movement"]], table.Rows.Rows.Select(row => row.Components.Select(component => component.Label)));
+    }
+
+    [Fact]
     public void CleanupRemovesUnacceptedParametersAndEmptiedContainers()
     {
         var layout = Read<LayoutMetadata>(LayoutXml);
@@ -188,7 +205,7 @@ public class MetadataModelsTests
         public bool TryGetParameter(ParameterRequest request, [NotNullWhen(true)] out Component? parameter) =>
             (parameter = GetParameterById(request.Id)) != null;
 
-        public IOItem? GetIoItemByAvlId(int avlId) => null;
+        public IOItem? GetIoItemByAvlId(int avlId) => components.OfType<IOItem>().FirstOrDefault(item => item.AvlId == avlId);
         public IOItem? GetIoItemById(int ioId) => null;
         public CanItem? GetCanItemByAvlId(int avlId) => null;
         public CanItem? GetCanItemById(int ioId) => null;

@@ -84,8 +84,11 @@ public class GenericTable : ILayoutElement
         Rows ??= new RowContainer();
         Columns ??= new ColumnContainer();
 
-        // The index column is inserted before column names are taken, so it becomes column 0.
-        if (HasRowIndexColumn)
+        // For component tables the index column is inserted before column names are taken, so it
+        // becomes column 0. I/O tables take their columns from the item and rebuild their rows, so
+        // there it is inserted once the rows are processed.
+        bool isIoTable = Rows.Rows.FirstOrDefault() is IoRow;
+        if (HasRowIndexColumn && !isIoTable)
         {
             InsertRowIndexColumn();
         }
@@ -103,6 +106,11 @@ public class GenericTable : ILayoutElement
         List<Component> columns = ParseColumns(processedRows, columnNames);
         Columns.Columns = columns;
         Rows.Rows = processedRows;
+
+        if (HasRowIndexColumn && isIoTable)
+        {
+            InsertRowIndexColumn();
+        }
     }
 
     private static List<Component> ParseColumns(List<RowBase> rows, List<ColumnName> columnNames)
