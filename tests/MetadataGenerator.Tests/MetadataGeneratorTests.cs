@@ -107,7 +107,7 @@ public class MetadataGeneratorTests
     }
 
     [Fact]
-    public void PlaceholderInAContainerOfAnAddedItemGetsItsItem()
+    public void PlaceholderInAContainerOfAnAddedItemOrAViewConfigurationGetsItsItem()
     {
         var groupBox = new GroupBox { Components = [new Placeholder { Guid = "b" }] };
         var added = new Item { Guid = "a", Components = [groupBox] };
@@ -118,14 +118,9 @@ public class MetadataGeneratorTests
 
         Assert.Same(filler.Components, Assert.IsType<NestedComponent>(Assert.Single(groupBox.Components)).Components);
         Assert.Equal([added], softwares[0].Add.Items);
-    }
 
-    [Fact]
-    public void PlaceholderInAContainerOfAViewConfigurationGetsItsItem()
-    {
-        var groupBox = new GroupBox { Components = [new Placeholder { Guid = "b" }] };
-        var filler = new Item { Guid = "b", Components = [new TextBox()] };
-
+        // The same in a container of a view configuration.
+        groupBox = new GroupBox { Components = [new Placeholder { Guid = "b" }] };
         ComponentFilter.ReplaceSoftwarePlaceholdersWithItems([new ViewConfiguration { Components = [groupBox] }],
             [new Software { Add = new AddItems { Items = [filler] } }]);
 
