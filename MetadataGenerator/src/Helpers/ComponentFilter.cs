@@ -393,12 +393,10 @@ public static class ComponentFilter
             if (components[i] is IComponentContainer container)
             {
                 // Nested containers are handled before the current component is checked as a
-                // placeholder. They are handled on a copy of their children, which is then
-                // written back so that swapped placeholders reach the container.
+                // placeholder, on a copy of their children that is then put back.
                 List<Component> children = container.GetAllComponents().ToList();
                 List<string> guidsToRemove = InsertItemsToItsPlaceholders(children, itemsToInsert);
-                container.RemoveComponents(_ => true);
-                container.AddComponents(children);
+                PutChildrenBack(container, children);
                 guidListToRemove.AddRange(guidsToRemove);
             }
 
@@ -412,7 +410,7 @@ public static class ComponentFilter
                 {
                     guidListToRemove.Add(itemForAdding.Guid);
                     // The placeholder is swapped in the list that was passed in. For containers,
-                    // that list is a copy of GetAllComponents() that the caller writes back.
+                    // that list is a copy of GetAllComponents() that the caller puts back.
                     components[i] = new NestedComponent { Components = itemForAdding.Components };
                 }
             }
@@ -433,13 +431,10 @@ public static class ComponentFilter
                 if (component is IComponentContainer container)
                 {
                     // Only containers directly inside a view configuration are searched. Top-level
-                    // components that are not view configurations are skipped here. The copy of
-                    // the children is written back so that swapped placeholders reach the
-                    // container.
+                    // components that are not view configurations are skipped here.
                     List<Component> children = container.GetAllComponents().ToList();
                     guidListToRemove.AddRange(InsertItemsToItsPlaceholders(children, itemsToInsert));
-                    container.RemoveComponents(_ => true);
-                    container.AddComponents(children);
+                    PutChildrenBack(container, children);
                 }
             }
         }
@@ -484,14 +479,22 @@ public static class ComponentFilter
         {
             if (component is IComponentContainer container)
             {
-                // Recursion runs on a copy of each container's children, which is then written
-                // back so that the removals reach the container.
+                // Recursion runs on a copy of each container's children that is then put back.
                 List<Component> children = container.GetAllComponents().ToList();
                 RemoveCustomIos(children, IoNames);
-                container.RemoveComponents(_ => true);
-                container.AddComponents(children);
+                PutChildrenBack(container, children);
             }
         }
+    }
+
+    /// <summary>
+    /// Puts a changed copy of a container's children in place of its children, in the copy's order,
+    /// so that swaps and removals made in the copy reach the container.
+    /// </summary>
+    private static void PutChildrenBack(IComponentContainer container, List<Component> children)
+    {
+        container.RemoveComponents(_ => true);
+        container.AddComponents(children);
     }
 
     private static List<string> GetCustomIoNames(List<Component> components)
